@@ -1,0 +1,69 @@
+using System;
+using System.Runtime.CompilerServices;
+
+/// <summary>
+/// Thrown by low-level byte conversion and reads to report detailed information about the problem.
+/// </summary>
+namespace QUABEVIK.Libewfcs
+{
+  public class EWFIOException : System.IO.IOException
+  {
+    /// <summary>
+    /// Number of bytes to dump in buffer to string.
+    /// </summary>
+    private const int MaxBytesDumped = 16;
+
+    /// <summary>
+    /// Source file at failure.
+    /// </summary>
+    public readonly string File;
+
+    /// <summary>
+    /// Byte address at failure.
+    /// </summary>
+    public readonly long Address;
+
+    /// <summary>
+    /// Buffer at failure.
+    /// </summary>
+    public readonly byte[] Bytes;
+
+    /// <summary>
+    /// Diagnostic for dumping buffer to string.
+    /// </summary>
+    /// <param name="message">Text to precede dump.</param>
+    /// <param name="bytes">Source buffer.</param>
+    /// <param name="maxCount">Maximum number of bytes to dump.</param>
+    /// <returns>A string depicting the argument string and byte buffer dump.</returns>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public static string DumpBytes(string message, byte[] bytes, int maxCount)
+    {
+      System.Text.StringBuilder dump = new System.Text.StringBuilder();
+      dump.Append(message);
+      dump.AppendLine(", size: " + bytes.Length);
+      int outIndex;
+      byte eachByte;
+      int actualMaxCount = maxCount < bytes.Length ? maxCount : bytes.Length;
+      for (outIndex = 0; outIndex < actualMaxCount; ++outIndex)
+      {
+        eachByte = bytes[outIndex];
+        if (31 < eachByte && 127 > eachByte)
+        {
+          dump.Append((char)(eachByte));
+        }
+        else
+        {
+          dump.Append(".");
+        }
+      }
+      dump.Append("\n");
+      for (outIndex = 0; outIndex < actualMaxCount; ++outIndex)
+      {
+        eachByte = bytes[outIndex];
+        dump.AppendFormat("{0:x2} ", eachByte);
+      }
+      dump.Append("\n");
+      return dump.ToString();
+    }
+  }
+}

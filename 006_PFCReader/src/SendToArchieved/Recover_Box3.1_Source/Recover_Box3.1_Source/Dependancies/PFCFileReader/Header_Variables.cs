@@ -1,0 +1,6 @@
+namespace PrinoVex.Recovery.PfcFileReader
+{
+    class HeaderVariables
+    {
+    }
+}

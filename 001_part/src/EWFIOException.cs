@@ -29,6 +29,25 @@ namespace QUABEVIK.Libewfcs
     public readonly byte[] Bytes;
 
     /// <summary>
+    /// Constructor.
+    /// </summary>
+    /// <param name="message">Description of the failure.</param>
+    /// <param name="file">Source file at failure.</param>
+    /// <param name="address">Byte address at failure.</param>
+    /// <param name="bytes">Buffer at failure.</param>
+    /// <param name="offset">Offset of the relevant bytes in the buffer.</param>
+    /// <param name="count">Number of relevant bytes in the buffer.</param>
+    [MethodImpl(MethodImplOptions.NoInlining)]
+    public EWFIOException(string message, string file, long address, byte[] bytes, int offset, int count)
+      : base(message)
+    {
+      this.File = file;
+      this.Address = address;
+      this.Bytes = new byte[count];
+      Array.Copy(bytes, offset, this.Bytes, 0, count);
+    }
+
+    /// <summary>
     /// Diagnostic for dumping buffer to string.
     /// </summary>
     /// <param name="message">Text to precede dump.</param>

@@ -75,7 +75,7 @@ namespace Controller
 
             string p_AppExecutableName = Assembly.GetExecutingAssembly().Location;
             p_appdirectory = Path.GetDirectoryName(p_AppExecutableName);
-            string[] directory = p_appdirectory.Split('\\');
+            string[] directory = p_appdirectory.Split(Path.DirectorySeparatorChar);
 
             for (int i = 1; i < (directory.Length + 1); i++)
             {
@@ -90,7 +90,7 @@ namespace Controller
             DirectoryInfo di = new DirectoryInfo(p_appdirectory);
             FileInfo[] fi = di.GetFiles("*.config");
 
-            string mainConfigPath = di.FullName.TrimEnd('\\') + "\\" + fi[0].ToString();
+            string mainConfigPath = Path.Combine(di.FullName, fi[0].ToString());
 
             ExeConfigurationFileMap MainConfigFileMap = new ExeConfigurationFileMap();
             MainConfigFileMap.ExeConfigFilename = mainConfigPath;
@@ -124,7 +124,7 @@ namespace Controller
                     windowDirectory = windowDirectory.Replace("system32", "");
                 }
             }
-            p_libdirectory = windowDirectory.TrimEnd('\\') + "\\" + Company_Name + "\\" + Intaller_Version;
+            p_libdirectory = Path.Combine(windowDirectory, Company_Name, Intaller_Version);
         }
 
         internal static bool AddValueinAppSetting(string p_Key, string p_Value)
@@ -173,12 +173,12 @@ namespace Controller
                 }
                 string p_ReadData = string.Empty;
 
-                if (File.Exists(CyvaVex_FolderPath_WIN.TrimEnd('\\') + "\\" + "Runtime.dat"))
+                if (File.Exists(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat")))
                 {
-                    p_ReadData = File.ReadAllText(CyvaVex_FolderPath_WIN.TrimEnd('\\') + "\\" + "Runtime.dat");
+                    p_ReadData = File.ReadAllText(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
                     try
                     {
-                        File.Delete(CyvaVex_FolderPath_WIN.TrimEnd('\\') + "\\" + "Runtime.dat");
+                        File.Delete(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
                     }
                     catch (Exception ex) { }
                 }
@@ -206,7 +206,7 @@ namespace Controller
 
                                 strTempPath = strTempPath.Replace(" ", "");
                                 strTempPath = strTempPath.Replace("\r", "");
-                                string strRefurbishPath = strWinTempPathName.TrimEnd('\\') + "\\\\" + strTempPath;
+                                string strRefurbishPath = Path.Combine(strWinTempPathName.TrimEnd('\\'), strTempPath);
                                 string setRefurbishPath = "href=\"" + strRefurbishPath + "\"";
 
                                 string strVarData = p_DyanamicData.Replace("\"" + strTempPath + "\"", "");

@@ -71,7 +71,7 @@ namespace TORTEZA.MessagingHelper
                 if (Path.Length > 259)
                     try
                     {
-                        string destPath = p_strTempPath.TrimEnd('\\') + "\\" + Guid.NewGuid().ToString() + ".msg";
+                        string destPath = System.IO.Path.Combine(p_strTempPath, Guid.NewGuid().ToString() + ".msg");
                         File.Copy(Path, destPath);
                         mail = Aspose.Email.Mapi.MapiMessage.FromFile(destPath);
                     }
@@ -674,7 +674,7 @@ namespace TORTEZA.MessagingHelper
                                 string strTempFileName = string.IsNullOrEmpty(objMailBeeAttachment.Filename) ? string.Empty : Path.GetFileName(objMailBeeAttachment.Filename);
                                 if (!string.IsNullOrEmpty(strTempFileName))
                                 {
-                                    tempFile = p_strTempPath.TrimEnd('\\') + "\\" + strTempFileName;
+                                    tempFile = Path.Combine(p_strTempPath, strTempFileName);
                                     objMailBeeAttachment.Save(tempFile, false);
                                     objAttachment.AsArray = System.IO.File.ReadAllBytes(tempFile);
                                     try
@@ -708,7 +708,7 @@ namespace TORTEZA.MessagingHelper
                             string strTempFileName = string.IsNullOrEmpty(objMailBeeAttachment.Filename) ? string.Empty : Path.GetFileName(objMailBeeAttachment.Filename);
                             if (!string.IsNullOrEmpty(strTempFileName))
                             {
-                                tempFile = p_strTempPath.TrimEnd('\\') + @"\" + strTempFileName;
+                                tempFile = Path.Combine(p_strTempPath, strTempFileName);
                                 objMailBeeAttachment.Save(tempFile, false);
                             }
 

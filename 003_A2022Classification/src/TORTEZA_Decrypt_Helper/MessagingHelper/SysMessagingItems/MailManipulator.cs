@@ -241,10 +241,10 @@ namespace TORTEZA.MessagingHelper
                                             }
                                             if(string.IsNullOrEmpty(strFileNameWithoutExt))
                                                 strFileNameWithoutExt = "Untitled";
-                                            strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + strFileExt;
+                                            strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + strFileExt);
                                             while (File.Exists(strAttachmentPath))
                                             {
-                                                strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt;
+                                                strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt);
                                             }
                                             TORTEZA.SysMessagingItems.Mail tempEmbededMsg = (TORTEZA.SysMessagingItems.Mail)att.EmbeddedMessage;
                                             if (strFileExt == ".msg")
@@ -326,10 +326,10 @@ namespace TORTEZA.MessagingHelper
                                                     strFileNameWithoutExt = removeInvalidChar(strFileNameWithoutExt);
                                                     if(string.IsNullOrEmpty(strFileNameWithoutExt))
                                                         strFileNameWithoutExt = "Untitled";
-                                                    strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + strFileExt;
+                                                    strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + strFileExt);
                                                     while (File.Exists(strAttachmentPath))
                                                     {
-                                                        strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt;
+                                                        strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt);
                                                     }
                                                     strAttbName = strAttachmentPath;
                                                     File.WriteAllBytes(strAttbName, att.AsArray);
@@ -402,10 +402,10 @@ namespace TORTEZA.MessagingHelper
                                                 strFileNameWithoutExt = removeInvalidChar(strFileNameWithoutExt);
                                                 if(string.IsNullOrEmpty(strFileNameWithoutExt))
                                                     strFileNameWithoutExt = "Untitled";
-                                                strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + strFileExt;
+                                                strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + strFileExt);
                                                 while (File.Exists(strAttachmentPath))
                                                 {
-                                                    strAttachmentPath = newAttachmentFolder + "\\" + strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt;
+                                                    strAttachmentPath = Path.Combine(newAttachmentFolder, strFileNameWithoutExt + "(" + intAttachmentFileIndex++ + ")" + strFileExt);
                                                 }
                                                 strAttbName = strAttachmentPath;
                                                 File.WriteAllBytes(strAttbName, att.AsArray);

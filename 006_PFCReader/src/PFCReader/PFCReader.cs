@@ -441,8 +441,7 @@ namespace PrinoVex.Recovery.PfcFileReader
                     string pathFolder = this.getFolderPath(tempNode2.Parent);
                     p_ItemId1 = Convert.ToInt32(parentID);
                     parent = p_ItemId1;
-                    if (m_MailboxId != p_ItemId1)
-                            foldPath = (tempNode2.FolderName + ("\\")) + foldPath;
+                    foldPath = (tempNode2.FolderName + ("\\")) + foldPath;
                 }
 
 
@@ -1428,10 +1427,10 @@ namespace PrinoVex.Recovery.PfcFileReader
 
                                                     int EMBEDED_ACTUAL_SIZE = 40056;
                                                     byte[] btDecompressedBytes = new byte[EMBEDED_ACTUAL_SIZE];
-                                                    decompressEmbededFile.Read(btDecompressedBytes, 0, btDecompressedBytes.Length);
+                                                    int decompressedSize = decompressEmbededFile.Read(btDecompressedBytes, 0, btDecompressedBytes.Length);
 
                                                     //  utf-8
-                                                    itemContent = Encoding.UTF8.GetString(btDecompressedBytes);
+                                                    itemContent = Encoding.UTF8.GetString(btDecompressedBytes, 0, decompressedSize);
                                                     if (f_dtTable.Columns.IndexOf("Packed_Contents") == -1)
                                                         f_dtTable.Columns.Add("Packed_Contents", typeof(string));
 
@@ -1614,7 +1613,7 @@ namespace PrinoVex.Recovery.PfcFileReader
                     int size = bnryRdrEmbededFileName.ReadByte();
                     byte[] bt = bnryRdrEmbededFileName.ReadBytes(size);
                     string strItem = Encoding.UTF8.GetString(bt);
-                    if (!strItem.StartsWith("\0"))
+                    if (!strItem.StartsWith("\0", StringComparison.Ordinal))
                     {
                         if (string.IsNullOrEmpty(flNameExtension))
                             flNameExtension = strItem;
@@ -2501,7 +2500,7 @@ namespace PrinoVex.Recovery.PfcFileReader
 
         public void Reset()
         {
-            m_blRest = false;
+            m_blStProcess = false;
             return;
         }
     }

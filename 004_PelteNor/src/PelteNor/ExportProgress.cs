@@ -24,6 +24,7 @@ using RalteVik.Models;
 using TORTEZA.Writer.SysWriterCommon;
 using TORTEZA.MessagingHelper;
 using LOGUI = Logger.ExceptionLogger;
+using CreateParams = TORTEZA.Writer.CreateParams;
 
 namespace RalteVik
 {

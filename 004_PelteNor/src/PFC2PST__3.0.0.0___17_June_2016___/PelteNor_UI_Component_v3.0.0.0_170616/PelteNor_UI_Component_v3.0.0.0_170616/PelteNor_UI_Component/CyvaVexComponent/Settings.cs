@@ -157,7 +157,7 @@ namespace RalteVik
                 {
                     config_section.SectionInformation.ProtectSection("DataProtectionConfigurationProvider");
                     config_section.SectionInformation.ForceSave = true;
-                    config.Save();
+                    config.Save(ConfigurationSaveMode.Full);
                 }
             }
             catch (Exception exp)

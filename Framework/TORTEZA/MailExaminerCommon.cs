@@ -1,12 +1,13 @@
 namespace TORTEZA.MailExaminerCommon
 {
     /// <summary>
-    /// How a reader hands items on: read only, or also written as EML files.
+    /// How a reader hands items on. By default each mail is also written as an EML file, whose path the program
+    /// hands on to MailManipulator and the writer (ExportProgress.ExportMail) and deletes afterwards.
     /// </summary>
     public enum Mode
     {
-        MODE_READ,
-        EML
+        EML,
+        MODE_READ
     }
 
     public enum ScanType

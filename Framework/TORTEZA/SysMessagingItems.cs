@@ -164,6 +164,7 @@ namespace TORTEZA.SysMessagingItems
         public object EmbeddedMessage;
         public byte[] AsArray;
         public DateTime CreationTime;
+        public bool AttachmentContactPhoto;
     }
 
     /// <summary>
@@ -202,6 +203,26 @@ namespace TORTEZA.SysMessagingItems
         public string EmbededFileName;
         public string XMailer;
         public string MD5;
+        public string SHA1;
+        public string Categories;
+        public string Companies;
+        public string Contacts;
+        public string ConversationIndex;
+        public string EntryID;
+        public string IPMClass;
+        public string InetAcctID;
+        public string InetAcctName;
+        public string ReceivedByName;
+        public string SentOnBehalfOfEmailAddress;
+        public DateTime DeferredDeliveryTime;
+        public DateTime ExpiryTime;
+        public DateTime FlagDueBy;
+        public DateTime ReminderTime;
+        public int FlagIcon;
+        public int FlagStatus;
+        public int Sensitivity;
+        public bool ReminderSet;
+        public bool UnRead;
         public DateTime SentOn;
         public DateTime ReceivedDateTime;
         public DateTime CreationTime;
@@ -209,8 +230,8 @@ namespace TORTEZA.SysMessagingItems
         public int BodyFormat;
         public int AttachmentCount;
         public long Size;
-        /// <summary>-1: not set.</summary>
-        public int InternetCodepage = -1;
+        /// <summary>0: the platform's default encoding.</summary>
+        public int InternetCodepage;
         /// <summary>0 low, 1 normal, 2 high.</summary>
         public int Importance = 1;
         public ArrayList Attachments;
@@ -234,14 +255,87 @@ namespace TORTEZA.SysMessagingItems
         }
     }
 
+    public enum RecType { Daily, Weekly, Monthly, Yearly }
+
+    public enum Weeks { First, Second, Third, Fourth, Last }
+
+    public class Daily
+    {
+        public int Interval;
+        public int Occurrence;
+    }
+
+    public class Weekly
+    {
+        public int Interval;
+        public int Occurrence;
+        public string WeekDays;
+    }
+
+    public class Monthly
+    {
+        public int Interval;
+        public int Occurrence;
+        public int Week;
+        public int WeekDaysInNumber;
+        public string Week_Day;
+    }
+
+    public class Yearly
+    {
+        public int Interval;
+        public int Occurrence;
+        public int WeekDaysInNumber;
+        public Weeks WeekEnum;
+    }
+
+    /// <summary>
+    /// How an appointment or a task repeats.
+    /// </summary>
+    public class Recurrence
+    {
+        public RecType RecurrencePattern;
+        public Daily DailyRecurrence;
+        public Weekly WeeklyRecurrence;
+        public Monthly MonthlyRecurrence;
+        public Yearly YearlyRecurrence;
+        public DateTime RecurrenceStartDate;
+        public DateTime RecurrenceEndDate;
+    }
+
     public class AppointmentItem : GenericMessageItem
     {
         public ItemID Appointment_ID;
+        public string ICSPath, Location, Organizer, SenderEmailAddress, To, RequiredAttendees, CC, OptionalAttendees, BCC;
+        public string Body, HTMLBody, RTFBody, Categories, StartTimeZone, MD5, SHA1;
+        public DateTime Start, End, ReminderTime;
+        /// <summary>0 plain text, 1 HTML, 2 RTF.</summary>
+        public int BodyFormat;
+        /// <summary>0 free, 1 tentative, 2 busy, 3 out of office.</summary>
+        public int BusyStatus;
+        public bool AllDayEvent, ReminderSet, ReminderPlaySound;
+        public ArrayList Attachments;
+        public Recurrence RecurrenceObject;
     }
 
     public class ContactItem : GenericMessageItem
     {
         public ItemID Contact_ID;
+        public string FullName, Title, Suffix, FirstName, Initials, MiddleName, NickName, LastName, FileAs, WebPage;
+        public string OfficeLocation, AssistantName, CompanyName, Department, ManagerName, Profession, JobTitle;
+        public string BusinessTelephoneNumber, Business2TelephoneNumber, AssistantTelephoneNumber, CallbackTelephoneNumber, CarTelephoneNumber,
+            CompanyMainTelephoneNumber, HomeTelephoneNumber, Home2TelephoneNumber, MobileTelephoneNumber, OtherTelephoneNumber,
+            PrimaryTelephoneNumber, RadioTelephoneNumber, PagerNumber, TelexNumber, TTYTDDTelephoneNumber, ISDNNumber;
+        public string HomeAddress, HomeAddressCity, HomeAddressCountry, HomeAddressCountryCode, HomeAddressPostalCode, HomeAddressPostOfficeBox, HomeAddressState, HomeAddressStreet;
+        public string BusinessAddress, BusinessAddressCity, BusinessAddressCountry, BusinessAddressPostalCode, BusinessAddressPostOfficeBox, BusinessAddressState, BusinessAddressStreet, WorkAddressCountryCode;
+        public string OtherAddress, OtherAddressCity, OtherAddressCountry, OtherAddressCountryCode, OtherAddressPostalCode, OtherAddressPostOfficeBox, OtherAddressState, OtherAddressStreet;
+        public string Email1Address, Email1AddressType, Email1DisplayName, Email2Address, Email2AddressType, Email2DisplayName, Email3Address, Email3AddressType, Email3DisplayName;
+        public string BusinessFaxNumber, HomeFaxNumber, ContactAccount, IMAddress, InternetFreeBusyAddress, FTPSite, BusinessHomePage, ComputerNetworkName, CustomerID;
+        public string GovernmentIDNumber, Hobby, HTMLBody, Language, Location, Body, OrganizationalIDNumber, PersonalHomePage, ReferredBy, Spouse, VCardPath, FlagRequest, Categories;
+        public int FileUnderId;
+        public int Gender;
+        public DateTime Birthday, Anniversary, CreationTime, FlagDueBy, ReminderTime;
+        public ArrayList Attachments;
 
         /// <summary>
         /// The GUI's name for FolderPath.
@@ -256,16 +350,32 @@ namespace TORTEZA.SysMessagingItems
     public class TaskItem : GenericMessageItem
     {
         public ItemID Task_ID;
+        public string Body, RTFBody, HTMLBody, ReminderSoundFile, Owner, SenderEmailAddress, SenderEmailType, SenderName, Delegator, To, CC, BCC, Categories;
+        public DateTime StartDate, DueDate, DateCompleted, ReminderTime;
+        public int ActualWork, TotalWork, TaskHistory, TaskMode, TaskState, RecurrenceType, Importance, Priority, Ownership, PercentComplete;
+        public bool ReminderSet, Complete;
+        public Aspose.Email.Mapi.MapiTaskStatus Status;
+        public Recurrence ObjectRecurrence;
+        public ArrayList Attachments;
     }
 
     public class JournalItem : GenericMessageItem
     {
         public ItemID Journal_ID;
+        public string Body, RTFBody, TypeDescription, Type, Companies, Categories;
+        public bool DocPosted, DocPrinted, DocRouted, DocSaved;
+        public DateTime Start, End;
+        /// <summary>Minutes.</summary>
+        public int Duration;
+        public ArrayList Attachments;
     }
 
     public class NoteItem : GenericMessageItem
     {
         public ItemID Note_ID;
+        public string Body, RTFBody, Categories;
+        public DateTime CreationTime;
+        public int Height, Width, Color;
     }
 
     public class DistListEntry

@@ -68,6 +68,17 @@ namespace Aspose.Email
     public class MailAddressCollection : List<MailAddress>
     {
         /// <summary>
+        /// One address makes a collection; an address taken unchecked that lists several becomes each of them.
+        /// </summary>
+        public static implicit operator MailAddressCollection(MailAddress address)
+        {
+            MailAddressCollection addresses = new MailAddressCollection();
+            foreach (string each in address.Address.Split(',', ';').Where(a => a.Trim().Length > 0))
+                addresses.Add(new MailAddress(each.Trim(), address.DisplayName, true));
+            return addresses;
+        }
+
+        /// <summary>
         /// Adds each address of a list separated by ',' or ';'.
         /// </summary>
         public void Add(string addresses)
@@ -133,6 +144,82 @@ namespace Aspose.Email
     {
     }
 
+    public class ContentType
+    {
+        public string Name { get; internal set; }
+        public string MediaType { get; internal set; }
+    }
+
+    /// <summary>
+    /// A part that the HTML body shows inline, by its content id.
+    /// </summary>
+    public class LinkedResource : IDisposable
+    {
+        public string ContentId { get; set; }
+        public ContentType ContentType { get; private set; }
+        internal byte[] Data { get; private set; }
+
+        public LinkedResource(string fileName) : this(File.ReadAllBytes(fileName), Path.GetFileName(fileName))
+        {
+        }
+
+        internal LinkedResource(byte[] data, string name)
+        {
+            Data = data;
+            ContentType = new ContentType { Name = name, MediaType = MimeTypes.GetMimeType(name ?? string.Empty) };
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class LinkedResourceCollection : List<LinkedResource>
+    {
+    }
+
+    public class AlternateView : IDisposable
+    {
+        public string MediaType { get; private set; }
+        internal string Content { get; private set; }
+
+        public static AlternateView CreateAlternateViewFromString(string content, Encoding contentEncoding, string mediaType)
+        {
+            return new AlternateView { Content = content, MediaType = mediaType };
+        }
+
+        public void Dispose()
+        {
+        }
+    }
+
+    public class AlternateViewCollection : List<AlternateView>
+    {
+    }
+
+    public abstract class LoadOptions
+    {
+    }
+
+    public class EmlLoadOptions : LoadOptions
+    {
+    }
+
+    public class EmlxLoadOptions : LoadOptions
+    {
+    }
+
+    public class MsgLoadOptions : LoadOptions
+    {
+    }
+
+    /// <summary>
+    /// The product never sets a licence: the stand-in has no evaluation limits.
+    /// </summary>
+    public class License
+    {
+    }
+
     public class MailMessage : IDisposable
     {
         public DateTime Date { get; set; }
@@ -144,20 +231,109 @@ namespace Aspose.Email
         public string Body { get; set; }
         public MailPriority Priority { get; set; }
         public string MessageId { get; set; }
-        public AttachmentCollection Attachments { get; private set; }
-        public MailAddressCollection To { get; private set; }
-        public MailAddressCollection CC { get; private set; }
-        public MailAddressCollection Bcc { get; private set; }
-        public HeaderCollection Headers { get; private set; }
+        public Encoding SubjectEncoding { get; set; }
+        public AttachmentCollection Attachments { get; private set; } = new AttachmentCollection();
+        public LinkedResourceCollection LinkedResources { get; private set; } = new LinkedResourceCollection();
+        public AlternateViewCollection AlternateViews { get; private set; } = new AlternateViewCollection();
+        public MailAddressCollection To { get; set; } = new MailAddressCollection();
+        public MailAddressCollection CC { get; set; } = new MailAddressCollection();
+        public MailAddressCollection Bcc { get; set; } = new MailAddressCollection();
+        public MailAddressCollection ReplyToList { get; set; } = new MailAddressCollection();
+        public HeaderCollection Headers { get; private set; } = new HeaderCollection();
 
         public MailMessage()
         {
-            Attachments = new AttachmentCollection();
-            To = new MailAddressCollection();
-            CC = new MailAddressCollection();
-            Bcc = new MailAddressCollection();
-            Headers = new HeaderCollection();
             Headers.Add_("MIME-Version", "1.0");
+        }
+
+        public void AddAttachment(Attachment attachment)
+        {
+            Attachments.Add(attachment);
+        }
+
+        public void AddAlternateView(AlternateView view)
+        {
+            AlternateViews.Add(view);
+        }
+
+        /// <summary>
+        /// Reads an EML, EMLX (an EML after its byte count line) or .msg file.
+        /// </summary>
+        public static MailMessage Load(string fileName, LoadOptions options)
+        {
+            if (options is MsgLoadOptions)
+                return FromMapi(Mapi.MapiMessage.FromFile(fileName));
+            using (Stream stream = File.OpenRead(fileName))
+            {
+                if (options is EmlxLoadOptions)
+                {
+                    int length = int.Parse(new StreamReader(stream, Encoding.ASCII).ReadLine().Trim());
+                    stream.Position = 0;
+                    while (stream.ReadByte() != '\n') { }
+                    byte[] eml = new byte[length];
+                    stream.Read(eml, 0, length);
+                    using (MemoryStream emlStream = new MemoryStream(eml))
+                        return FromMime(MimeMessage.Load(emlStream));
+                }
+                return FromMime(MimeMessage.Load(stream));
+            }
+        }
+
+        private static MailMessage FromMapi(Mapi.MapiMessage mapi)
+        {
+            MailMessage message = new MailMessage { Subject = mapi.Subject, Body = mapi.Body, HtmlBody = mapi.BodyHtml, IsBodyHtml = mapi.BodyHtml != null, MessageId = mapi.InternetMessageId, Date = mapi.ClientSubmitTime };
+            if (!string.IsNullOrEmpty(mapi.SenderEmailAddress))
+                message.From = new MailAddress(mapi.SenderEmailAddress, mapi.SenderName, true);
+            foreach (Mapi.MapiRecipient recipient in mapi.Recipients)
+            {
+                MailAddressCollection addresses = recipient.RecipientType == Mapi.MapiRecipientType.MAPI_CC ? message.CC : recipient.RecipientType == Mapi.MapiRecipientType.MAPI_BCC ? message.Bcc : message.To;
+                addresses.Add(new MailAddress(recipient.EmailAddress, recipient.DisplayName, true));
+            }
+            foreach (Mapi.MapiAttachment attachment in mapi.Attachments)
+                message.Attachments.Add(new Attachment(attachment.BinaryData, attachment.LongFileName) { ContentId = attachment.GetPropertyString(Mapi.MapiPropertyTag.PR_ATTACH_CONTENT_ID_W) });
+            message.Headers.AddRange(mapi.Headers.Where(h => !message.Headers.Any(m => m.Key == h.Key)));
+            return message;
+        }
+
+        private static MailMessage FromMime(MimeMessage mime)
+        {
+            MailMessage message = new MailMessage();
+            foreach (Header header in mime.Headers)
+                message.Headers.Add_(header.Field, header.Value);
+            MailboxAddress from = mime.From.Mailboxes.FirstOrDefault();
+            if (from != null)
+                message.From = new MailAddress(from.Address, from.Name, true);
+            message.To.AddRange(mime.To.Mailboxes.Select(m => new MailAddress(m.Address, m.Name, true)));
+            message.CC.AddRange(mime.Cc.Mailboxes.Select(m => new MailAddress(m.Address, m.Name, true)));
+            message.Bcc.AddRange(mime.Bcc.Mailboxes.Select(m => new MailAddress(m.Address, m.Name, true)));
+            message.ReplyToList.AddRange(mime.ReplyTo.Mailboxes.Select(m => new MailAddress(m.Address, m.Name, true)));
+            message.Subject = mime.Subject;
+            if (mime.Headers.Contains(HeaderId.Date))
+                message.Date = mime.Date.LocalDateTime;
+            message.MessageId = mime.MessageId;
+            message.Priority = mime.Importance == MessageImportance.High ? MailPriority.High : mime.Importance == MessageImportance.Low ? MailPriority.Low : MailPriority.Normal;
+            message.Body = mime.TextBody;
+            message.HtmlBody = mime.HtmlBody;
+            message.IsBodyHtml = mime.HtmlBody != null;
+            foreach (MimeEntity entity in mime.BodyParts)
+            {
+                MimePart part = entity as MimePart;
+                if (part == null || (part is TextPart && !part.IsAttachment && !part.ContentType.IsMimeType("text", "calendar")))
+                    continue;
+                byte[] data;
+                using (MemoryStream content = new MemoryStream())
+                {
+                    part.Content.DecodeTo(content);
+                    data = content.ToArray();
+                }
+                if (part.ContentType.IsMimeType("text", "calendar") && !part.IsAttachment)
+                    message.AlternateViews.Add(AlternateView.CreateAlternateViewFromString(((TextPart)part).Text, null, "text/calendar"));
+                else if (!part.IsAttachment && part.ContentId != null)
+                    message.LinkedResources.Add(new LinkedResource(data, part.FileName ?? part.ContentId) { ContentId = part.ContentId });
+                else
+                    message.Attachments.Add(new Attachment(data, part.FileName ?? "attachment") { ContentId = part.ContentId });
+            }
+            return message;
         }
 
         /// <summary>
@@ -202,6 +378,8 @@ namespace Aspose.Email
                 if (inline)
                     entity.ContentId = attachment.ContentId;
             }
+            foreach (LinkedResource resource in LinkedResources)
+                builder.LinkedResources.Add(resource.ContentType.Name, resource.Data).ContentId = resource.ContentId;
             message.Body = builder.ToMessageBody();
             if (BodyEncoding != null)
             {

@@ -1,5 +1,6 @@
 using System.Diagnostics;
 using System.IO;
+using System.Threading;
 using Xunit;
 using static PelteNor.Tests.Gui.PelteNorApp;
 
@@ -78,6 +79,7 @@ namespace PelteNor.Tests.Gui
 
                 Menu(20, 59);
                 XWindow browse = WaitFor("Browse For Folder");
+                Thread.Sleep(1000);
                 Click(browse.X + 99, browse.Y + 86);
                 ClickCentre(In(browse, "OK"));
                 WaitFor("Total File(s) : 0");
@@ -96,6 +98,7 @@ namespace PelteNor.Tests.Gui
 
                 Menu(20, 59);
                 browse = WaitFor("Browse For Folder");
+                Thread.Sleep(1000);
                 Click(browse.X + 99, browse.Y + 86);
                 ClickCentre(In(browse, "OK"));
                 ClickCentre(In(WaitFor("Add File(s)"), "OK"));

@@ -9,7 +9,8 @@ namespace PelteNor.Tests.PFCReader
     /// <summary>
     /// Writes a small synthetic AOL PFC file in the layout that the reader parses:
     /// root "My PFC" (id 1), "Inbox" (2) with mails A and B, "Sent" (3) with mail C. Mail B has the file
-    /// attachment report.txt and the inline image images/pic.gif. extraInboxMails adds plain mails to Inbox.
+    /// attachment report.txt and the inline image images/pic.gif. extraInboxMails adds plain mails to Inbox,
+    /// extraFolders adds folders of 11 plain mails each.
     /// </summary>
     public static class PfcFile
     {
@@ -83,9 +84,11 @@ namespace PelteNor.Tests.PFCReader
             return Cat(Encoding.ASCII.GetBytes("RS\0\0"), I(block.Count), block.ToArray());
         }
 
-        public static void Write(string path, int extraInboxMails = 0)
+        public static void Write(string path, int extraInboxMails = 0, int extraFolders = 0)
         {
             List<byte[]> nodes = new List<byte[]> { Node("My PFC", 0), Node("Inbox", 0, parent: 1), Node("Sent", 0, parent: 1) };
+            for (int f = 0; f < extraFolders; f++)
+                nodes.Add(Node("Folder " + f, 0, parent: 1));
             List<byte[]> mails = new List<byte[]>
             {
                 Mail("Hello A", "alice@aol.com", "bob@example.com\ncarol@example.com", "1/2/2003 10:20:30 AM EST", "Wed, 01 Jan 2003 10:00:00 -0500", "a1@example.com", "<html><body>Body A</body></html>"),
@@ -93,11 +96,15 @@ namespace PelteNor.Tests.PFCReader
                     "<html><body>B <img src=\"images/pic.gif\"></body></html>", "report.txt", "images/pic.gif"),
                 Mail("Hello C", "bob@example.com", "alice@aol.com", "3/4/2005 9:05:07 AM EST", "Fri, 04 Mar 2005 09:05:07 +0000", "c3@example.com", "<p>Body C</p>")
             };
-            for (int i = 0; i < extraInboxMails; i++)
+            List<int> parents = new List<int> { 2, 2, 3 };
+            for (int i = 0; i < extraInboxMails + 11 * extraFolders; i++)
+            {
                 mails.Add(Mail("Extra " + i, "alice@aol.com", "bob@example.com", "1/2/2003 10:20:30 AM EST", "Wed, 01 Jan 2003 10:00:00 -0500", "x" + i + "@example.com", "<p>Extra</p>"));
+                parents.Add(i < extraInboxMails ? 2 : 4 + (i - extraInboxMails) / 11);
+            }
             int firstData = nodes.Count + mails.Count + 1;
             for (int i = 0; i < mails.Count; i++)
-                nodes.Add(Node("m" + i, 1, data: firstData + i, parent: i == 2 ? 3 : 2));
+                nodes.Add(Node("m" + i, 1, data: firstData + i, parent: parents[i]));
             nodes.AddRange(mails);
 
             List<byte> file = new List<byte>(Cat(Encoding.ASCII.GetBytes("AOLVM100"), Zero(24)));

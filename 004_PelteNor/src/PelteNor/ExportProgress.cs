@@ -105,7 +105,7 @@ namespace RalteVik
                 if (m_isMergePST)
                 {
                     DestinationFolderPath = Path.GetDirectoryName(p_DestinationPath);
-                    DestinationFileName = p_DestinationPath.Substring(p_DestinationPath.LastIndexOf('\\') + 1);
+                    DestinationFileName = Path.GetFileName(p_DestinationPath);
                 }
                 else DestinationFolderPath = p_DestinationPath;
             }
@@ -342,7 +342,7 @@ namespace RalteVik
                                 if ((Writer == Writers.PST))
                                 {
                                     WriterManager objwrm = new WriterManager();
-                                    DestinationFileName = File_Name.Substring(File_Name.LastIndexOf('\\') + 1);
+                                    DestinationFileName = Path.GetFileName(File_Name);
                                     if (DestinationFileName.Length > 20)
                                     {
                                         DestinationFileName = DestinationFileName.Substring(0, 20);
@@ -1109,10 +1109,10 @@ namespace RalteVik
 
                 if (File_name.Contains(".pst"))
                 {
-                    _file = p_strDestPath.TrimEnd('\\') + "\\" + File_name;
+                    _file = Path.Combine(p_strDestPath, File_name);
                 }
                 else
-                    _file = p_strDestPath.TrimEnd('\\') + "\\" + File_name + ".pst";
+                    _file = Path.Combine(p_strDestPath, File_name + ".pst");
 
 
                 if (File.Exists(_file))
@@ -1152,17 +1152,17 @@ namespace RalteVik
                     return null;
                 }
                 string newFileName = GetNewFileName(filePath);
-                newFilePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
-                newFilePath = newFilePath + "\\" + newFileName;
+                newFilePath = Path.GetDirectoryName(filePath);
+                newFilePath = Path.Combine(newFilePath, newFileName);
 
                 if (IsLongFilePath(newFilePath))
                 {
                     newFileName = TrimNCharsInFileName(newFileName, newFilePath.Length - filePath.Length);
-                    newFilePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
-                    newFilePath = newFilePath + "\\" + newFileName;
+                    newFilePath = Path.GetDirectoryName(filePath);
+                    newFilePath = Path.Combine(newFilePath, newFileName);
                     newFileName = GetNewFileName(newFilePath);
-                    newFilePath = filePath.Substring(0, filePath.LastIndexOf('\\'));
-                    newFilePath = newFilePath + "\\" + newFileName;
+                    newFilePath = Path.GetDirectoryName(filePath);
+                    newFilePath = Path.Combine(newFilePath, newFileName);
                 }
             }
             catch (Exception e)
@@ -1178,7 +1178,7 @@ namespace RalteVik
             int counter = 0;
             try
             {
-                string directory = FilePath.Substring(0, FilePath.LastIndexOf('\\')).TrimEnd('\\');
+                string directory = Path.GetDirectoryName(FilePath);
                 string fileName = Path.GetFileNameWithoutExtension(FilePath);
                 string extension = Path.GetExtension(FilePath);
                 if (!string.IsNullOrEmpty(extension))
@@ -1190,12 +1190,12 @@ namespace RalteVik
                 }
                 string candidateName = fileName;
                 result = fileName;
-                string candidatePath = directory.TrimEnd('\\') + "\\" + candidateName + extension;
+                string candidatePath = Path.Combine(directory, candidateName + extension);
                 while (File.Exists(candidatePath))
                 {
                     counter++;
                     candidateName = fileName + "(" + counter + ")";
-                    candidatePath = directory.TrimEnd('\\') + "\\" + candidateName + extension;
+                    candidatePath = Path.Combine(directory, candidateName + extension);
                 }
                 result = candidateName + extension;
             }
@@ -1729,10 +1729,9 @@ namespace RalteVik
                 }
 
 
-                if (!StopExportIfDemo())
                 {
                     // By reference to source file path, folder data is selcted and written into destination folder
-                    if (null != folderData)
+                    if (null != folderData && !StopExportIfDemo())
                     {
                         if (m_IWriterObj.AddItem(folderData, objCreParam))
                         {
@@ -2698,7 +2697,7 @@ namespace RalteVik
             string strName = string.Empty;
             try
             {
-                if (string.IsNullOrEmpty(p_Failed_file_path))
+                if (p_Columnno != 0)
                 {
                     foreach (DataGridViewRow objGridViewRw in Current_status_grid_1.Rows)
                     {
@@ -2718,7 +2717,7 @@ namespace RalteVik
                         }
                     }
                 }
-                else if (!string.IsNullOrEmpty(p_Failed_file_path))
+                if (!string.IsNullOrEmpty(p_Failed_file_path))
                 {
                     if ((p_Columnno == 0) || (p_Columnno == 3) || (p_Columnno == 2))
                     {
@@ -3062,7 +3061,7 @@ namespace RalteVik
 
                         if (!string.IsNullOrEmpty(extension) && !string.IsNullOrEmpty(fileName) && !string.IsNullOrEmpty(dir))
                         {
-                            strFileName = dir.TrimEnd('\\') + "\\" + fileName + extension;
+                            strFileName = Path.Combine(dir, fileName + extension);
                         }
                         if (File.Exists(strFileName))
                             strFileName = GetNewFilePathIfFileAlreadyExists(strFileName);
@@ -3171,7 +3170,7 @@ namespace RalteVik
                             {
                                 string strFolderName = Path.GetDirectoryName(strFileName);
                                 string strCsvName = Path.GetFileNameWithoutExtension(strFileName);
-                                string strcomwithpath = strFolderName.TrimEnd('\\') + "\\" + strCsvName + "_Failed.csv";
+                                string strcomwithpath = Path.Combine(strFolderName, strCsvName + "_Failed.csv");
 
 
 
@@ -3530,7 +3529,7 @@ namespace RalteVik
                 {
                     string temp_file = string.Empty;
 
-                    temp_file = p_destination_path.TrimEnd('\\') + "\\test.txt";
+                    temp_file = Path.Combine(p_destination_path, "test.txt");
 
                     FileStream tempFs = null;
                     tempFs = System.IO.File.Create(temp_file);

@@ -198,7 +198,7 @@ namespace PSTWriter
             }
             catch (IOException adIOe)
             {
-                if (adIOe.Message.Contains("There is not enough space on the disk"))
+                if ((adIOe.HResult & 0xFFFF) == 0x70 || (adIOe.HResult & 0xFFFF) == 0x27)
                 {
                     RaiseOnExportDriveFull();
                 }
@@ -543,7 +543,7 @@ namespace PSTWriter
                     {
                         temp_str = temp_str.Substring(0, temp_str.LastIndexOf("("));
                     }
-                    msFileName = p_pstFileName.Substring(0, p_pstFileName.LastIndexOf("\\")) + "\\" + temp_str.Trim() + " (" + count + ").pst";
+                    msFileName = Path.Combine(Path.GetDirectoryName(p_pstFileName), temp_str.Trim() + " (" + count + ").pst");
                 }
                 bool blOK = CreatePST(msFileName, TORTEZA.Writer.SysWriterCommon.Mode.CREATE);
                 if (!blOK)
@@ -851,7 +851,7 @@ namespace PSTWriter
                             #region ERROR_LOG
                             catch (IOException adIOe)
                             {
-                                if (adIOe.Message.Contains("There is not enough space on the disk"))
+                                if ((adIOe.HResult & 0xFFFF) == 0x70 || (adIOe.HResult & 0xFFFF) == 0x27)
                                 {
                                     RaiseOnExportDriveFull();
                                 }
@@ -2885,7 +2885,7 @@ namespace PSTWriter
                         objYearlyRec.StartPosition = DayPosition.None;
                         break;
                 }
-                objYearlyRec.WeekStart = p_AppointmentObj.RecurrenceObject.RecurrenceStartDate.DayOfWeek;
+                objYearlyRec.WeekStart = (CalendarDay)p_AppointmentObj.RecurrenceObject.RecurrenceStartDate.DayOfWeek;
                 p_objAppointment.Recurrence = objYearlyRec;
             }
             catch (Exception)

@@ -96,7 +96,7 @@ namespace TORTEZA.MessagingHelper
                     createEML.IsBodyHtml = true;
                 }
                 createEML.Body = !string.IsNullOrEmpty(p_emailItem.Body) ? p_emailItem.Body : p_emailItem.BodyPrefix;
-                if (p_emailItem.InternetCodepage != -1)
+                if (p_emailItem.InternetCodepage > 0)
                     createEML.BodyEncoding = Encoding.GetEncoding(p_emailItem.InternetCodepage);
 
                 if (p_emailItem.Importance == 0)

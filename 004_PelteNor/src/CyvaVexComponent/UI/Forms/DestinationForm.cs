@@ -275,6 +275,7 @@ namespace RalteVik
         private void ok_btn_Click_1(object sender, EventArgs e)
         {
             string filePath = destination_textbox.Text.ToString();
+            bool mergeVisible = merge_chckbox.Visible;
 
             try
             {
@@ -410,7 +411,7 @@ namespace RalteVik
                             }
                             else
                             {
-                                this.Destination_Path = directory.TrimEnd(new char[] { '\\' }) + "\\" + file_name + extension;
+                                this.Destination_Path = Path.Combine(directory, file_name + extension);
                                 this.Close();
                                 this.PASS = true;
                             }
@@ -433,7 +434,7 @@ namespace RalteVik
                     prompt_message = null;
                     destination_textbox.Text = "";
                 }
-                if (!merge_chckbox.Visible)
+                if (!mergeVisible)
                 {
                     this.isMerge = true;
                 }
@@ -509,7 +510,7 @@ namespace RalteVik
             try
             {
                 if (string.IsNullOrEmpty(path)) return false;
-                Regex driveCheck = new Regex(@"^[a-zA-Z]:\\$");
+                Regex driveCheck = new Regex(@"^([a-zA-Z]:\\$|/)");
                 if (driveCheck.IsMatch(path.Substring(0, 3)))
                 {
 
@@ -523,7 +524,7 @@ namespace RalteVik
 
                 path = dirs.FullName;
 
-                driveCheck = new Regex(@"^[a-zA-Z]:\\$");
+                driveCheck = new Regex(@"^([a-zA-Z]:\\$|/)");
                 if (driveCheck.IsMatch(path.Substring(0, 3)))
                 {
 
@@ -535,7 +536,7 @@ namespace RalteVik
                 }
 
                 string strTheseAreInvalidFileNameChars = new string(Path.GetInvalidPathChars());
-                strTheseAreInvalidFileNameChars += @":/?*" + "\"";
+                strTheseAreInvalidFileNameChars += @":?*" + "\"" + (Path.DirectorySeparatorChar == '\\' ? "/" : "");
 
                 Regex containsABadCharacter = new Regex("[" + Regex.Escape(strTheseAreInvalidFileNameChars) + "]");
 
@@ -575,7 +576,7 @@ namespace RalteVik
 
 
 
-                if (!path.StartsWith("/") && !path.StartsWith("\\"))
+                if (!path.StartsWith("\\"))
                 {
                     string rootLocation = Path.GetPathRoot(path);
                     DriveInfo driveInfo = new DriveInfo(rootLocation);

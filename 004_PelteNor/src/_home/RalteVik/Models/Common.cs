@@ -14,7 +14,7 @@ namespace RalteVik.Models
         internal static long PST_MAX_SIZE = 00;
         internal static string AppDir_Guid = String.Empty;
         internal static string AppDirname = "BRASATRO";
-        internal static string CommonTempPath = Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData) + "\\" + AppDirname + "\\Temp\\";
+        internal static string CommonTempPath = System.IO.Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.ApplicationData), AppDirname, "Temp") + System.IO.Path.DirectorySeparatorChar;
         internal static string TempFolderPath = CommonTempPath;
         internal const long PST_MAX_SIZE_DEFAULT = 5000000000;
         internal const int INITIAL_PERCENTAGE = 10;

@@ -1,5 +1,6 @@
 #!/usr/bin/env bash
-# Starts PelteNor.exe, the PFC to PST Wizard, under Mono: on $DISPLAY, or under Xvfb when there is none.
+# Starts PelteNor.exe, the PFC to PST Wizard, under Mono: on $DISPLAY, or under Xvfb when there is none,
+# with the stand-in of the vendor's update server on 127.0.0.1:8765 (the UpdateVersionLink of PelteNor.exe.config).
 set -e
 here="$(cd "$(dirname "$0")" && pwd)"
 cd "$here/bin"
@@ -8,7 +9,11 @@ cd "$here/bin"
 [ -x PelteNor ] || cp "$(readlink -f "$(command -v mono)")" PelteNor
 export PATH="$here/stubs/iexplore:$PATH"
 export FONTCONFIG_FILE="$here/004_PelteNor/fonts.conf"
+mono UpdateServer.exe 8765 >/dev/null 2>&1 &
+server=$!
+trap 'kill $server 2>/dev/null' EXIT
 if [ -z "${DISPLAY:-}" ]; then
-  exec xvfb-run -a ./PelteNor PelteNor.exe "$@"
+  xvfb-run -a ./PelteNor PelteNor.exe "$@"
+else
+  ./PelteNor PelteNor.exe "$@"
 fi
-exec ./PelteNor PelteNor.exe "$@"

@@ -4,7 +4,6 @@ using System.Diagnostics;
 using System.IO;
 using System.Linq;
 using System.Net;
-using System.Windows.Forms;
 using System.Xml.Linq;
 
 namespace SysApplicationUpdater
@@ -81,12 +80,16 @@ namespace SysApplicationUpdater
         }
 
         /// <summary>
-        /// Runs the downloaded installer, which replaces the installed version, and closes the program.
+        /// Runs the downloaded installer, which replaces the installed version, and ends the program.
+        /// Off Windows the installer is a script: the shell runs it, as it has no execute permission once downloaded.
         /// </summary>
         public void ApplyUpdatesAndUninstallOldVersion(string p_strInstallerPath, string p_strArguments)
         {
-            Process.Start(new ProcessStartInfo(p_strInstallerPath, p_strArguments ?? string.Empty) { UseShellExecute = false });
-            Application.Exit();
+            if (Environment.OSVersion.Platform == PlatformID.Unix)
+                Process.Start(new ProcessStartInfo("/bin/sh", "\"" + p_strInstallerPath + "\" " + p_strArguments) { UseShellExecute = false });
+            else
+                Process.Start(new ProcessStartInfo(p_strInstallerPath, p_strArguments ?? string.Empty) { UseShellExecute = false });
+            Environment.Exit(0);
         }
     }
 }

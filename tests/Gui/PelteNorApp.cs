@@ -27,7 +27,7 @@ namespace PelteNor.Tests.Gui
     {
         private static readonly string Repository = Path.GetFullPath(Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "..", ".."));
         public readonly string Root = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "app" + Guid.NewGuid().ToString("N"))).FullName;
-        public readonly string ProgramFolder, Home, BrowserLog;
+        public readonly string ProgramFolder, Home, BrowserLog, InstallerLog;
         private readonly List<Process> processes = new List<Process>();
 
         public PelteNorApp()
@@ -35,12 +35,34 @@ namespace PelteNor.Tests.Gui
             ProgramFolder = Directory.CreateDirectory(Path.Combine(Root, "program")).FullName;
             Home = Directory.CreateDirectory(Path.Combine(Root, "home")).FullName;
             BrowserLog = Path.Combine(Root, "iexplore.log");
+            InstallerLog = Path.Combine(Root, "installer.log");
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 File.Copy(file, Path.Combine(ProgramFolder, Path.GetFileName(file)));
             // The config as the build makes it: the one in bin/ is protected on the first start, for its user only.
             File.Copy(Path.Combine(Repository, "004_PelteNor", "obj", "Release", "PelteNor.exe.config"), Path.Combine(ProgramFolder, "PelteNor.exe.config"), true);
             File.Copy(Run("readlink", "-f /usr/bin/mono").Trim(), Path.Combine(ProgramFolder, "PelteNor"));
             Run("chmod", "+x " + Path.Combine(ProgramFolder, "PelteNor"));
+        }
+
+        /// <summary>
+        /// A port of this machine that nothing listens on.
+        /// </summary>
+        public static int FreePort()
+        {
+            System.Net.Sockets.TcpListener listener = new System.Net.Sockets.TcpListener(System.Net.IPAddress.Loopback, 0);
+            listener.Start();
+            int port = ((System.Net.IPEndPoint)listener.LocalEndpoint).Port;
+            listener.Stop();
+            return port;
+        }
+
+        /// <summary>
+        /// Points the program's UpdateVersionLink at this port of this machine.
+        /// </summary>
+        public void UseUpdatePort(int port)
+        {
+            string config = Path.Combine(ProgramFolder, "PelteNor.exe.config");
+            File.WriteAllText(config, File.ReadAllText(config).Replace("http://127.0.0.1:8765/", "http://127.0.0.1:" + port + "/"));
         }
 
         public static string Run(string file, string arguments)
@@ -66,6 +88,7 @@ namespace PelteNor.Tests.Gui
             };
             start.EnvironmentVariables["HOME"] = Home;
             start.EnvironmentVariables["IEXPLORE_LOG"] = BrowserLog;
+            start.EnvironmentVariables["PELTENOR_INSTALLER_LOG"] = InstallerLog;
             start.EnvironmentVariables["PATH"] = Path.Combine(Repository, "stubs", "iexplore") + ":" + Environment.GetEnvironmentVariable("PATH");
             start.EnvironmentVariables["FONTCONFIG_FILE"] = Path.Combine(Repository, "004_PelteNor", "fonts.conf");
             Process process = Process.Start(start);

@@ -39,7 +39,8 @@ namespace PelteNor.Tests.Gui
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 File.Copy(file, Path.Combine(ProgramFolder, Path.GetFileName(file)));
             // The config as the build makes it: the one in bin/ is protected on the first start, for its user only.
-            File.Copy(Path.Combine(Repository, "004_PelteNor", "obj", "Release", "PelteNor.exe.config"), Path.Combine(ProgramFolder, "PelteNor.exe.config"), true);
+            string built = new DirectoryInfo(Path.Combine(Repository, "004_PelteNor", "obj")).GetFiles("PelteNor.exe.config", SearchOption.AllDirectories).OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
+            File.Copy(built, Path.Combine(ProgramFolder, "PelteNor.exe.config"), true);
             File.Copy(Run("readlink", "-f /usr/bin/mono").Trim(), Path.Combine(ProgramFolder, "PelteNor"));
             Run("chmod", "+x " + Path.Combine(ProgramFolder, "PelteNor"));
         }

@@ -147,7 +147,6 @@ namespace Aspose.Email
     public class ContentType
     {
         public string Name { get; internal set; }
-        public string MediaType { get; internal set; }
     }
 
     /// <summary>
@@ -166,7 +165,7 @@ namespace Aspose.Email
         internal LinkedResource(byte[] data, string name)
         {
             Data = data;
-            ContentType = new ContentType { Name = name, MediaType = MimeTypes.GetMimeType(name ?? string.Empty) };
+            ContentType = new ContentType { Name = name };
         }
 
         public void Dispose()

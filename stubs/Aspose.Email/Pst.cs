@@ -40,12 +40,9 @@ namespace Aspose.Email.Storage.Pst
             m_storage = storage;
         }
 
-        public string DisplayName { get { return m_storage.m_displayName; } }
-
         public void ChangeDisplayName(string displayName)
         {
             m_storage.Append(Record.StoreName, w => w.Write(displayName));
-            m_storage.m_displayName = displayName;
         }
     }
 
@@ -62,7 +59,6 @@ namespace Aspose.Email.Storage.Pst
         private const string Magic = "ASPOSE.EMAIL STAND-IN PST 1";
         private readonly string m_path;
         private int m_nextFolderId;
-        internal string m_displayName;
 
         public FolderInfo RootFolder { get; private set; }
         public MessageStore Store { get; private set; }
@@ -102,7 +98,7 @@ namespace Aspose.Email.Storage.Pst
                 {
                     Record kind = (Record)reader.ReadByte();
                     if (kind == Record.StoreName)
-                        storage.m_displayName = reader.ReadString();
+                        reader.ReadString();
                     else if (kind == Record.FolderAdd)
                     {
                         int id = reader.ReadInt32(), parent = reader.ReadInt32();
@@ -209,7 +205,6 @@ namespace Aspose.Email.Storage.Pst
         public string DisplayName { get; private set; }
         public string ContainerClass { get { return m_containerClass; } }
         public int ContentCount { get { return m_messages.Count; } }
-        public bool HasSubFolders { get { return m_subFolders.Count > 0; } }
 
         public FolderInfo AddSubFolder(string name)
         {

@@ -1,4 +1,5 @@
 using System;
+using System.Configuration;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
@@ -60,18 +61,23 @@ namespace PelteNor.Tests.Controller
     [Fact]
     public void NoArgumentMergesRuntimeRulesIntoConfig()
     {
-      string runtime = Path.Combine(this.LibraryFolder, "Runtime.dat");
+      // The program's config as the build makes it, before its first start: Company CyvaVex, InstallerVersion 3.0.12.
+      string configFile = Path.Combine(this.folder, "PelteNor.exe.config");
+      File.Copy(PelteNor.Tests.Gui.PelteNorApp.BuiltConfig, configFile, true);
+      string runtime = Path.Combine(Directory.CreateDirectory(Path.Combine(this.folder, "CyvaVex", "3.0.12")).FullName, "Runtime.dat");
       File.WriteAllText(runtime, "<runtime>\r\n  <assemblyBinding xmlns=\"urn:schemas-microsoft-com:asm.v1\">\r\n    <dependentAssembly>\r\n" +
         "      <assemblyIdentity name=\"Aspose.Email\" culture=\"neutral\" />\r\n      <codeBase version=\"1.0.0.0\" href=\"Aspose.Email.dll\"/>\r\n" +
         "    </dependentAssembly>\r\n  </assemblyBinding>\r\n</runtime>\r\n");
 
       this.Run("");
 
-      XDocument config = XDocument.Load(Path.Combine(this.folder, "PelteNor.exe.config"));
+      XDocument config = XDocument.Load(configFile);
       XNamespace asm = "urn:schemas-microsoft-com:asm.v1";
-      Assert.Equal(Path.Combine("PelteNor", "3.0", "Aspose.Email.dll"), (string)config.Root.Element("runtime").Descendants(asm + "codeBase").Single().Attribute("href"));
-      Assert.Equal("PFC to PST Wizard", this.AppSetting(config, "Product"));
+      Assert.Equal(Path.Combine("CyvaVex", "3.0.12", "Aspose.Email.dll"), (string)config.Root.Element("runtime").Descendants(asm + "codeBase").Single().Attribute("href"));
       Assert.False(File.Exists(runtime));
+      // The program still reads the merged config.
+      Configuration merged = ConfigurationManager.OpenMappedExeConfiguration(new ExeConfigurationFileMap { ExeConfigFilename = configFile }, ConfigurationUserLevel.None);
+      Assert.Equal("http://127.0.0.1:8765/update.xml", merged.AppSettings.Settings["UpdateVersionLink"].Value);
     }
 
     [Fact]

@@ -38,11 +38,17 @@ namespace PelteNor.Tests.Gui
             InstallerLog = Path.Combine(Root, "installer.log");
             foreach (string file in Directory.GetFiles(AppDomain.CurrentDomain.BaseDirectory))
                 File.Copy(file, Path.Combine(ProgramFolder, Path.GetFileName(file)));
-            // The config as the build makes it: the one in bin/ is protected on the first start, for its user only.
-            string built = new DirectoryInfo(Path.Combine(Repository, "004_PelteNor", "obj")).GetFiles("PelteNor.exe.config", SearchOption.AllDirectories).OrderBy(f => f.LastWriteTimeUtc).Last().FullName;
-            File.Copy(built, Path.Combine(ProgramFolder, "PelteNor.exe.config"), true);
+            File.Copy(BuiltConfig, Path.Combine(ProgramFolder, "PelteNor.exe.config"), true);
             File.Copy(Run("readlink", "-f /usr/bin/mono").Trim(), Path.Combine(ProgramFolder, "PelteNor"));
             Run("chmod", "+x " + Path.Combine(ProgramFolder, "PelteNor"));
+        }
+
+        /// <summary>
+        /// The config as the build makes it (its last step's output): the one in bin/ is protected on the first start, for its user only.
+        /// </summary>
+        public static string BuiltConfig
+        {
+            get { return new DirectoryInfo(Path.Combine(Repository, "004_PelteNor", "obj")).GetFiles("PelteNor.exe*.config", SearchOption.AllDirectories).OrderBy(f => f.LastWriteTimeUtc).Last().FullName; }
         }
 
         /// <summary>

@@ -46,7 +46,15 @@ namespace QUABEVIK.Libewfcs
       {
         this.Close();
         Stream newStream = File.OpenRead(segmentName);
-        this.ewfStreamValidator.ValidateE01Signature(segmentName, newStream);
+        try
+        {
+          this.ewfStreamValidator.ValidateE01Signature(segmentName, newStream);
+        }
+        catch
+        {
+          newStream.Dispose();
+          throw;
+        }
         this.cachedStream = newStream;
         this.cachedSegmentName = segmentName;
       }

@@ -104,7 +104,7 @@ namespace QUABEVIK.Libewfcs
       this.inflater.Reset();
       this.inflater.SetInput(compressedBytes);
       Array.Copy(compressedBytes, 0, this.cachedCompressedBytes, 0, numCompressedBytes);
-      this.cachedNumCompressedBytes = numCompressedBytes;
+      this.cachedNumCompressedBytes = 0;
       this.cachedNumDecompressedBytes = this.inflater.Inflate(this.cachedDecompressedBytes, 0, this.cachedDecompressedBytes.Length);
       if (!this.inflater.IsFinished)
       {
@@ -112,6 +112,7 @@ namespace QUABEVIK.Libewfcs
           this.inflater.TotalIn + " in, " + this.inflater.TotalOut + " out, " + this.inflater.RemainingInput +
           " remaining.  Needs input = " + this.inflater.IsNeedingInput);
       }
+      this.cachedNumCompressedBytes = numCompressedBytes;
     }
 
     /// <summary>

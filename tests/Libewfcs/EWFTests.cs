@@ -110,6 +110,23 @@ namespace PelteNor.Tests.Libewfcs
     }
 
     [Fact]
+    public void InflaterGivesNoCachedBytesForAChunkThatFailed()
+    {
+      Deflater deflater = new Deflater();
+      deflater.SetInput(Pattern(4096, 3));
+      deflater.Finish();
+      byte[] good = new byte[1024];
+      int length = deflater.Deflate(good);
+      byte[] corrupt = new byte[length / 2];
+      Array.Copy(good, corrupt, corrupt.Length);
+      OptimizedInflater inflater = new OptimizedInflater();
+
+      Assert.Equal(4096, inflater.GetDecompressedBytes(good, length, new byte[32769], 0));
+      Assert.Throws<ApplicationException>(() => inflater.GetDecompressedBytes(corrupt, corrupt.Length, new byte[32769], 0));
+      Assert.Throws<ApplicationException>(() => inflater.GetDecompressedBytes(corrupt, corrupt.Length, new byte[32769], 0));
+    }
+
+    [Fact]
     public void ChunkReaderRefusesWrongAdler32()
     {
       string segment = Path.Combine(this.folder, "image.E01");

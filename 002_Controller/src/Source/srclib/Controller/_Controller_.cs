@@ -65,7 +65,7 @@ namespace Controller
                     }
                 }
             }
-            catch (Exception ex) { }
+            catch (Exception ex) { Console.WriteLine(ex.ToString()); }
         }
 
         private static void ReadConfigInformation(out string p_appdirectory, out WindowsIdentity currentUserIdentity, out string MainConfigFile, out string p_libdirectory, out AppSettingsSection p_appsettingObj, out Configuration objConfiguration)
@@ -176,11 +176,6 @@ namespace Controller
                 if (File.Exists(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat")))
                 {
                     p_ReadData = File.ReadAllText(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
-                    try
-                    {
-                        File.Delete(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
-                    }
-                    catch (Exception ex) { }
                 }
 
                 p_arRegistryData = null;
@@ -199,8 +194,7 @@ namespace Controller
 
                             if (!string.IsNullOrEmpty(tempPath))
                             {
-                                if (tempPath.Contains("/>"))
-                                    strTempPath = tempPath.Replace("/>", "");
+                                strTempPath = tempPath.Split('>')[0].TrimEnd('/');
                                 if (strTempPath.Contains("\""))
                                     strTempPath = strTempPath.Replace("\"", "");
 
@@ -224,7 +218,13 @@ namespace Controller
                     }
                 }
 
-                AddContentToApplicationConfigFile(strFileContect, strDifferentPath);
+                if (!AddContentToApplicationConfigFile(strFileContect, strDifferentPath))
+                    return false;
+                try
+                {
+                    File.Delete(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
+                }
+                catch (Exception ex) { }
 
             }
             catch (Exception ex)
@@ -293,6 +293,7 @@ namespace Controller
                     catch (Exception ex)
                     {
                         Console.WriteLine("Unable to write application configuration file");
+                        return false;
                     }
                 }
             }
@@ -427,8 +428,9 @@ namespace Controller
                 compiler.StartInfo.RedirectStandardOutput = true;
                 compiler.Start();
                 compiler.WaitForExit();
+                int exitCode = compiler.ExitCode;
                 compiler.Close();
-                return true;
+                return exitCode == 0;
             }
             catch (Exception ex)
             {

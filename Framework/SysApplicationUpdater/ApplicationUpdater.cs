@@ -66,6 +66,8 @@ namespace SysApplicationUpdater
         {
             Directory.CreateDirectory(p_strTempPath);
             string strInstallerPath = Path.Combine(p_strTempPath, Path.GetFileName(new Uri(p_strLink).LocalPath));
+            if (m_objDownloader != null)
+                m_objDownloader.Dispose();
             m_objDownloader = new WebClient();
             m_objDownloader.DownloadProgressChanged += (sender, e) => { if (eventDownloadInProgress != null) eventDownloadInProgress(sender, e); };
             m_objDownloader.DownloadFileCompleted += (sender, e) => { if (eventDownloadComplete != null) eventDownloadComplete(sender, e); };

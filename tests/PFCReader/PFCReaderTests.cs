@@ -66,6 +66,7 @@ namespace PelteNor.Tests.PFCReader
             Assert.Equal("2", a.m_objMailID.m_objFolderID.m_strFolderID);
 
             Mail b = mails[1];
+            Assert.Equal(new DateTime(2004, 2, 3, 23, 22, 33), b.ReceivedDateTime);
             Assert.Contains("CID:images/pic.gif", b.HTMLBody);
             Assert.Equal("report.txt", b.Attachments.Cast<TORTEZA.SysMessagingItems.Attachment>().First().FileName);
             TORTEZA.SysMessagingItems.Attachment picture = b.Attachments.Cast<TORTEZA.SysMessagingItems.Attachment>().Single(x => x.Hidden);
@@ -79,7 +80,22 @@ namespace PelteNor.Tests.PFCReader
             reader.GetFolderItems(new GetParams(), folders[2].m_objFolderID);
             Mail c = Assert.Single(mails);
             Assert.Equal("Hello C", c.Subject);
-            Assert.Equal("<p>Body C</p>", c.HTMLBody);
+            Assert.Equal(PfcFile.LongBody, c.HTMLBody);
+        }
+
+        [Fact]
+        public void GetMailReadsAnIndexEntryPast32767()
+        {
+            string pfc = Path.Combine(this.folder, "big.pfc");
+            PfcFile.Write(pfc, extraInboxMails: 16400);
+            IReader2 reader = this.Load(pfc);
+            List<Mail> mails = new List<Mail>();
+            reader.eGetMail += m => mails.Add((Mail)m);
+            Assert.True(reader.Scan(NewScanParams()));
+
+            // 3 folders, then a node and a record for each of the 16403 mails: the last record is entry 32809.
+            Mail last = reader.GetMail(new GetParams { EnumMode = TORTEZA.MailExaminerCommon.Mode.MODE_READ }, new MailID("r", "m", "2", "32809"));
+            Assert.Equal("Extra 16399", last.Subject);
         }
 
         [Fact]

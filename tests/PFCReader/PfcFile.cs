@@ -9,13 +9,14 @@ namespace PelteNor.Tests.PFCReader
     /// <summary>
     /// Writes a small synthetic AOL PFC file in the layout that the reader parses:
     /// root "My PFC" (id 1), "Inbox" (2) with mails A and B, "Sent" (3) with mail C. Mail B has the file
-    /// attachment report.txt and the inline image images/pic.gif. extraInboxMails adds plain mails to Inbox,
+    /// attachment report.txt and the inline image images/pic.gif; mail C's body is LongBody. extraInboxMails adds plain mails to Inbox,
     /// extraFolders adds folders of 11 plain mails each.
     /// </summary>
     public static class PfcFile
     {
         public const string ReaderKey = "{01B5D572-D8B6-4ae0-95A2-01AA812F54B4}";
         public static readonly byte[] PictureData = Encoding.ASCII.GetBytes("GIF89a-data");
+        public static readonly string LongBody = "<p>Body C " + new string('c', 50000) + "</p>";
 
         private static byte[] I(int v) { return System.BitConverter.GetBytes(v); }
         private static byte[] H(short v) { return System.BitConverter.GetBytes(v); }
@@ -94,7 +95,7 @@ namespace PelteNor.Tests.PFCReader
                 Mail("Hello A", "alice@aol.com", "bob@example.com\ncarol@example.com", "1/2/2003 10:20:30 AM EST", "Wed, 01 Jan 2003 10:00:00 -0500", "a1@example.com", "<html><body>Body A</body></html>"),
                 Mail("Hello B", "alice@aol.com", "bob@example.com", "2/3/2004 11:22:33 PM EST", "Tue, 03 Feb 2004 11:22:33 +0000", "b2@example.com",
                     "<html><body>B <img src=\"images/pic.gif\"></body></html>", "report.txt", "images/pic.gif"),
-                Mail("Hello C", "bob@example.com", "alice@aol.com", "3/4/2005 9:05:07 AM EST", "Fri, 04 Mar 2005 09:05:07 +0000", "c3@example.com", "<p>Body C</p>")
+                Mail("Hello C", "bob@example.com", "alice@aol.com", "3/4/2005 9:05:07 AM EST", "Fri, 04 Mar 2005 09:05:07 +0000", "c3@example.com", LongBody)
             };
             List<int> parents = new List<int> { 2, 2, 3 };
             for (int i = 0; i < extraInboxMails + 11 * extraFolders; i++)

@@ -4,6 +4,7 @@ namespace PrinoVex.Recovery.PfcFileReader
     using System.Collections;
     using System.Collections.Generic;
     using System.IO;
+    using System.Globalization;
     using System.IO.Compression;
     using System.Text;
     using System.Data;
@@ -729,8 +730,10 @@ namespace PrinoVex.Recovery.PfcFileReader
                 {
                     this.blIscreateEml = true;
                 }
+                else
+                    this.blIscreateEml = false;
 
-                int foldID = Convert.ToInt16(p_objFolderIds.m_strFolderID);
+                int foldID = Convert.ToInt32(p_objFolderIds.m_strFolderID);
 
                 if (m_DictMapFolderIdToMail.TryGetValue(foldID, out lstMailNode))
                 {
@@ -808,7 +811,7 @@ namespace PrinoVex.Recovery.PfcFileReader
 
             try
             {
-                int foldID = Convert.ToInt16(p_objFolderIds.m_strFolderID);
+                int foldID = Convert.ToInt32(p_objFolderIds.m_strFolderID);
                 if (m_DictMapFolderIdToMail.TryGetValue(foldID, out lstMailNode))
                 {
                     foreach (ItemNode dataNode in lstMailNode)
@@ -997,7 +1000,9 @@ namespace PrinoVex.Recovery.PfcFileReader
             {
                 sysEmail.m_objMail_ID = new MailID(this.m_strReaderID, this.m_strMailBoxID, p_Node.Parent.ToString(), p_Node.Data.ToString());
                 sysEmail.m_objMail_ID.m_objFolderID.m_FolderType = 4;
-                sysEmail.m_strFolderPath = p_Node.FolderPath;
+                Folder objFolder = this.getFolderObject(sysEmail.m_objMail_ID.m_objFolderID);
+                if (null != objFolder)
+                    sysEmail.m_strFolderPath = objFolder.m_folderPath;
                 if (this.blIscreateEml)
                 {
                     this.createEml(sysEmail, p_MsgCount);
@@ -1325,7 +1330,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                                                     if (!string.IsNullOrEmpty(itemContent))
                                                     {
                                                         string sentDateV1 = itemContent.Substring(itemContent.LastIndexOf("Date") + 5);
-                                                        sentDateV1 = sentDateV1.Substring(0, 32);
+                                                        sentDateV1 = sentDateV1.Split('\r', '\n')[0];
+                                                        sentDateV1 = sentDateV1.Substring(0, Math.Min(32, sentDateV1.Length));
                                                         char[] trimChar = { '\u007F' };
                                                         sentDateV1 = sentDateV1.Trim(trimChar);
                                                         DateTime sentDate;
@@ -1426,8 +1432,10 @@ namespace PrinoVex.Recovery.PfcFileReader
                                                     decompressEmbededFile = new DeflateStream(embededFile, CompressionMode.Decompress);
 
                                                     int EMBEDED_ACTUAL_SIZE = 40056;
-                                                    byte[] btDecompressedBytes = new byte[EMBEDED_ACTUAL_SIZE];
-                                                    int decompressedSize = decompressEmbededFile.Read(btDecompressedBytes, 0, btDecompressedBytes.Length);
+                                                    MemoryStream decompressedStream = new MemoryStream(EMBEDED_ACTUAL_SIZE);
+                                                    decompressEmbededFile.CopyTo(decompressedStream);
+                                                    byte[] btDecompressedBytes = decompressedStream.ToArray();
+                                                    int decompressedSize = btDecompressedBytes.Length;
 
                                                     //  utf-8
                                                     itemContent = Encoding.UTF8.GetString(btDecompressedBytes, 0, decompressedSize);
@@ -1768,7 +1776,7 @@ namespace PrinoVex.Recovery.PfcFileReader
                                             buffByte = brBinaryRead.ReadBytes(strLength);
                                             string dateTime = this.readDateTimeString(buffByte);
 
-                                            DateTime date = DateTime.ParseExact(dateTime, "M/d/yyyy h:m:s", null);
+                                            DateTime date = DateTime.ParseExact(dateTime, new string[] { "M/d/yyyy h:m:s t", "M/d/yyyy H:m:s" }, CultureInfo.InvariantCulture, DateTimeStyles.None);
                                             date = DateTime.SpecifyKind(date, DateTimeKind.Local);
 
                                             f_dtTable.Columns.Add("Date_Time", typeof(DateTime));
@@ -2229,6 +2237,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                     m = brBinaryRead.ReadByte();
                 }
 
+                dateTime = bDate.ToString().TrimEnd();
+
                 bDate.Append(" ");
                 m = brBinaryRead.ReadByte();
                 while (brBinaryRead.BaseStream.Position < btByte.Length)
@@ -2308,7 +2318,7 @@ namespace PrinoVex.Recovery.PfcFileReader
             try
             {
                 dtDataTable = new DataTable(); // intialize
-                int itemIndex = Convert.ToInt16(p_objMailId.m_strMailID);
+                int itemIndex = Convert.ToInt32(p_objMailId.m_strMailID);
                 
                 long blockOffset = m_indexTblOffsetList[itemIndex];
                 m_objBReader.BaseStream.Position = blockOffset;

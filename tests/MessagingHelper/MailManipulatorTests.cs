@@ -64,6 +64,16 @@ namespace PelteNor.Tests.MessagingHelper
             Assert.Equal("q1@example.com", reader.m_objMail.InternetMessageID);
             Assert.Equal(IPMClassType.TYPE_MAIL, reader.m_objMail.m_objIPMClassType);
             Assert.Equal(new[] { "mail.eml" }, Directory.GetFiles(this.folder).Select(Path.GetFileName));
+
+            // Recipients named "last, first" are separated by semicolons.
+            mail = NewMail();
+            mail.To = "Doe, Bob <bob@example.com>; Roe, Carol <carol@example.com>";
+            Assert.True(new MailManipulator().convertEmailItemToEml(ref mail, eml, this.folder));
+            Assert.Contains("To: \"Doe, Bob\" <bob@example.com>, \"Roe, Carol\" <carol@example.com>", File.ReadAllText(eml));
+
+            // A file that can't be loaded is no success.
+            File.WriteAllText(eml, string.Empty);
+            Assert.False(reader.MailHeaderPropertiesMapping(eml, "Inbox", this.folder, null));
         }
 
         [Fact]
@@ -79,6 +89,20 @@ namespace PelteNor.Tests.MessagingHelper
             AssertSameMail(read);
             Assert.Equal("Alice", read.SenderName);
             Assert.Equal(new[] { "mail.msg" }, Directory.GetFiles(this.folder).Select(Path.GetFileName));
+
+            // A long path that can't be copied is no success.
+            string missing = Path.Combine(this.folder, new string('d', 200), new string('m', 60) + ".msg");
+            Assert.False(new MailManipulator().MailHeaderPropertyMapping_MSG(missing, "Inbox", this.folder, new AttachFilterOptions(), ref read));
+
+            // A mail with an RTF body that doesn't become HTML keeps its text.
+            mail = NewMail();
+            mail.HTMLBody = null;
+            mail.RTFBody = @"{\rtf1 {\pict\wmetafile8 zz} Only the RTF body}";
+            Assert.True(new MailManipulator().convertEmailItemToMsg(ref mail, msg, this.folder));
+            read = new Mail();
+            read.m_objMailID = new MailID("reader", "mailbox", "2", "9");
+            Assert.True(new MailManipulator().MailHeaderPropertyMapping_MSG(msg, "Inbox", this.folder, new AttachFilterOptions(), ref read));
+            Assert.Contains("Only the RTF body", read.Body);
         }
 
         [Fact]
@@ -87,7 +111,7 @@ namespace PelteNor.Tests.MessagingHelper
             string eml = Path.Combine(this.folder, "in.eml");
             File.WriteAllText(eml,
                 "From: Bob <bob@example.com>\r\nTo: alice@aol.com\r\nSubject: Fwd: lunch\r\nDate: Fri, 04 Mar 2005 09:05:07 +0000\r\n" +
-                "Message-ID: <f1@example.com>\r\nX-Priority: 1\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n" +
+                "Message-ID: <f1@example.com>\r\nX-Priority: 1\r\nX-Mailer: AOL 9.0\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n" +
                 "--b1\r\nContent-Type: multipart/related; boundary=\"b2\"\r\n\r\n" +
                 "--b2\r\nContent-Type: text/html; charset=iso-8859-1\r\n\r\n<p>Caf\xe9 <img src=\"cid:pic1\"></p>\r\n" +
                 "--b2\r\nContent-Type: image/gif\r\nContent-ID: <pic1>\r\nContent-Disposition: inline; filename=\"pic.gif\"\r\nContent-Transfer-Encoding: base64\r\n\r\nR0lGODlh\r\n--b2--\r\n" +
@@ -105,6 +129,7 @@ namespace PelteNor.Tests.MessagingHelper
             Assert.Equal("Fwd: lunch", mail.Subject);
             Assert.Equal("Bob", mail.SenderName);
             Assert.Equal(2, mail.Importance);
+            Assert.Equal("AOL 9.0", mail.XMailer);
             Assert.Equal(28591, mail.InternetCodepage);
             Assert.Contains("Café", mail.HTMLBody);
             Assert.Equal(new DateTime(2005, 3, 4, 9, 5, 7, DateTimeKind.Utc).ToLocalTime(), mail.SentOn);
@@ -118,6 +143,25 @@ namespace PelteNor.Tests.MessagingHelper
             Assert.Equal("lunch", lunch.Subject);
             Assert.Contains("Noon?", lunch.Body);
             Assert.Equal(new[] { "in.eml" }, Directory.GetFiles(this.folder).Select(Path.GetFileName));
+        }
+
+        [Fact]
+        public void EmlAttachmentThatCannotBeSavedLeavesTheOthers()
+        {
+            string eml = Path.Combine(this.folder, "two.eml");
+            File.WriteAllText(eml,
+                "From: bob@example.com\r\nTo: alice@aol.com\r\nSubject: files\r\nMIME-Version: 1.0\r\nContent-Type: multipart/mixed; boundary=\"b1\"\r\n\r\n" +
+                "--b1\r\nContent-Type: text/plain\r\n\r\nTwo files\r\n" +
+                "--b1\r\nContent-Type: text/plain\r\nContent-Disposition: attachment; filename=\"" + new string('n', 300) + ".txt\"\r\n\r\nlong\r\n" +
+                "--b1\r\nContent-Type: text/plain\r\nContent-Disposition: attachment; filename=\"short.txt\"\r\n\r\nshort\r\n--b1--\r\n");
+
+            MailManipulator manipulator = new MailManipulator();
+            manipulator.m_objMail.m_objMailID = new MailID("reader", "mailbox", "2", "6");
+            Assert.True(manipulator.MailHeaderPropertiesMapping(eml, "Inbox", this.folder, null));
+
+            Assert.Equal(2, manipulator.m_objMail.Attachments.Count);
+            TORTEZA.SysMessagingItems.Attachment saved = manipulator.m_objMail.Attachments.Cast<TORTEZA.SysMessagingItems.Attachment>().Last();
+            Assert.Equal("short", Encoding.ASCII.GetString(saved.AsArray).Trim());
         }
 
         [Fact]

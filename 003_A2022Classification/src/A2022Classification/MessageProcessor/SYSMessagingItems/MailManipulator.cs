@@ -27,6 +27,7 @@ namespace TORTEZA.MessagingHelper
         public bool MailHeaderPropertiesMapping(string p_strEMLFilePath, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter)
         {
             MailBee.Mime.MailMessage objMessage = null;
+            bool blMapped = false;
             if (string.IsNullOrEmpty(p_strEMLFilePath))
                 return false;
             if (File.Exists(p_strEMLFilePath))
@@ -40,10 +41,12 @@ namespace TORTEZA.MessagingHelper
 
                     if ((string.IsNullOrEmpty(objMessage.MessageID) && string.IsNullOrEmpty(objMessage.RawHeader)) || ((objMessage.To == null || objMessage.To.Count == 0) && (objMessage.From == null || string.IsNullOrEmpty(objMessage.From.AsString))))
                     {
+                        objMessage.Dispose();
                         return MailHeaderPropertiesMappingUsingChilkat(p_strEMLFilePath, p_strFolderPath, p_strTempPath);
                     }
                     else
                        CreateSysMailUsingMailBee(p_strFolderPath, p_strTempPath, p_oAttachmentFilter, objMessage);
+                    blMapped = true;
                 }
                 catch (Exception exMailHeaderMapping)
                 {
@@ -57,7 +60,7 @@ namespace TORTEZA.MessagingHelper
             {
                 m_objLogFile.Info("File does not Exists.");
             }
-            return true;
+            return blMapped;
         }
 
         //Mapping .MSG Files using Aspose Library
@@ -66,18 +69,20 @@ namespace TORTEZA.MessagingHelper
         {
             bool msgFlag = false;
             Aspose.Email.Mapi.MapiMessage mail = null;
+            string destPath = null;
             try
             {
                 if (Path.Length > 259)
                     try
                     {
-                        string destPath = System.IO.Path.Combine(p_strTempPath, Guid.NewGuid().ToString() + ".msg");
+                        destPath = System.IO.Path.Combine(p_strTempPath, Guid.NewGuid().ToString() + ".msg");
                         File.Copy(Path, destPath);
                         mail = Aspose.Email.Mapi.MapiMessage.FromFile(destPath);
                     }
                     catch (Exception ex)
                     {
                         m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
+                        return false;
                     }
                 else
                     mail = Aspose.Email.Mapi.MapiMessage.FromFile(Path);
@@ -89,6 +94,13 @@ namespace TORTEZA.MessagingHelper
             catch (Exception ex)
             {
                 m_objLogFile.Error(ex.Message + "\n" + ex.StackTrace);
+            }
+            finally
+            {
+                if (mail != null)
+                    mail.Dispose();
+                if (destPath != null)
+                    File.Delete(destPath);
             }
 
             return msgFlag;
@@ -482,7 +494,7 @@ namespace TORTEZA.MessagingHelper
                     if (!string.IsNullOrEmpty(f_objMail.Bcc.ToString()))
                         m_objMail.BCC = f_objMail.Bcc.ToString();
                     else if (f_objMail.Bcc.Count == 0)
-                        m_objMail.BCC = f_objMail.Headers["Bcc "];
+                        m_objMail.BCC = f_objMail.Headers["Bcc"];
                 }
 
                 strSenderEmailAddress = strEmailAddress = string.Empty;
@@ -616,7 +628,7 @@ namespace TORTEZA.MessagingHelper
 
                 try
                 {
-                    m_objMail.XMailer = f_objMail.Headers["X-MSMail-Priority"];
+                    m_objMail.XMailer = f_objMail.Headers["X-Mailer"];
                 }
                 catch (Exception)
                 {
@@ -668,21 +680,28 @@ namespace TORTEZA.MessagingHelper
                             }
 
                             if (p_oAttachmentFilter != null && p_oAttachmentFilter.ExcludeSpecific)
-                                IsReadAttachMentData(null, ref readAttachmentData, p_oAttachmentFilter);
+                                IsReadAttachMentData(objAttachment.Extension, ref readAttachmentData, p_oAttachmentFilter);
                             if (readAttachmentData)
                             {
                                 string strTempFileName = string.IsNullOrEmpty(objMailBeeAttachment.Filename) ? string.Empty : Path.GetFileName(objMailBeeAttachment.Filename);
                                 if (!string.IsNullOrEmpty(strTempFileName))
                                 {
-                                    tempFile = Path.Combine(p_strTempPath, strTempFileName);
-                                    objMailBeeAttachment.Save(tempFile, false);
-                                    objAttachment.AsArray = System.IO.File.ReadAllBytes(tempFile);
                                     try
                                     {
-                                        System.IO.File.Delete(tempFile);
+                                        tempFile = Path.Combine(p_strTempPath, strTempFileName);
+                                        objMailBeeAttachment.Save(tempFile, false);
+                                        objAttachment.AsArray = System.IO.File.ReadAllBytes(tempFile);
+                                        try
+                                        {
+                                            System.IO.File.Delete(tempFile);
+                                        }
+                                        catch (Exception)
+                                        { }
                                     }
-                                    catch (Exception)
-                                    { }
+                                    catch (Exception exMailAttachment)
+                                    {
+                                        m_objLogFile.Error(exMailAttachment.Message + "\n" + exMailAttachment.StackTrace);
+                                    }
                                 }
 
 
@@ -708,8 +727,15 @@ namespace TORTEZA.MessagingHelper
                             string strTempFileName = string.IsNullOrEmpty(objMailBeeAttachment.Filename) ? string.Empty : Path.GetFileName(objMailBeeAttachment.Filename);
                             if (!string.IsNullOrEmpty(strTempFileName))
                             {
-                                tempFile = Path.Combine(p_strTempPath, strTempFileName);
-                                objMailBeeAttachment.Save(tempFile, false);
+                                try
+                                {
+                                    tempFile = Path.Combine(p_strTempPath, strTempFileName);
+                                    objMailBeeAttachment.Save(tempFile, false);
+                                }
+                                catch (Exception exMailAttachment)
+                                {
+                                    m_objLogFile.Error(exMailAttachment.Message + "\n" + exMailAttachment.StackTrace);
+                                }
                             }
 
                             try
@@ -768,6 +794,13 @@ namespace TORTEZA.MessagingHelper
                             {
                                 m_objLogFile.Error(exMailAttachment.Message + "\n" + exMailAttachment.StackTrace);
                             }
+                            try
+                            {
+                                if (!string.IsNullOrEmpty(tempFile))
+                                    File.Delete(tempFile);
+                            }
+                            catch (Exception)
+                            { }
                         }
                     }
                     objMailBeeAttachment = null;

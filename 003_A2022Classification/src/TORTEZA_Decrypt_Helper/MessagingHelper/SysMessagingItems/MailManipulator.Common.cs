@@ -160,13 +160,13 @@ namespace TORTEZA.MessagingHelper
         }
 
         /// <summary>
-        /// Adds each address of a list separated by ';' or ','.
+        /// Adds each address of a list separated by ';', or else by ','.
         /// </summary>
         private void addRecipients(MailAddressCollection p_objAddresses, string p_strRecipients)
         {
             if (string.IsNullOrEmpty(p_strRecipients))
                 return;
-            foreach (string strAddress in p_strRecipients.Split(';', ','))
+            foreach (string strAddress in p_strRecipients.Split(p_strRecipients.Contains(";") ? ';' : ','))
             {
                 if (!string.IsNullOrEmpty(strAddress.Trim()))
                     p_objAddresses.Add(new MailAddress(strAddress.Trim(), true));
@@ -315,7 +315,8 @@ namespace TORTEZA.MessagingHelper
             using (Chilkat.Email objEmail = new Chilkat.Email())
             {
                 TORTEZA.SysMessagingItems.Mail objMail;
-                objEmail.LoadEml(p_strEMLFilePath);
+                if (!objEmail.LoadEml(p_strEMLFilePath))
+                    return false;
                 if (!GetEmbededMailPropertiesUsingChilkat(objEmail, out objMail, null, p_strFolderPath, p_strTempPath))
                     return false;
                 objMail.m_objMailID = m_objMail.m_objMailID;

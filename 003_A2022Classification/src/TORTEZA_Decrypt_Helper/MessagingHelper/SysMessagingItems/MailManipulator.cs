@@ -696,6 +696,10 @@ namespace TORTEZA.MessagingHelper
                     {
                         createMSG.Body = p_emailItem.Body;
                     }
+                    else if (!string.IsNullOrEmpty(strRTFHTMLContent))
+                    {
+                        createMSG.Body = strRTFHTMLContent;
+                    }
                     else if (!string.IsNullOrEmpty(p_emailItem.BodyPrefix))
                     {
                         createMSG.Body = p_emailItem.BodyPrefix;
@@ -714,6 +718,7 @@ namespace TORTEZA.MessagingHelper
                         {
                             Encoding tempEncodingText = Encoding.GetEncoding(p_emailItem.InternetCodepage);
                             strCodePage = tempEncodingText.BodyName;
+                            createMSG.BodyEncoding = tempEncodingText;
                         }
                         catch (Exception ex1)
                         {
@@ -790,6 +795,10 @@ namespace TORTEZA.MessagingHelper
          }
          finally
          {
+             if (createMSG != null)
+                 createMSG.Dispose();
+             if (outlookMSG != null)
+                 outlookMSG.Dispose();
              if (isRecursive == 0)
              {
                  if (m_tempPathAttachment != null)

@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
+using Aspose.Email.Mapi;
 using Aspose.Email.Storage.Pst;
 using TORTEZA.SysMessagingItems;
 using TORTEZA.Writer;
@@ -23,9 +24,9 @@ namespace PelteNor.Tests.Writer
         /// <summary>
         /// The writer as ExportProgress gets it: through WriterManager, the Writer XML's dll and factory, and CreateWriterParams.
         /// </summary>
-        private IWriter NewWriter(string pst, long sizeLimit)
+        private IWriter NewWriter(string pst, long sizeLimit, Mode mode = Mode.MODE_NORMAL)
         {
-            CreateWriterParams writerParams = new CreateWriterParams { objMode = Mode.MODE_NORMAL, p_strPath = pst, objWriterSubTypes = WriterSubTypes.UNICODE, SizeLimit = sizeLimit };
+            CreateWriterParams writerParams = new CreateWriterParams { objMode = mode, p_strPath = pst, objWriterSubTypes = WriterSubTypes.UNICODE, SizeLimit = sizeLimit };
             return (IWriter)new WriterManager().GetWriter("PAW.dll", "PSTWriterFactory", new object[] { writerParams });
         }
 
@@ -108,6 +109,66 @@ namespace PelteNor.Tests.Writer
             }
             Assert.True(File.Exists(Path.Combine(this.folder, "mails (1).pst")));
             Assert.Equal(Enumerable.Range(1, 12).Select(n => "Mail " + n), subjects);
+        }
+
+        [Fact]
+        public void WriterCreatedOverAnExistingFileSplitsItsOwnFile()
+        {
+            string pst = Path.Combine(this.folder, "box.pst");
+            PersonalStorage.Create(pst, FileFormatVersion.Unicode).Dispose();
+            IWriter writer = NewWriter(pst, 3000, Mode.CREATE);
+            Folder inbox = NewFolder("Inbox", FolderType.Mail);
+            for (int number = 1; number <= 12; number++)
+                Assert.True(Add(writer, inbox, NewMail(number)));
+            writer.Release();
+
+            Assert.Empty(PersonalStorage.FromFile(pst).RootFolder.GetSubFolders());
+            Assert.True(File.Exists(Path.Combine(this.folder, "box (2).pst")));
+        }
+
+        [Fact]
+        public void EachItemOfAFolderIsReportedAndAReleasedWriterLeavesTheOthersWorking()
+        {
+            PSTWriter.PSTWriter writer = (PSTWriter.PSTWriter)NewWriter(Path.Combine(this.folder, "one.pst"), 5000000000);
+            IWriter other = NewWriter(Path.Combine(this.folder, "two.pst"), 5000000000);
+            Folder inbox = NewFolder("Inbox", FolderType.Mail);
+            int written = 0, failed = 0;
+            writer.OnExportSuccess += info => written++;
+            writer.OnExportFailure += info => failed++;
+
+            writer.AddFolderItems(inbox, new GenericMessageItem[] { NewMail(1), null });
+            Assert.Equal(1, written);
+            Assert.Equal(1, failed);
+
+            writer.Release();
+            Assert.True(Add(other, inbox, NewMail(2)));
+            Assert.False(Add(other, inbox, new Mail { m_objMailID = new MailID("reader", "mailbox", "Inbox", "3"), m_strEMLFilePath = Path.Combine(this.folder, "gone.eml") }));
+            other.Release();
+        }
+
+        [Fact]
+        public void MailPropertiesFollowTheItem()
+        {
+            string pst = Path.Combine(this.folder, "props.pst");
+            IWriter writer = NewWriter(pst, 5000000000);
+            Folder inbox = NewFolder("Inbox", FolderType.Mail);
+            Mail unread = NewMail(1);
+            unread.UnRead = true;
+            unread.CreationTime = new DateTime(2004, 2, 3, 11, 0, 0, DateTimeKind.Utc);
+            Assert.True(Add(writer, inbox, unread));
+            string replied = Path.Combine(this.folder, "replied.eml"), plain = Path.Combine(this.folder, "plain.eml");
+            File.WriteAllText(replied, "From: alice@aol.com\r\nTo: bob@example.com\r\nReply-To: carol@example.com\r\nSubject: Replied\r\n\r\nBody\r\n");
+            File.WriteAllText(plain, "From: alice@aol.com\r\nTo: bob@example.com\r\nSubject: Plain\r\n\r\nBody\r\n");
+            Assert.True(Add(writer, inbox, new Mail { m_objMailID = new MailID("reader", "mailbox", "Inbox", "2"), m_strEMLFilePath = replied }));
+            Assert.True(Add(writer, inbox, new Mail { m_objMailID = new MailID("reader", "mailbox", "Inbox", "3"), m_strEMLFilePath = plain }));
+            writer.Release();
+
+            List<Dictionary<string, string>> fields = PersonalStorage.FromFile(pst).RootFolder.GetSubFolder("Inbox").GetContents().Select(m => m.Fields).ToList();
+            Assert.False(((MapiMessageFlags)Enum.Parse(typeof(MapiMessageFlags), fields[0]["Flags"])).HasFlag(MapiMessageFlags.MSGFLAG_UNSENT));
+            Assert.Equal(unread.CreationTime.ToFileTimeUtc(), BitConverter.ToInt64(Convert.FromBase64String(fields[0]["Property.0x30070040"]), 0));
+            Assert.False(fields[0].ContainsKey("Property.0x8530001F"));
+            Assert.True(fields[1].ContainsKey("Property.0x1042001F"));
+            Assert.False(fields[2].ContainsKey("Property.0x1042001F"));
         }
     }
 }

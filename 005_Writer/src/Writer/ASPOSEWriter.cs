@@ -57,7 +57,7 @@ namespace PSTWriter
                 else
                     m_objLogFile.LogError(className, m_objMethodName, "PST file not created sucessfully. ");
 
-                m_pstFileName = p_filePath;
+                m_pstFileName = m_pstFileName ?? p_filePath;
                 m_originalPSTFileName = p_filePath;
                 m_PSTMaxFileSize = p_PSTMaxFileSize;
                 m_guid = Guid.NewGuid();
@@ -96,6 +96,8 @@ namespace PSTWriter
                     {
                         m_strUniqueFileName = p_filePath.Substring(0, p_filePath.LastIndexOf('.')) + " (" + msgIndex++ + ").pst";
                     }
+                    if (null != m_ObjPersonalStorage)
+                        m_ObjPersonalStorage.Dispose();
                     m_ObjPersonalStorage = PersonalStorage.Create(m_strUniqueFileName, FileFormatVersion.Unicode);
                     m_booCretaed = true;
                     m_pstFileName = m_strUniqueFileName;
@@ -186,7 +188,7 @@ namespace PSTWriter
                     #endregion
 
                     m_booCretaed = true;
-                    m_pstFileName = p_filePath;
+                    m_pstFileName = m_strUniqueFileName;
                     m_ObjPersonalStorage.Store.ChangeDisplayName(Path.GetFileNameWithoutExtension(p_filePath));
                 }
                 else
@@ -277,6 +279,7 @@ namespace PSTWriter
                 foreach (TORTEZA.SysMessagingItems.GenericMessageItem m_objExMsgItem in p_objItems)
                 {
                     TORTEZA.Writer.ItemInfo m_objItemInfo = new TORTEZA.Writer.ItemInfo();
+                    m_booResult = false;
                     m_strReaderID = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
                     m_objItemInfo.FolderPath = m_FolderPath;
                     m_objItemInfo.ReaderID = m_strReaderID;
@@ -342,6 +345,7 @@ namespace PSTWriter
                     for (int i = 0; i < p_objParams.Length; i++)
                     {
                         TORTEZA.Writer.ItemInfo m_objItemInfo = new TORTEZA.Writer.ItemInfo();
+                        m_booResult = false;
                         m_strReaderID = p_objFolder.m_objFolderID.m_objMailboxId.m_strReaderID;
                         m_objItemInfo.FolderPath = m_FolderPath;
                         m_objItemInfo.ReaderID = m_strReaderID;
@@ -470,7 +474,7 @@ namespace PSTWriter
                 m_ObjPersonalStorage = null;
                 m_originalPSTFileName = null;
                 m_pstFileName = null;
-                m_objLogFile = null;
+                m_objLogFile = new Logger.ExceptionLogger("ASPOSEWriter");
             }
             catch (Exception ex)
             {
@@ -736,6 +740,7 @@ namespace PSTWriter
             MailMessage m_emlMsg = null;
             MapiMessage part_One = null;
             FolderInfo m_objAspFolder = null;
+            m_strReplyTo = null;
 
             try
             {
@@ -816,7 +821,7 @@ namespace PSTWriter
                                     {
                                         m_objLogFile.LogError(className, m_objMethodName, "Error while loading file in mapimessage due to outOfMemoryException.");
                                         GC.Collect();
-                                        m_emlMsg = MailMessage.Load(eml_path, new EmlLoadOptions());
+                                        m_emlMsg = MailMessage.Load(eml_path, new EmlxLoadOptions());
                                     }
                                 }
                                 if (Path.GetExtension(eml_path).ToLower() == ".msg")
@@ -985,7 +990,7 @@ namespace PSTWriter
                             #region Importance
                             try
                             {
-                                if (p_sysEmail.Importance >= 0 && p_sysEmail.Importance <= 2) m_emlMsg.Priority = MailPriority.High;
+                                if (p_sysEmail.Importance >= 0 && p_sysEmail.Importance <= 2) m_emlMsg.Priority = p_sysEmail.Importance == 0 ? MailPriority.Low : p_sysEmail.Importance == 1 ? MailPriority.Normal : MailPriority.High;
                             }
                             catch (Exception ex)
                             {
@@ -1050,6 +1055,7 @@ namespace PSTWriter
                                                 {
                                                     attach = new Aspose.Email.Attachment(objAttach.Attachment_Path);
                                                     m_emlMsg.AddAttachment(attach);
+                                                    attach = null;
                                                 }
                                             }
                                             catch (Exception ex)
@@ -1093,7 +1099,8 @@ namespace PSTWriter
                                 if (p_sysEmail.ExpiryTime > DateTime.MinValue && p_sysEmail.ExpiryTime < DateTime.MaxValue)
                                     m_dueTime = p_sysEmail.ExpiryTime;
 
-                                FollowUpManager.SetFlag(part_One, "Follow Up", m_startTime, m_dueTime);
+                                if (p_sysEmail.FlagStatus != 0 || m_startTime != DateTime.MinValue)
+                                    FollowUpManager.SetOptions(part_One, new FollowUpOptions("Follow Up", m_startTime, m_dueTime, m_reminderTime));
                             }
                             catch (Exception ex)
                             {
@@ -1105,7 +1112,7 @@ namespace PSTWriter
                             #region Check If Unread
                             try
                             {
-                                if (p_sysEmail.UnRead) part_One.SetMessageFlags(~MapiMessageFlags.MSGFLAG_READ);
+                                if (p_sysEmail.UnRead) part_One.SetMessageFlags(part_One.Flags & ~MapiMessageFlags.MSGFLAG_READ);
                             }
                             catch (Exception ex)
                             {
@@ -1631,7 +1638,7 @@ namespace PSTWriter
                 {
                     if (p_sysEmail.CreationTime != DateTime.MinValue && p_sysEmail.CreationTime != DateTime.MaxValue)
                     {
-                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_CREATION_TIME, Encoding.Unicode.GetBytes(p_sysEmail.CreationTime.ToString()));
+                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_CREATION_TIME, BitConverter.GetBytes(p_sysEmail.CreationTime.ToFileTimeUtc()));
                         p_Messageobj.SetProperty(mapiProperty);
                         mapiProperty = null;
                     }
@@ -1644,7 +1651,7 @@ namespace PSTWriter
                 {
                     if (p_sysEmail.DeferredDeliveryTime != DateTime.MinValue && p_sysEmail.DeferredDeliveryTime != DateTime.MaxValue)
                     {
-                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_DEFERRED_DELIVERY_TIME, Encoding.Unicode.GetBytes(p_sysEmail.DeferredDeliveryTime.ToString()));
+                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_DEFERRED_DELIVERY_TIME, BitConverter.GetBytes(p_sysEmail.DeferredDeliveryTime.ToFileTimeUtc()));
                         p_Messageobj.SetProperty(mapiProperty);
                         mapiProperty = null;
                     }
@@ -1663,7 +1670,7 @@ namespace PSTWriter
                 {
                     if (p_sysEmail.ExpiryTime != DateTime.MinValue && p_sysEmail.ExpiryTime != DateTime.MaxValue)
                     {
-                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_EXPIRY_TIME, Encoding.Unicode.GetBytes(p_sysEmail.ExpiryTime.ToString()));
+                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_EXPIRY_TIME, BitConverter.GetBytes(p_sysEmail.ExpiryTime.ToFileTimeUtc()));
                         p_Messageobj.SetProperty(mapiProperty);
                         mapiProperty = null;
                     }
@@ -1723,7 +1730,7 @@ namespace PSTWriter
                 {
                     if (p_sysEmail.LastModificationTime != DateTime.MinValue && p_sysEmail.LastModificationTime != DateTime.MaxValue)
                     {
-                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_LAST_MODIFICATION_TIME, Encoding.Unicode.GetBytes(p_sysEmail.LastModificationTime.ToString()));
+                        mapiProperty = new MapiProperty(MapiPropertyTag.PR_LAST_MODIFICATION_TIME, BitConverter.GetBytes(p_sysEmail.LastModificationTime.ToFileTimeUtc()));
                         p_Messageobj.SetProperty(mapiProperty);
                         mapiProperty = null;
                     }
@@ -1853,7 +1860,7 @@ namespace PSTWriter
                 {
                     if (p_sysEmail.ReceivedDateTime != DateTime.MinValue && p_sysEmail.ReceivedDateTime != DateTime.MaxValue)
                     {
-                        mapiProperty = new MapiProperty(0x0E060040, Encoding.Unicode.GetBytes(p_sysEmail.ReceivedDateTime.ToString()));
+                        mapiProperty = new MapiProperty(0x0E060040, BitConverter.GetBytes(p_sysEmail.ReceivedDateTime.ToFileTimeUtc()));
                         p_Messageobj.SetProperty(mapiProperty);
                         mapiProperty = null;
                     }
@@ -1886,6 +1893,7 @@ namespace PSTWriter
                 linked = new LinkedResource(f_objAttach.Attachment_Path);
                 linked.ContentId = f_objAttach.ContentID;
                 f_ObjMailMessage.LinkedResources.Add(linked);
+                linked = null;
             }
             catch (Exception ex)
             {
@@ -2003,11 +2011,13 @@ namespace PSTWriter
             AlternateView plainTextView = null;
             try
             {
-                htmlView = AlternateView.CreateAlternateViewFromString(p_ObjMailMessage.Body, null, "text/plain");
-                plainTextView = AlternateView.CreateAlternateViewFromString(p_ObjMailMessage.Body, null, "text/html");
+                htmlView = AlternateView.CreateAlternateViewFromString(p_ObjMailMessage.Body + strCid, null, "text/html");
+                plainTextView = AlternateView.CreateAlternateViewFromString(p_ObjMailMessage.Body, null, "text/plain");
 
                 p_ObjMailMessage.AlternateViews.Add(htmlView);
                 p_ObjMailMessage.AlternateViews.Add(plainTextView);
+                htmlView = null;
+                plainTextView = null;
             }
             catch (Exception ex)
             { m_objLogFile.LogError(className, "AddEmbededAttachment", ex); }

@@ -45,6 +45,28 @@ namespace PelteNor.Tests.Gui
         }
 
         [Fact]
+        public void FailedDownloadOffersNoInstall()
+        {
+            using (PelteNorApp app = new PelteNorApp())
+            {
+                int port = FreePort();
+                app.UseUpdatePort(port);
+                XWindow about;
+                using (new UpdateServer.UpdateServer(port, "3.1.0.0"))
+                {
+                    app.StartMain();
+                    about = OpenAbout();
+                }
+                Click(about.X + 256, about.Y + 148);
+                Thread.Sleep(3000);
+                Assert.False(Shows("Download Completed"));
+                Click(about.X + 276, about.Y + 314);
+                Assert.True(Until(() => !Shows("About Us")));
+                Assert.False(Shows("Do you want to install updates ? If YES Application will get closed for update."));
+            }
+        }
+
+        [Fact]
         public void UpToDateOrOfflineOffersNoDownload()
         {
             using (PelteNorApp app = new PelteNorApp())

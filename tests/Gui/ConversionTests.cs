@@ -149,6 +149,8 @@ namespace PelteNor.Tests.Gui
                 Thread.Sleep(1500);
                 Assert.Equal(stopped, new FileInfo(pst).Length);
                 Assert.False(Shows("Exporting completed successfully."));
+                // The export itself ends: the main window's file count is cleared once it has.
+                Assert.True(Until(() => !Shows("Total File(s) : 1"), 10000));
                 SaveReport(Path.Combine(output, "Report"));
                 Assert.Equal("Stopped", Row(File.ReadAllLines(Path.Combine(output, "Report.csv")), "large.pfc")[3]);
             }

@@ -182,6 +182,7 @@ namespace RalteVik
             DateTime End_time = default(DateTime);
             string Duration_time = string.Empty;
             int ProcessedFileCounter = 0;
+            bool blExportCompleted = false;
             STOPED_BUTTON_CLICKED = false;
             m_ExportedFileCount = 0;
             try
@@ -286,6 +287,7 @@ namespace RalteVik
                         if (null == m_IReaderObj)
                         {
                             m_IReaderObj = (IReader2)objrdr.GetReader(ReaderDllName, ReaderClassName, objReaderParams);
+                            RegisterCntrlEvents(m_IReaderObj, RdrEvntObj);
 
                             if (null == m_IReaderObj)
                             {
@@ -356,6 +358,7 @@ namespace RalteVik
                         }
                         if (m_IWriterObj != null)
                         {
+                            m_IWriterObj.OnExportDriveFull -= new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                             m_IWriterObj.OnExportDriveFull += new ExportDriveFull(m_IWriterObj_OnExportDriveFull);
                         }
                       
@@ -471,7 +474,8 @@ namespace RalteVik
                                                 }
                                             }
                                         }
-                                        m_poolFolders.Clear();
+                                        if (m_poolFolders != null)
+                                            m_poolFolders.Clear();
 
                                     }
                                     else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo || ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
@@ -509,7 +513,7 @@ namespace RalteVik
                         {
                             if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo) || files.Count > 1)
                             {
-                                var percentage = CalculatePercentage_Folderwise(ProcessedFileCounter+1, ProcessedFileCounter);
+                                var percentage = CalculatePercentage_Folderwise(ProcessedFileCounter+1, files.Count);
                                 UpdateProgressbar(percentage);
                             }
                         }
@@ -533,6 +537,7 @@ namespace RalteVik
                     ReleaseWriterResources();
 
                     files = null;
+                    blExportCompleted = true;
                 }
                 catch (Exception ex)
                 {
@@ -549,7 +554,7 @@ namespace RalteVik
                         UpdateProgressbar(100);
                         if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo) || (ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete) || (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier))
                         {
-                            if (!STOPED_BUTTON_CLICKED)
+                            if (!STOPED_BUTTON_CLICKED && blExportCompleted)
                                 Completion(m_UniqueId);
                         }
 
@@ -558,14 +563,17 @@ namespace RalteVik
                         pausebtn.Visible = false;
                         savereportbtn.Visible = true;
                         okbtn.Visible = true;
-                        Status_Label.Text = "Exporting Completed.";
-                        if (message == null)
-                            message = new Prompt_Messages(null);
+                        if (blExportCompleted && !STOPED_BUTTON_CLICKED)
+                        {
+                            Status_Label.Text = "Exporting Completed.";
+                            if (message == null)
+                                message = new Prompt_Messages(null);
 
-                        message.StartPosition = FormStartPosition.CenterScreen;
-                        message.BringToFront();
-                        message.ShowPrompt("Exporting completed successfully.", this);
-                        message = null;
+                            message.StartPosition = FormStartPosition.CenterScreen;
+                            message.BringToFront();
+                            message.ShowPrompt("Exporting completed successfully.", this);
+                            message = null;
+                        }
                     };
                     this.Invoke(inv);
 
@@ -2911,10 +2919,12 @@ namespace RalteVik
                         }
                         else if (ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo)
                         {
-                            objGridViewRw.Cells[2].Value = 0;
-                            objGridViewRw.Cells[3].Value = 0;
-                            objGridViewRw.Cells[5].Value = Properties.Resources.failed;
-
+                            if (objGridViewRw.Cells[0].Value.ToString() == guid)
+                            {
+                                objGridViewRw.Cells[2].Value = 0;
+                                objGridViewRw.Cells[3].Value = 0;
+                                objGridViewRw.Cells[5].Value = Properties.Resources.failed;
+                            }
                         }
                     }
                     Application.DoEvents();
@@ -3002,6 +3012,8 @@ namespace RalteVik
                     pausebtn.Visible = false;
                     Status_Label.Text = "Exporting Stopped...";
                     pauseevent.Reset();
+                    if (m_IReaderObj != null)
+                        m_IReaderObj.StopProcess();
                     // Release reader and writer resources so that the files are unlocked.
                     ReleaseReaderResources();
                     ReleaseWriterResources();
@@ -3022,6 +3034,8 @@ namespace RalteVik
                         }
                         rowCount += 1;
                     }
+                    // The export thread waits on the event: let it see the stop and end.
+                    pauseevent.Set();
                 }
             }
             catch (Exception ex)
@@ -3343,7 +3357,7 @@ namespace RalteVik
             string result = string.Empty;
             try
             {
-                result = obj.m_folderPath.Replace("\\\\" + obj.m_strMailboxName + "\\\\","\\");
+                result = obj.m_folderPath.Replace("\\" + obj.m_strMailboxName + "\\","\\");
             }
             catch (Exception ex)
             {
@@ -3499,7 +3513,7 @@ namespace RalteVik
              if (returnvalue.Contains("\"") && returnvalue.Contains(","))
              {
                  returnvalue = returnvalue.Replace("\"", "\"\"");
-                 returnvalue = "\" " + returnvalue + " \" ";
+                 returnvalue = "\"" + returnvalue + "\"";
              }
              else
              {

@@ -37,6 +37,7 @@ namespace RalteVik
             FolderBrowserDialog folder = new FolderBrowserDialog();
             if (folder.ShowDialog(this) == DialogResult.OK)
                 txt_LotusNotesPath.Text = folder.SelectedPath;
+            folder.Dispose();
         }
     }
 }

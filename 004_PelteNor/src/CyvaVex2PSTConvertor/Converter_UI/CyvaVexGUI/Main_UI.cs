@@ -67,9 +67,8 @@ namespace RalteVik
             m_objCommonStruct = CyvaVexComponentCommonStructure.GetInstance();
             m_LogObj = m_objCommonStruct.GetLoggerInstance();
 
-            LogMachineDetails();
-
             ReadConfigFile();
+            LogMachineDetails();
             SettingThemes();
 
             //To show Pre requisite menu item
@@ -127,10 +126,6 @@ namespace RalteVik
                         {
 							this.ParentForm.Text = ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product + " v" + ApplicationSettingInfo.Version + " ( Full Version )";
                             buymenuitem.Visible = false;
-                        }
-                        if (!String.IsNullOrEmpty(ApplicationSettingInfo.ScanFileExt))
-                        {
-                            ApplicationSettingInfo.ScanExtensionList = ReadAllExtensionFromConfig(ApplicationSettingInfo.ScanFileExt);
                         }
                         this.Prerequsite = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd('\\') + "\\Prerequsite.txt";
                         
@@ -247,6 +242,10 @@ namespace RalteVik
                             Writer = Writers.PST;
                             ApplicationSettingInfo.ReportTypeInfo = ReportType.DualTierInfo;
                             break;
+                    }
+                    if (!String.IsNullOrEmpty(ApplicationSettingInfo.ScanFileExt))
+                    {
+                        ApplicationSettingInfo.ScanExtensionList = ReadAllExtensionFromConfig(ApplicationSettingInfo.ScanFileExt);
                     }
                 }
             }
@@ -595,6 +594,7 @@ namespace RalteVik
             catch (Exception ex)
             {
                 m_LogObj.LogError(CLASS_NAME, "bg_DoWork", ex);
+                evenProcessDialogShown.Reset();
                 try
                 {
                     destinationForm = null;
@@ -602,17 +602,18 @@ namespace RalteVik
                         m_email_files.Clear();
                     if (m_list_of_files != null)
                         m_list_of_files.Clear();
-                    count_status_label.Text = "";
                     if (this.InvokeRequired)
                     {
                         this.Invoke((MethodInvoker)delegate()
                         {
+                            count_status_label.Text = "";
                             if (m_update_prompt != null)
                                 m_update_prompt.ClearGrid();
                         });
                     }
                     else
                     {
+                        count_status_label.Text = "";
                         if (m_update_prompt != null)
                             m_update_prompt.ClearGrid();
                     }
@@ -757,9 +758,10 @@ namespace RalteVik
                 if ((tmpx >= Drag_and_Drop_files_box.Location.X && tmpx <= (Drag_and_Drop_files_box.Location.X + Drag_and_Drop_files_box.Width)) && (tmpy >= Drag_and_Drop_files_box.Location.Y && tmpy <= (Drag_and_Drop_files_box.Location.Y + Drag_and_Drop_files_box.Height)))
                 {
                     EnableOrDisableUI(false);
+                    string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
                     Thread thr = new Thread(() => LoadingFilesDetails(null));
                     thr.Start();
-                    Thread thr1 = new Thread(() => Start_Processing_Files(e));
+                    Thread thr1 = new Thread(() => Start_Processing_Files(droppedFiles));
                     thr1.Start();
                 }
             }
@@ -773,7 +775,7 @@ namespace RalteVik
             }
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
-        private void Start_Processing_Files(DragEventArgs e)
+        private void Start_Processing_Files(string[] p_droppedFiles)
         {
             try
             {
@@ -784,7 +786,7 @@ namespace RalteVik
                         count_status_label.Text = "Loading, Please Wait ...";
                     });
                 }
-                files = (string[])e.Data.GetData(DataFormats.FileDrop);
+                files = p_droppedFiles;
                 waitForFiles.Set();
             }
             catch(Exception ex)
@@ -835,7 +837,10 @@ namespace RalteVik
         {
             try
             {
-                m_update_prompt.Visible = false;
+                if (this.InvokeRequired)
+                    this.Invoke((MethodInvoker)delegate() { m_update_prompt.Visible = false; });
+                else
+                    m_update_prompt.Visible = false;
 
                 //Filling logic
                 if (p_files != null && p_files.Length != 0)
@@ -899,7 +904,7 @@ namespace RalteVik
                         m_tltip.ShowAlways = true;
                         try
                         {
-                            m_tltip.SetToolTip(this.count_status_label, "Total File(s) : " + string.Format("{0:#,##0}", count));
+                            m_tltip.SetToolTip(this.count_status_label, "Total File(s) : " + string.Format("{0:#,##0}", Convert.ToInt64(count)));
                         }
                         catch (Exception)
                         {
@@ -970,6 +975,7 @@ namespace RalteVik
                                     m_update_prompt.ShowWaitProgressBar(false);
                                 }
                             }
+                            m_update_prompt.ShowWaitProgressBar(false);
                         }
                         else
                         {

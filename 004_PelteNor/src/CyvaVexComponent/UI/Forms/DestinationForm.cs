@@ -230,7 +230,7 @@ namespace RalteVik
 
 
                     }
-
+                    folder_browser_dialog.Dispose();
 
                 }
 
@@ -285,7 +285,7 @@ namespace RalteVik
                 if (split_pst_checkbox.Checked)
                     CalculateSplitSize();
                 else
-                    Common.PST_MAX_SIZE = 5000000000L;
+                    Common.PST_MAX_SIZE = Common.MAX_SPLIT_LIMIT;
 
                 if (string.IsNullOrEmpty(filePath))
                 {

@@ -121,9 +121,9 @@ namespace RalteVik
                     MethodInvoker mi = delegate()
                     {
                         Download_status_label.Visible = false;
-                        download_completed.Visible = true;
+                        download_completed.Visible = e.Error == null && !e.Cancelled;
                         inprogress.Visible = false;
-                        completed.Visible = true;
+                        completed.Visible = download_completed.Visible;
                         System.Windows.Forms.Application.DoEvents();
                     };
 
@@ -132,9 +132,9 @@ namespace RalteVik
                 else
                 {
                     Download_status_label.Visible = false;
-                    download_completed.Visible = true;
+                    download_completed.Visible = e.Error == null && !e.Cancelled;
                     inprogress.Visible = false;
-                    completed.Visible = true;
+                    completed.Visible = download_completed.Visible;
                     this.Close();
                     System.Windows.Forms.Application.DoEvents();
                 }

@@ -89,7 +89,7 @@ namespace QUABEVIK.Libewfcs
       }
 
       long imageReadSizeLong = nextChunkFileOffset - chunkFileOffset;
-      if (2147483647 < imageReadSizeLong || 0 > imageReadSizeLong)
+      if (int.MaxValue < imageReadSizeLong || 0 > imageReadSizeLong)
       {
         throw new IOException("Invalid image chunk size at section " + chunkIndexedSectionPrefix.ToString());
       }
@@ -97,9 +97,8 @@ namespace QUABEVIK.Libewfcs
 
       if (isCompressedChunk)
       {
-        int totalBytesDecompressed = this.ewfSegmentFileReader.ReadZlib(
+        return this.ewfSegmentFileReader.ReadZlib(
           segmentName, chunkFileOffset, imageReadSize, bytes, offset);
-        return totalBytesDecompressed;
       }
       else
       {

@@ -1,11 +1,11 @@
 using System;
 using System.Runtime.CompilerServices;
 
-/// <summary>
-/// Thrown by low-level byte conversion and reads to report detailed information about the problem.
-/// </summary>
 namespace QUABEVIK.Libewfcs
 {
+  /// <summary>
+  /// Thrown by low-level byte conversion and reads to report detailed information about the problem.
+  /// </summary>
   public class EWFIOException : System.IO.IOException
   {
     /// <summary>

@@ -150,48 +150,48 @@ namespace QUABEVIK.Libewfcs
       uint adler2 = 0;
 
       int i;
-      int unstrungCount = count - 16;
+      int unrolledCount = count - 16;
 
-      for (i = offset; i <= (offset + unstrungCount); i += 16)
+      for (i = offset; i <= (offset + unrolledCount); i += 16)
       {
-        adler1 += (uint)(bytes[i]); // 1
+        adler1 += bytes[i]; // 1
         adler2 += adler1;
-        adler1 += (uint)(bytes[i + 1]);
-        adler2 += adler1;
-
-        adler1 += (uint)(bytes[i + 2]);
-        adler2 += adler1;
-        adler1 += (uint)(bytes[i + 3]);
+        adler1 += bytes[i + 1];
         adler2 += adler1;
 
-        adler1 += (uint)(bytes[i + 4]);
+        adler1 += bytes[i + 2];
         adler2 += adler1;
-        adler1 += (uint)(bytes[i + 5]);
-        adler2 += adler1;
-
-        adler1 += (uint)(bytes[i + 6]);
-        adler2 += adler1;
-        adler1 += (uint)(bytes[i + 7]);
+        adler1 += bytes[i + 3];
         adler2 += adler1;
 
-        adler1 += (uint)(bytes[i + 8]);
+        adler1 += bytes[i + 4];
         adler2 += adler1;
-        adler1 += (uint)(bytes[i + 9]);
-        adler2 += adler1;
-
-        adler1 += (uint)(bytes[i + 10]);
-        adler2 += adler1;
-        adler1 += (uint)(bytes[i + 11]);
+        adler1 += bytes[i + 5];
         adler2 += adler1;
 
-        adler1 += (uint)(bytes[i + 12]);
+        adler1 += bytes[i + 6];
         adler2 += adler1;
-        adler1 += (uint)(bytes[i + 13]);
+        adler1 += bytes[i + 7];
         adler2 += adler1;
 
-        adler1 += (uint)(bytes[i + 14]);
+        adler1 += bytes[i + 8];
         adler2 += adler1;
-        adler1 += (uint)(bytes[i + 15]);
+        adler1 += bytes[i + 9];
+        adler2 += adler1;
+
+        adler1 += bytes[i + 10];
+        adler2 += adler1;
+        adler1 += bytes[i + 11];
+        adler2 += adler1;
+
+        adler1 += bytes[i + 12];
+        adler2 += adler1;
+        adler1 += bytes[i + 13];
+        adler2 += adler1;
+
+        adler1 += bytes[i + 14];
+        adler2 += adler1;
+        adler1 += bytes[i + 15];
         adler2 += adler1; // 16
 
         if (0 == (i & 0xff0))
@@ -203,14 +203,13 @@ namespace QUABEVIK.Libewfcs
 
       for (; i < offset + count; ++i)
       {
-        adler1 += (uint)(bytes[i]);
+        adler1 += bytes[i];
         adler2 += adler1;
       }
 
       adler1 %= 65521;
       adler2 %= 65521;
-      uint result = (adler2 << 16) | adler1;
-      return result;
+      return (adler2 << 16) | adler1;
     }
 
     /// <summary>
@@ -274,7 +273,7 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static long BytesToLong(byte[] bytes, int arrayOffset)
     {
-      long little = (long)bytes[arrayOffset] +
+      return bytes[arrayOffset] +
         ((long)bytes[arrayOffset + 1] << 8) +
         ((long)bytes[arrayOffset + 2] << 16) +
         ((long)bytes[arrayOffset + 3] << 24) +
@@ -282,7 +281,6 @@ namespace QUABEVIK.Libewfcs
         ((long)bytes[arrayOffset + 5] << 40) +
         ((long)bytes[arrayOffset + 6] << 48) +
         ((long)bytes[arrayOffset + 7] << 56);
-      return little;
     }
 
     /// <summary>
@@ -294,11 +292,10 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static uint BytesToUInt(byte[] bytes, int arrayOffset)
     {
-      uint little = (uint)bytes[arrayOffset] +
+      return bytes[arrayOffset] +
         ((uint)bytes[arrayOffset + 1] << 8) +
         ((uint)bytes[arrayOffset + 2] << 16) +
         ((uint)bytes[arrayOffset + 3] << 24);
-      return little;
     }
 
     /// <summary>
@@ -311,15 +308,15 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal static string BytesToString(byte[] bytes, int arrayOffset, int length)
     {
-      int lessLength;
-      for (lessLength = 0; lessLength < length; ++lessLength)
+      int stringLength;
+      for (stringLength = 0; stringLength < length; ++stringLength)
       {
-        if (0 == bytes[arrayOffset + lessLength])
+        if (0 == bytes[arrayOffset + stringLength])
         {
           break;
         }
       }
-      return System.Text.Encoding.UTF8.GetString(bytes, arrayOffset, lessLength);
+      return System.Text.Encoding.UTF8.GetString(bytes, arrayOffset, stringLength);
     }
   }
 }

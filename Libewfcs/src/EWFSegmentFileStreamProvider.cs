@@ -75,10 +75,10 @@ namespace QUABEVIK.Libewfcs
     }
 
     /// <summary>
-    /// Returns whether the given segment name is termianl (.E01).
+    /// Returns whether the given segment name is the first one (.E01).
     /// </summary>
     /// <param name="segmentName">The segment file name to consider.</param>
-    /// <returns>Whether the argument segment file name is terminal.</returns>
+    /// <returns>Whether the argument segment file name is the first one.</returns>
     [MethodImpl(MethodImplOptions.NoInlining)]
     public bool IsValidFirstSegmentName(string segmentName)
     {
@@ -103,8 +103,8 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     public string GetNextSegmentName(string previousSegmentName)
     {
-      char[] skipEXX = { 'E', '9', '9' };
-      char[] usePX = { 'E', 'A', 'A' };
+      char[] lastNumberedExtension = { 'E', '9', '9' };
+      char[] firstLetteredExtension = { 'E', 'A', 'A' };
       int length = previousSegmentName.Length;
       if (4 > length || '.' != previousSegmentName[length - 4])
       {
@@ -112,11 +112,11 @@ namespace QUABEVIK.Libewfcs
       }
       string withoutExtension = previousSegmentName.Substring(0, length - 4);
       char[] extension = previousSegmentName.ToCharArray(length - 3, 3);
-      if (skipEXX[0] == extension[0] && skipEXX[1] == extension[1] && skipEXX[2] == extension[2])
+      if (lastNumberedExtension[0] == extension[0] && lastNumberedExtension[1] == extension[1] && lastNumberedExtension[2] == extension[2])
       {
-        extension[0] = usePX[0];
-        extension[1] = usePX[1];
-        extension[2] = usePX[2];
+        extension[0] = firstLetteredExtension[0];
+        extension[1] = firstLetteredExtension[1];
+        extension[2] = firstLetteredExtension[2];
       }
       else if ('0' <= extension[1] && extension[1] <= '9')
       {
@@ -144,8 +144,7 @@ namespace QUABEVIK.Libewfcs
           }
         }
       }
-      string nextSegmentName = withoutExtension + "." + new string(extension);
-      return nextSegmentName;
+      return withoutExtension + "." + new string(extension);
     }
   }
 }

@@ -15,10 +15,10 @@ namespace QUABEVIK.Libewfcs
     Stream GetStream(string segmentName);
 
     /// <summary>
-    /// Returns whether the given segment name is termianl (.E01).
+    /// Returns whether the given segment name is the first one (.E01).
     /// </summary>
     /// <param name="segmentName">The segment file name to consider.</param>
-    /// <returns>Whether the argument segment file name is terminal.</returns>
+    /// <returns>Whether the argument segment file name is the first one.</returns>
     bool IsValidFirstSegmentName(string segmentName);
 
     /// <summary>

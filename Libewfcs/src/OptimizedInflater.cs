@@ -1,7 +1,7 @@
 using System;
 using System.Runtime.CompilerServices;
 
-using OldCompression = ICSharpCode.SharpZipLib.Zip.Compression;
+using ICSharpCode.SharpZipLib.Zip.Compression;
 
 namespace QUABEVIK.Libewfcs
 {
@@ -13,7 +13,7 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// The inflater used.
     /// </summary>
-    private readonly OldCompression.Inflater inflater;
+    private readonly Inflater inflater;
 
     /// <summary>
     /// For optimization.
@@ -46,8 +46,7 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     internal int GetDecompressedBytes(byte[] compressedBytes, int numCompressedBytes, byte[] bytes, int offset)
     {
-      bool redoDecompress = !this.CompressionMatches(compressedBytes, numCompressedBytes);
-      if (redoDecompress)
+      if (!this.CompressionMatches(compressedBytes, numCompressedBytes))
       {
         this.Decompress(compressedBytes, numCompressedBytes);
       }
@@ -121,7 +120,7 @@ namespace QUABEVIK.Libewfcs
     [MethodImpl(MethodImplOptions.NoInlining)]
     public OptimizedInflater()
     {
-      this.inflater = new OldCompression.Inflater();
+      this.inflater = new Inflater();
       this.cachedCompressedBytes = new byte[EWFSegmentFileReader.DefaultChunkSize];
       this.cachedNumCompressedBytes = 0;
       this.cachedDecompressedBytes = new byte[EWFSegmentFileReader.DefaultChunkSize + 1];

@@ -21,7 +21,7 @@ namespace Controller
         static string Product_Name = string.Empty;
         static string Company_Name = string.Empty;
         static string AppConfigPath = string.Empty;
-        static string Intaller_Version = string.Empty;
+        static string Installer_Version = string.Empty;
         static string WinModes = string.Empty;
         static AppSettingsSection AppSettingObj = null;
         static Configuration Configurationobj = null;
@@ -77,13 +77,7 @@ namespace Controller
             p_appdirectory = Path.GetDirectoryName(p_AppExecutableName);
             string[] directory = p_appdirectory.Split(Path.DirectorySeparatorChar);
 
-            for (int i = 1; i < (directory.Length + 1); i++)
-            {
-                if (i == directory.Length)
-                {
-                    installerVersion = directory[i - 1];
-                }
-            }
+            installerVersion = directory[directory.Length - 1];
 
             currentUserIdentity = WindowsIdentity.GetCurrent();
             p_libdirectory = string.Empty;
@@ -104,11 +98,9 @@ namespace Controller
                 System.Configuration.ConfigurationManager.RefreshSection(objConfiguration.AppSettings.SectionInformation.Name);
             }
 
-            ConfigurationSection cs = objConfiguration.GetSection("appSettings") as ConfigurationSection;
-
             Product_Name = appSettingObj.Settings["Product"].Value;
             Company_Name = appSettingObj.Settings["Company"].Value;
-            Intaller_Version = appSettingObj.Settings["InstallerVersion"].Value;
+            Installer_Version = appSettingObj.Settings["InstallerVersion"].Value;
             if (appSettingObj.Settings["WinMode"] != null)
                 WinModes = appSettingObj.Settings["WinMode"].Value;
             p_appsettingObj = appSettingObj;
@@ -124,7 +116,7 @@ namespace Controller
                     windowDirectory = windowDirectory.Replace("system32", "");
                 }
             }
-            p_libdirectory = Path.Combine(windowDirectory, Company_Name, Intaller_Version);
+            p_libdirectory = Path.Combine(windowDirectory, Company_Name, Installer_Version);
         }
 
         internal static bool AddValueinAppSetting(string p_Key, string p_Value)
@@ -151,19 +143,16 @@ namespace Controller
         {
             try
             {
-                string strAppName = p_AppName;
-                string strAppBrand = p_Brand;
-                string strDifferentPath = p_MainConfigFile;
-                string strWinTempPathName = CyvaVex_FolderPath_WIN.TrimEnd('\\');
-                string[] p_arRegistryData;
+                string strLibraryPath = CyvaVex_FolderPath_WIN.TrimEnd('\\');
+                string[] p_arRuntimeLines;
 
-                if (!string.IsNullOrEmpty(strWinTempPathName))
+                if (!string.IsNullOrEmpty(strLibraryPath))
                 {
-                    string[] p_arSplitData = strWinTempPathName.Split('\\');
-                    strWinTempPathName = string.Empty;
-                    foreach (string p_arData in p_arSplitData)
+                    string[] p_arPathParts = strLibraryPath.Split('\\');
+                    strLibraryPath = string.Empty;
+                    foreach (string p_PathPart in p_arPathParts)
                     {
-                        strWinTempPathName += p_arData + "\\\\";
+                        strLibraryPath += p_PathPart + "\\\\";
                     }
                 }
                 else
@@ -178,19 +167,19 @@ namespace Controller
                     p_ReadData = File.ReadAllText(Path.Combine(CyvaVex_FolderPath_WIN, "Runtime.dat"));
                 }
 
-                p_arRegistryData = null;
-                string strFileContect = null;
+                p_arRuntimeLines = null;
+                string strFileContent = null;
                 string strTempPath = string.Empty;
                 if (!string.IsNullOrEmpty(p_ReadData))
                 {
-                    p_arRegistryData = p_ReadData.Split('\n');
+                    p_arRuntimeLines = p_ReadData.Split('\n');
 
-                    foreach (string p_DyanamicData in p_arRegistryData)
+                    foreach (string p_RuntimeLine in p_arRuntimeLines)
                     {
-                        if (p_DyanamicData.Contains("href"))
+                        if (p_RuntimeLine.Contains("href"))
                         {
-                            int istartIndex = p_DyanamicData.LastIndexOf("href");
-                            string tempPath = p_DyanamicData.Substring(istartIndex + 5);
+                            int istartIndex = p_RuntimeLine.LastIndexOf("href");
+                            string tempPath = p_RuntimeLine.Substring(istartIndex + 5);
 
                             if (!string.IsNullOrEmpty(tempPath))
                             {
@@ -200,25 +189,25 @@ namespace Controller
 
                                 strTempPath = strTempPath.Replace(" ", "");
                                 strTempPath = strTempPath.Replace("\r", "");
-                                string strRefurbishPath = Path.Combine(strWinTempPathName.TrimEnd('\\'), strTempPath);
+                                string strRefurbishPath = Path.Combine(strLibraryPath.TrimEnd('\\'), strTempPath);
                                 string setRefurbishPath = "href=\"" + strRefurbishPath + "\"";
 
-                                string strVarData = p_DyanamicData.Replace("\"" + strTempPath + "\"", "");
+                                string strVarData = p_RuntimeLine.Replace("\"" + strTempPath + "\"", "");
                                 strVarData = strVarData.Replace("href=", setRefurbishPath);
                                 if (!string.IsNullOrEmpty(strVarData))
                                 {
-                                    strFileContect += strVarData;
+                                    strFileContent += strVarData;
                                 }
                             }
                         }
                         else
                         {
-                            strFileContect += p_DyanamicData + "\r\n";
+                            strFileContent += p_RuntimeLine + "\r\n";
                         }
                     }
                 }
 
-                if (!AddContentToApplicationConfigFile(strFileContect, strDifferentPath))
+                if (!AddContentToApplicationConfigFile(strFileContent, p_MainConfigFile))
                     return false;
                 try
                 {
@@ -236,9 +225,9 @@ namespace Controller
         }
         private static bool AddContentToApplicationConfigFile(string collect_data, string main_exe_Config)
         {
-            string result_read = null;
-            string[] new_array;
-            string datanew = string.Empty;
+            string configText = null;
+            string[] configLines;
+            string newConfigText = string.Empty;
 
             try
             {
@@ -248,35 +237,35 @@ namespace Controller
                 if (string.IsNullOrEmpty(main_exe_Config) || !File.Exists(main_exe_Config))
                     return false;
 
-                result_read = File.ReadAllText(main_exe_Config);
+                configText = File.ReadAllText(main_exe_Config);
 
-                new_array = result_read.Split('\n');
+                configLines = configText.Split('\n');
 
-                datanew = string.Empty;
-                if (new_array != null)
+                newConfigText = string.Empty;
+                if (configLines != null)
                 {
-                    int iCount = 0;
-                    if (string.IsNullOrEmpty(new_array[new_array.Length - 1]))
+                    int iLinesFromEnd = 0;
+                    if (string.IsNullOrEmpty(configLines[configLines.Length - 1]))
                     {
-                        iCount = 2;
+                        iLinesFromEnd = 2;
                     }
                     else
-                        iCount = 1;
-                    for (int i = 0; i < new_array.Length; i++)
+                        iLinesFromEnd = 1;
+                    for (int i = 0; i < configLines.Length; i++)
                     {
-                        if (i == (new_array.Length - iCount))
+                        if (i == (configLines.Length - iLinesFromEnd))
                         {
-                            datanew = datanew + collect_data + "\n";
-                            datanew = datanew + new_array[i] + "\n";
+                            newConfigText = newConfigText + collect_data + "\n";
+                            newConfigText = newConfigText + configLines[i] + "\n";
                         }
                         else
                         {
-                            datanew = datanew + new_array[i] + "\n";
+                            newConfigText = newConfigText + configLines[i] + "\n";
                         }
                     }
                 }
 
-                if (!string.IsNullOrEmpty(datanew))
+                if (!string.IsNullOrEmpty(newConfigText))
                 {
                     try
                     {
@@ -288,7 +277,7 @@ namespace Controller
                     }
                     try
                     {
-                        File.WriteAllText(main_exe_Config, datanew);
+                        File.WriteAllText(main_exe_Config, newConfigText);
                     }
                     catch (Exception ex)
                     {
@@ -307,19 +296,19 @@ namespace Controller
         static bool SetAccess(string user, string folder)
         {
 
-            FileSystemAccessRule rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, System.Security.AccessControl.InheritanceFlags.None, System.Security.AccessControl.PropagationFlags.NoPropagateInherit, System.Security.AccessControl.AccessControlType.Allow);
+            FileSystemAccessRule rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, InheritanceFlags.None, PropagationFlags.NoPropagateInherit, AccessControlType.Allow);
             DirectoryInfo info = new DirectoryInfo(folder);
 
             DirectorySecurity ds = info.GetAccessControl(AccessControlSections.Access);
             bool modified;
-            ds.ModifyAccessRule(System.Security.AccessControl.AccessControlModification.Set, rule, out modified);
+            ds.ModifyAccessRule(AccessControlModification.Set, rule, out modified);
 
             if (!modified)
                 return false;
 
-            rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, System.Security.AccessControl.InheritanceFlags.ContainerInherit | System.Security.AccessControl.InheritanceFlags.ObjectInherit, System.Security.AccessControl.PropagationFlags.InheritOnly, System.Security.AccessControl.AccessControlType.Allow);
+            rule = new FileSystemAccessRule(user, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit | InheritanceFlags.ObjectInherit, PropagationFlags.InheritOnly, AccessControlType.Allow);
 
-            ds.ModifyAccessRule(System.Security.AccessControl.AccessControlModification.Add, rule, out modified);
+            ds.ModifyAccessRule(AccessControlModification.Add, rule, out modified);
 
             if (!modified)
                 return false;
@@ -333,10 +322,10 @@ namespace Controller
             DirectorySecurity dSecurity = dInfo.GetAccessControl();
             WindowsIdentity currentUserIdentity = WindowsIdentity.GetCurrent();
 
-            FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule(currentUserIdentity.Name, FileSystemRights.FullControl, System.Security.AccessControl.InheritanceFlags.ContainerInherit
-                    | System.Security.AccessControl.InheritanceFlags.ObjectInherit, PropagationFlags.None, AccessControlType.Allow);
+            FileSystemAccessRule fileSystemAccessRule = new FileSystemAccessRule(currentUserIdentity.Name, FileSystemRights.FullControl, InheritanceFlags.ContainerInherit
+                    | InheritanceFlags.ObjectInherit, PropagationFlags.None, AccessControlType.Allow);
 
-            dSecurity.AddAccessRule(new FileSystemAccessRule(currentUserIdentity.Name, FileSystemRights.FullControl, System.Security.AccessControl.AccessControlType.Allow));
+            dSecurity.AddAccessRule(new FileSystemAccessRule(currentUserIdentity.Name, FileSystemRights.FullControl, AccessControlType.Allow));
             dSecurity.AddAccessRule(fileSystemAccessRule);
             dInfo.SetAccessControl(dSecurity);
             dInfo.Refresh();
@@ -347,17 +336,16 @@ namespace Controller
             bool RegSuccess = true;
             try
             {
-                object IBMLotusDir = p_strLotusNotesPath;
                 //Copy APIS.dll at run time
-                if (!CopyApisDll(IBMLotusDir, CyvaVex_FolderPath_WIN))
+                if (!CopyApisDll(p_strLotusNotesPath, CyvaVex_FolderPath_WIN))
                     return false;
 
                 bool success_nlsxbe = false;
                 bool success = false;
                 bool successmail = false;
-                success_nlsxbe = RegisterCOMdll(Path.Combine(IBMLotusDir.ToString().TrimEnd('\\'), "nlsxbe.dll"));
-                success = RegisterCOMdll(Path.Combine(IBMLotusDir.ToString().TrimEnd('\\'), "PrinoVexInternal.dll"));
-                successmail = RegisterCOMdll(Path.Combine(CyvaVex_FolderPath_WIN.ToString().TrimEnd('\\'), "ChilkatMail_v7_9.dll"));
+                success_nlsxbe = RegisterCOMdll(Path.Combine(p_strLotusNotesPath.TrimEnd('\\'), "nlsxbe.dll"));
+                success = RegisterCOMdll(Path.Combine(p_strLotusNotesPath.TrimEnd('\\'), "PrinoVexInternal.dll"));
+                successmail = RegisterCOMdll(Path.Combine(CyvaVex_FolderPath_WIN.TrimEnd('\\'), "ChilkatMail_v7_9.dll"));
                 if (!successmail)
                 {
                     RegSuccess = false;
@@ -370,10 +358,6 @@ namespace Controller
                 {
                     RegSuccess = false;
                 }
-                if (!success)
-                {
-                    RegSuccess = false;
-                }
             }
             catch (Exception ex)
             {
@@ -382,19 +366,19 @@ namespace Controller
             return RegSuccess;
         }
 
-        static private bool CopyApisDll(object IBMDir, string appPath)
+        static private bool CopyApisDll(string IBMDir, string appPath)
         {
             bool copyApisSuccess = true;
             try
             {
                 if (File.Exists(Path.Combine(appPath, "ChilkatRelDll.lib")))
-                    File.Copy(Path.Combine(appPath, "ChilkatRelDll.lib"), Path.Combine(IBMDir.ToString(), "ChilkatRelDll.lib"), true);
+                    File.Copy(Path.Combine(appPath, "ChilkatRelDll.lib"), Path.Combine(IBMDir, "ChilkatRelDll.lib"), true);
                 if (File.Exists(Path.Combine(appPath, "CkBaseRelDll.lib")))
-                    File.Copy(Path.Combine(appPath, "CkBaseRelDll.lib"), Path.Combine(IBMDir.ToString(), "CkBaseRelDll.lib"), true);
+                    File.Copy(Path.Combine(appPath, "CkBaseRelDll.lib"), Path.Combine(IBMDir, "CkBaseRelDll.lib"), true);
                 if (File.Exists(Path.Combine(appPath, "lcppn.dll")))
-                    File.Copy(Path.Combine(appPath, "lcppn.dll"), Path.Combine(IBMDir.ToString(), "lcppn.dll"), true);
-                if (File.Exists(Path.Combine(appPath.ToString(), "CyvaVexInternal.dll")))
-                    File.Copy(Path.Combine(appPath, "CyvaVexInternal.dll"), Path.Combine(IBMDir.ToString(), "PrinoVexInternal.dll"), true);
+                    File.Copy(Path.Combine(appPath, "lcppn.dll"), Path.Combine(IBMDir, "lcppn.dll"), true);
+                if (File.Exists(Path.Combine(appPath, "CyvaVexInternal.dll")))
+                    File.Copy(Path.Combine(appPath, "CyvaVexInternal.dll"), Path.Combine(IBMDir, "PrinoVexInternal.dll"), true);
             }
             catch (Exception ex)
             {
@@ -407,8 +391,8 @@ namespace Controller
         {
             try
             {
-                String fileToCopy = "/s \"" + dllName + "\"";
-                Process compiler = new System.Diagnostics.Process();
+                string arguments = "/s \"" + dllName + "\"";
+                Process regsvr32 = new Process();
                 string regsvr32Path = string.Empty;
                 DirectoryInfo sysFolderPath = new DirectoryInfo(Environment.GetFolderPath(Environment.SpecialFolder.System));
                 if (IsOS64Bit(sysFolderPath))
@@ -420,16 +404,16 @@ namespace Controller
                     regsvr32Path = Environment.GetFolderPath(Environment.SpecialFolder.System).TrimEnd('\\') + @"\regsvr32.exe";
                 }
 
-                compiler.StartInfo.FileName = regsvr32Path;
-                compiler.StartInfo.Arguments = fileToCopy;
+                regsvr32.StartInfo.FileName = regsvr32Path;
+                regsvr32.StartInfo.Arguments = arguments;
 
-                compiler.StartInfo.UseShellExecute = false;
-                compiler.StartInfo.CreateNoWindow = true;
-                compiler.StartInfo.RedirectStandardOutput = true;
-                compiler.Start();
-                compiler.WaitForExit();
-                int exitCode = compiler.ExitCode;
-                compiler.Close();
+                regsvr32.StartInfo.UseShellExecute = false;
+                regsvr32.StartInfo.CreateNoWindow = true;
+                regsvr32.StartInfo.RedirectStandardOutput = true;
+                regsvr32.Start();
+                regsvr32.WaitForExit();
+                int exitCode = regsvr32.ExitCode;
+                regsvr32.Close();
                 return exitCode == 0;
             }
             catch (Exception ex)
@@ -438,9 +422,8 @@ namespace Controller
             }
         }
 
-        internal static bool IsOS64Bit(System.IO.DirectoryInfo p_dir)
+        internal static bool IsOS64Bit(DirectoryInfo p_dir)
         {
-            bool isLocal = false;
             if (!string.IsNullOrEmpty(p_dir.Parent.FullName) && Directory.Exists(p_dir.Parent.FullName))
             {
                 if (Directory.Exists(p_dir.Parent.FullName.TrimEnd('\\') + "\\SysWOW64"))
@@ -451,7 +434,7 @@ namespace Controller
                     return false;
             }
             else
-                return isLocal;
+                return false;
         }
         #endregion 
     }

@@ -38,7 +38,7 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Called with each attachment that MailHeaderPropertiesMapping maps.
         /// </summary>
-        public Action<TORTEZA.SysMessagingItems.Attachment> l;
+        public Action<TORTEZA.SysMessagingItems.Attachment> m_attachmentMapped;
 
         /// <summary>
         /// Temporary files written for attachments; deleted after each conversion.
@@ -443,7 +443,3 @@ namespace TORTEZA.MessagingHelper
         public System.Drawing.Imaging.ImageFormat ImageFormat { get { return System.Drawing.Imaging.ImageFormat.Jpeg; } }
     }
 }
-
-namespace TORTEZA.MessagingHelper.ComPound_File_Viewer { }
-namespace TORTEZA.MessagingHelper.Inline { }
-namespace MILARO.MailFormatChangerFresh { }

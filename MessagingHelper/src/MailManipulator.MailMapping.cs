@@ -65,18 +65,18 @@ namespace TORTEZA.MessagingHelper
 
         //Mapping .MSG Files using Aspose Library
         [MethodImpl(MethodImplOptions.NoInlining)]
-        public bool MailHeaderPropertyMapping_MSG(string Path, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter, ref Mail pMail)
+        public bool MailHeaderPropertyMapping_MSG(string p_strMSGFilePath, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter, ref Mail pMail)
         {
             bool msgFlag = false;
             Aspose.Email.Mapi.MapiMessage mail = null;
             string destPath = null;
             try
             {
-                if (Path.Length > 259)
+                if (p_strMSGFilePath.Length > 259)
                     try
                     {
-                        destPath = System.IO.Path.Combine(p_strTempPath, Guid.NewGuid().ToString() + ".msg");
-                        File.Copy(Path, destPath);
+                        destPath = Path.Combine(p_strTempPath, Guid.NewGuid().ToString() + ".msg");
+                        File.Copy(p_strMSGFilePath, destPath);
                         mail = Aspose.Email.Mapi.MapiMessage.FromFile(destPath);
                     }
                     catch (Exception ex)
@@ -85,7 +85,7 @@ namespace TORTEZA.MessagingHelper
                         return false;
                     }
                 else
-                    mail = Aspose.Email.Mapi.MapiMessage.FromFile(Path);
+                    mail = Aspose.Email.Mapi.MapiMessage.FromFile(p_strMSGFilePath);
 
                 setMailProperty(mail, p_strFolderPath, p_strTempPath, p_oAttachmentFilter, ref pMail);
 
@@ -193,9 +193,7 @@ namespace TORTEZA.MessagingHelper
                 if (p_asposeMailObj.Attachments != null)
                 {
                     int attCount = 0;
-                    int embededAttCount = -1;
                     pMail.Attachments = new ArrayList();
-                    ArrayList objEmbededAttachments = new ArrayList();
 
                     foreach (var att in p_asposeMailObj.Attachments)
                     {
@@ -226,7 +224,7 @@ namespace TORTEZA.MessagingHelper
                                 {
                                     if (!string.IsNullOrEmpty(objAttachment.FileName))
                                     {
-                                        objAttachment.Extension = System.IO.Path.GetExtension(objAttachment.FileName);
+                                        objAttachment.Extension = Path.GetExtension(objAttachment.FileName);
                                     }
                                 }
                                 else
@@ -296,7 +294,6 @@ namespace TORTEZA.MessagingHelper
                             }
                             else
                             {
-                                bool flagBinaryAvailable = true;
                                 objAttachment.AsArray = att.BinaryData;
                                 objAttachment.FileNameLong = att.LongFileName;
                                 objAttachment.Attachment_ID = new AttachmentID(pMail.m_objMail_ID.m_objFolderID.m_objMailboxId.m_strReaderID, pMail.m_objMail_ID.m_objFolderID.m_objMailboxId.m_strMailboxID, pMail.m_objMail_ID.m_objFolderID.m_strFolderID, pMail.m_objMail_ID.m_strMailID, attCount.ToString());
@@ -305,7 +302,7 @@ namespace TORTEZA.MessagingHelper
                                 if(IsInlineAttachment(att, p_asposeMailObj.BodyType))
                                 {
                                     objAttachment.Hidden = true;
-                                    objAttachment.ContentID = att.GetPropertyString(0x3712001F);
+                                    objAttachment.ContentID = att.GetPropertyString(Aspose.Email.Mapi.MapiPropertyTag.PR_ATTACH_CONTENT_ID_W);
                                 }
                                 objAttachment.FileSize = (int)new FileInfo(objAttachment.Attachment_Path).Length;
                             }
@@ -447,7 +444,6 @@ namespace TORTEZA.MessagingHelper
                 m_objMail.m_strFolderPath = p_strFolderPath;
                 m_objMail.Size = f_objMail.Size;
 
-                string strDate = f_objMail.Date.ToString();
                 if (f_objMail.Date == DateTime.MinValue)
                 {
 					if (f_objMail.DateSent != DateTime.MinValue)
@@ -670,7 +666,7 @@ namespace TORTEZA.MessagingHelper
                             try
                             {
                                 if (!string.IsNullOrEmpty(objAttachment.FileName))
-                                    objAttachment.Extension = System.IO.Path.GetExtension(objAttachment.FileName);
+                                    objAttachment.Extension = Path.GetExtension(objAttachment.FileName);
                                 else
                                     objAttachment.Extension = string.Empty;
                             }
@@ -712,8 +708,8 @@ namespace TORTEZA.MessagingHelper
                             else
                                 objAttachment.Attachment_Path = p_strFolderPath + @"\" + objAttachment.FileName;
                             objAttachments.Add(objAttachment);
-                            if (l != null)
-                                l(objAttachment);
+                            if (m_attachmentMapped != null)
+                                m_attachmentMapped(objAttachment);
                             objAttachment = null;
                         }
                         else
@@ -786,8 +782,8 @@ namespace TORTEZA.MessagingHelper
                                     objAttachment.EmbeddedMessage = objEmbeddedMail;
 
                                     objAttachments.Add(objAttachment);
-                                    if (l != null)
-                                        l(objAttachment);
+                                    if (m_attachmentMapped != null)
+                                        m_attachmentMapped(objAttachment);
                                 }
                             }
                             catch (Exception exMailAttachment)

@@ -15,9 +15,6 @@ using System.Security.Cryptography;
 using Aspose.Email.Mapi;
 using Aspose.Email;
 using TORTEZA;
-using MILARO.MailFormatChangerFresh;
-using TORTEZA.MessagingHelper.ComPound_File_Viewer;
-using TORTEZA.MessagingHelper.Inline;
 using Itenso.Rtf;
 using Itenso.Rtf.Converter.Image;
 using Itenso.Rtf.Converter.Html;
@@ -54,13 +51,11 @@ namespace TORTEZA.MessagingHelper
 
                 if (p_emailItem.SentOn != DateTime.MinValue)
                 {
-                    DateTime tempSentOnTime = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
-                    createMSG.Date = tempSentOnTime;
+                    createMSG.Date = DateTime.SpecifyKind(p_emailItem.SentOn, DateTimeKind.Local);
                 }
                 else if (p_emailItem.ReceivedDateTime != DateTime.MinValue)
                 {
-                    DateTime tempSentOnTime = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
-                    createMSG.Date = tempSentOnTime;
+                    createMSG.Date = DateTime.SpecifyKind(p_emailItem.ReceivedDateTime, DateTimeKind.Local);
                 }
 
                 if (!string.IsNullOrEmpty(p_emailItem.TransportMessageHeader))

@@ -122,7 +122,7 @@ namespace PelteNor.Tests.MessagingHelper
             MailManipulator manipulator = new MailManipulator();
             manipulator.m_objMail.m_objMailID = new MailID("reader", "mailbox", "2", "5");
             int raised = 0;
-            manipulator.l = attachment => raised++;
+            manipulator.m_attachmentMapped = attachment => raised++;
             manipulator.MailHeaderPropertiesMapping(eml, "Inbox", this.folder, null);
 
             Mail mail = manipulator.m_objMail;

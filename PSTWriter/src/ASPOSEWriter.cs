@@ -74,7 +74,7 @@ namespace PSTWriter
         private bool CreatePST(string p_filePath, TORTEZA.Writer.SysWriterCommon.Mode p_PSTFileMode)
         {
             string m_objMethodName = "createPST";
-            bool m_booCretaed = false;
+            bool m_booCreated = false;
             try
             {
                 if (string.IsNullOrEmpty(p_filePath))
@@ -99,7 +99,7 @@ namespace PSTWriter
                     if (null != m_ObjPersonalStorage)
                         m_ObjPersonalStorage.Dispose();
                     m_ObjPersonalStorage = PersonalStorage.Create(m_strUniqueFileName, FileFormatVersion.Unicode);
-                    m_booCretaed = true;
+                    m_booCreated = true;
                     m_pstFileName = m_strUniqueFileName;
                     m_pstFileNAME = m_strUniqueFileName;
                     #region create predefine folder
@@ -187,14 +187,14 @@ namespace PSTWriter
                     }
                     #endregion
 
-                    m_booCretaed = true;
+                    m_booCreated = true;
                     m_pstFileName = m_strUniqueFileName;
                     m_ObjPersonalStorage.Store.ChangeDisplayName(Path.GetFileNameWithoutExtension(p_filePath));
                 }
                 else
                 {
                     m_ObjPersonalStorage = PersonalStorage.FromFile(p_filePath);
-                    m_booCretaed = true;
+                    m_booCreated = true;
                     m_pstFileName = p_filePath;
                 }
             }
@@ -207,16 +207,16 @@ namespace PSTWriter
                 else
                 {
                     m_objLogFile.LogError(className, m_objMethodName, " Error while creating file " + p_filePath + " due to :- " + adIOe.Message);
-                    m_booCretaed = false;
+                    m_booCreated = false;
                 }
-                m_booCretaed = false;
+                m_booCreated = false;
             }
             catch (Exception ex)
             {
                 m_objLogFile.LogError(className, m_objMethodName, " Error while creating file " + p_filePath + " due to :- " + ex.Message);
-                m_booCretaed = false;
+                m_booCreated = false;
             }
-            return m_booCretaed;
+            return m_booCreated;
         }
         #endregion
 
@@ -495,12 +495,12 @@ namespace PSTWriter
             objFileInfo.Refresh();
             try
             {
-                long m_500MBMaxFile = 104857600;
+                long m_100MBMargin = 104857600;
                 /*
                  * If the user is selecting the 2 GB still its going to split into 1.9 GB
                  */
                 if (m_PSTMaxFileSize >= 1073741824)
-                    m_GbSize = (long)m_PSTMaxFileSize - m_500MBMaxFile;
+                    m_GbSize = (long)m_PSTMaxFileSize - m_100MBMargin;
                 else
                     m_GbSize = (long)m_PSTMaxFileSize;
 
@@ -738,7 +738,7 @@ namespace PSTWriter
             bool m_booResult = false;
             bool m_booAttachmentItem = false;
             MailMessage m_emlMsg = null;
-            MapiMessage part_One = null;
+            MapiMessage m_mapiMsg = null;
             FolderInfo m_objAspFolder = null;
             m_strReplyTo = null;
 
@@ -838,8 +838,8 @@ namespace PSTWriter
                                     }
                                 }
                                 setpropertyToMailObject(ref m_emlMsg, p_sysEmail);
-                                part_One = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
-                                addByPropertyTag(ref part_One, p_sysEmail, true);
+                                m_mapiMsg = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
+                                addByPropertyTag(ref m_mapiMsg, p_sysEmail, true);
                                 #region Check If SPACE is full then raise FULL EVENT
                                 CheckFreeSpaceIfFull(p_pstFileName);
 
@@ -847,11 +847,11 @@ namespace PSTWriter
                                 //Add item only if Space is under control, raised Full event enables cancel button import icon window
                                 if (DiskFullContinue)
                                 {
-                                    m_objAspFolder.AddMessage(part_One);
+                                    m_objAspFolder.AddMessage(m_mapiMsg);
                                     m_booResult = true;
                                 }
-                                part_One.Dispose();
-                                part_One = null;
+                                m_mapiMsg.Dispose();
+                                m_mapiMsg = null;
                             }
                             #region ERROR_LOG
                             catch (IOException adIOe)
@@ -876,13 +876,13 @@ namespace PSTWriter
                                     #region Create Another Mail Message From base MailMessage Object
                                     if (null != m_emlMsg)
                                     {
-                                        part_One = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
-                                        addByPropertyTag(ref part_One, p_sysEmail, true);
-                                        m_objAspFolder.AddMessage(part_One);
+                                        m_mapiMsg = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
+                                        addByPropertyTag(ref m_mapiMsg, p_sysEmail, true);
+                                        m_objAspFolder.AddMessage(m_mapiMsg);
                                         m_booResult = true;
                                     }
-                                    if (null != part_One) part_One.Dispose();
-                                    part_One = null;
+                                    if (null != m_mapiMsg) m_mapiMsg.Dispose();
+                                    m_mapiMsg = null;
                                     #endregion
                                 }
                                 catch (Exception anotherException)
@@ -1077,7 +1077,7 @@ namespace PSTWriter
                                 m_objLogFile.LogError(className, m_objMethodName, ex);
                             }
                             #endregion
-                            part_One = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
+                            m_mapiMsg = MapiMessage.FromMailMessage(m_emlMsg, MapiConversionOptions.UnicodeFormat);
 
                             #region Mapi Message Priorities
 
@@ -1100,7 +1100,7 @@ namespace PSTWriter
                                     m_dueTime = p_sysEmail.ExpiryTime;
 
                                 if (p_sysEmail.FlagStatus != 0 || m_startTime != DateTime.MinValue)
-                                    FollowUpManager.SetOptions(part_One, new FollowUpOptions("Follow Up", m_startTime, m_dueTime, m_reminderTime));
+                                    FollowUpManager.SetOptions(m_mapiMsg, new FollowUpOptions("Follow Up", m_startTime, m_dueTime, m_reminderTime));
                             }
                             catch (Exception ex)
                             {
@@ -1112,7 +1112,7 @@ namespace PSTWriter
                             #region Check If Unread
                             try
                             {
-                                if (p_sysEmail.UnRead) part_One.SetMessageFlags(part_One.Flags & ~MapiMessageFlags.MSGFLAG_READ);
+                                if (p_sysEmail.UnRead) m_mapiMsg.SetMessageFlags(m_mapiMsg.Flags & ~MapiMessageFlags.MSGFLAG_READ);
                             }
                             catch (Exception ex)
                             {
@@ -1123,7 +1123,7 @@ namespace PSTWriter
                             #region RTFBody
                             try
                             {
-                                if (!String.IsNullOrEmpty(p_sysEmail.RTFBody)) part_One.BodyRtf = p_sysEmail.RTFBody;
+                                if (!String.IsNullOrEmpty(p_sysEmail.RTFBody)) m_mapiMsg.BodyRtf = p_sysEmail.RTFBody;
                             }
                             catch (Exception ex)
                             {
@@ -1132,10 +1132,10 @@ namespace PSTWriter
                             #endregion
 
                             #region Add Byproperty Tag
-                            addByPropertyTag(ref part_One, p_sysEmail, false);
+                            addByPropertyTag(ref m_mapiMsg, p_sysEmail, false);
                             #endregion
 
-                            m_objAspFolder.AddMessage(part_One);
+                            m_objAspFolder.AddMessage(m_mapiMsg);
                             m_booResult = true;
                             #endregion
                         }
@@ -1159,8 +1159,8 @@ namespace PSTWriter
             finally
             {
                 m_objAspFolder = null;
-                if (null != part_One) part_One.Dispose();
-                part_One = null;
+                if (null != m_mapiMsg) m_mapiMsg.Dispose();
+                m_mapiMsg = null;
                 if (null != m_emlMsg) m_emlMsg.Dispose();
                 m_emlMsg = null;
             }
@@ -2364,7 +2364,7 @@ namespace PSTWriter
             DateTime startDateTime = DateTime.MinValue;
             DateTime endDateTime = DateTime.MaxValue;
             String m_calendarFile = null;
-            MapiCalendar part_One = null;
+            MapiCalendar m_mapiMsg = null;
             FolderInfo m_objAspFolder = null;
             Aspose.Email.Calendar.Appointment objAppointment = null;
             MapiRecipientCollection recipientCollection = new MapiRecipientCollection();
@@ -2375,7 +2375,7 @@ namespace PSTWriter
             TORTEZA.MessagingHelper.MailManipulator mailConvertor = null;
             String OutputEmailFilePath = null;
 
-            bool m_booICSAppointemtn = false;
+            bool m_booICSAppointment = false;
 
             String container = null;
 
@@ -2386,8 +2386,8 @@ namespace PSTWriter
                 {
                     container = m_objAspFolder.ContainerClass;
                     #region If ICS appointment
-                    m_booICSAppointemtn = checkForICSFile(p_AppointmentObj);
-                    if (m_booICSAppointemtn)
+                    m_booICSAppointment = checkForICSFile(p_AppointmentObj);
+                    if (m_booICSAppointment)
                     {
                         m_calendarFile = p_AppointmentObj.ICSPath;
                         Aspose.Email.Calendar.Appointment appointment = Aspose.Email.Calendar.Appointment.Load(m_calendarFile);
@@ -2417,9 +2417,9 @@ namespace PSTWriter
                         msgObj = new MailMessage();
                         msgObj.AddAlternateView(objAppointment.RequestApointment());
                         mapiMessage = MapiMessage.FromMailMessage(msgObj);
-                        part_One = (MapiCalendar)mapiMessage.ToMapiMessageItem();
+                        m_mapiMsg = (MapiCalendar)mapiMessage.ToMapiMessageItem();
 
-                        part_One.Subject = p_AppointmentObj.Subject;
+                        m_mapiMsg.Subject = p_AppointmentObj.Subject;
 
 
                         try
@@ -2453,7 +2453,7 @@ namespace PSTWriter
                             {
                                 getCalendarAttendees(p_AppointmentObj.BCC, MapiRecipientType.MAPI_BCC, ref pCalendrAttendees);
                             }
-                            part_One.Attendees = pCalendrAttendees;
+                            m_mapiMsg.Attendees = pCalendrAttendees;
                         }
                         catch (Exception ex)
                         {
@@ -2464,16 +2464,16 @@ namespace PSTWriter
                         {
                             if (p_AppointmentObj.BodyFormat == 0)
                             {
-                                part_One.Body = p_AppointmentObj.Body;
+                                m_mapiMsg.Body = p_AppointmentObj.Body;
                             }
                             if (p_AppointmentObj.BodyFormat == 1)
                             {
-                                part_One.SetBodyContent(p_AppointmentObj.HTMLBody, BodyContentType.Html);
+                                m_mapiMsg.SetBodyContent(p_AppointmentObj.HTMLBody, BodyContentType.Html);
                             }
                             if (p_AppointmentObj.BodyFormat == 2)
                             {
                                 mailConvertor = new TORTEZA.MessagingHelper.MailManipulator();
-                                part_One.SetBodyContent(mailConvertor.convertRTF_To_HTML(p_AppointmentObj.RTFBody), BodyContentType.Html);
+                                m_mapiMsg.SetBodyContent(mailConvertor.convertRTF_To_HTML(p_AppointmentObj.RTFBody), BodyContentType.Html);
                             }
                         }
                         catch (Exception)
@@ -2486,13 +2486,13 @@ namespace PSTWriter
                             if (string.IsNullOrEmpty(description))
                             {
                                 if (!string.IsNullOrEmpty(p_AppointmentObj.HTMLBody))
-                                    part_One.SetBodyContent(p_AppointmentObj.HTMLBody, BodyContentType.Html);
+                                    m_mapiMsg.SetBodyContent(p_AppointmentObj.HTMLBody, BodyContentType.Html);
                                 else if (!string.IsNullOrEmpty(p_AppointmentObj.Body))
-                                    part_One.SetBodyContent(p_AppointmentObj.Body, BodyContentType.PlainText);
+                                    m_mapiMsg.SetBodyContent(p_AppointmentObj.Body, BodyContentType.PlainText);
                                 else if (!String.IsNullOrEmpty(p_AppointmentObj.RTFBody))
                                 {
                                     mailConvertor = new TORTEZA.MessagingHelper.MailManipulator();
-                                    part_One.SetBodyContent(mailConvertor.convertRTF_To_HTML(p_AppointmentObj.RTFBody), BodyContentType.Html);
+                                    m_mapiMsg.SetBodyContent(mailConvertor.convertRTF_To_HTML(p_AppointmentObj.RTFBody), BodyContentType.Html);
                                 }
                             }
 
@@ -2501,7 +2501,7 @@ namespace PSTWriter
                         {
 
                         }
-                        part_One.Location = location;
+                        m_mapiMsg.Location = location;
 
                         try
                         {
@@ -2522,11 +2522,11 @@ namespace PSTWriter
 
                                         }
                                     }
-                                    part_One.Categories = Categories;
+                                    m_mapiMsg.Categories = Categories;
                                 }
                                 else
                                 {
-                                    part_One.Categories = new string[] { p_AppointmentObj.Categories };
+                                    m_mapiMsg.Categories = new string[] { p_AppointmentObj.Categories };
                                 }
                             }
                         }
@@ -2542,16 +2542,16 @@ namespace PSTWriter
                             switch (p_AppointmentObj.BusyStatus)
                             {
                                 case 0:
-                                    part_One.BusyStatus = MapiCalendarBusyStatus.Free;
+                                    m_mapiMsg.BusyStatus = MapiCalendarBusyStatus.Free;
                                     break;
                                 case 1:
-                                    part_One.BusyStatus = MapiCalendarBusyStatus.Tentative;
+                                    m_mapiMsg.BusyStatus = MapiCalendarBusyStatus.Tentative;
                                     break;
                                 case 2:
-                                    part_One.BusyStatus = MapiCalendarBusyStatus.Busy;
+                                    m_mapiMsg.BusyStatus = MapiCalendarBusyStatus.Busy;
                                     break;
                                 case 3:
-                                    part_One.BusyStatus = MapiCalendarBusyStatus.OutOfOffice;
+                                    m_mapiMsg.BusyStatus = MapiCalendarBusyStatus.OutOfOffice;
                                     break;
 
                             }
@@ -2564,9 +2564,9 @@ namespace PSTWriter
 
                         try
                         {
-                            part_One.IsAllDay = p_AppointmentObj.AllDayEvent;
-                            part_One.ReminderSet = p_AppointmentObj.ReminderSet;
-                            part_One.ReminderDelta = p_AppointmentObj.ReminderTime.Day * 60;
+                            m_mapiMsg.IsAllDay = p_AppointmentObj.AllDayEvent;
+                            m_mapiMsg.ReminderSet = p_AppointmentObj.ReminderSet;
+                            m_mapiMsg.ReminderDelta = p_AppointmentObj.ReminderTime.Day * 60;
                         }
                         catch (Exception)
                         {
@@ -2579,13 +2579,13 @@ namespace PSTWriter
                                 try
                                 {
                                     #region Add Attachment
-                                    if (null != attach.AsArray) part_One.Attachments.Add(attach.FileName, attach.AsArray);
+                                    if (null != attach.AsArray) m_mapiMsg.Attachments.Add(attach.FileName, attach.AsArray);
                                     else if (attach.AsArray == null && attach.IsEmbeded)
                                     {
                                         OutputEmailFilePath = CreateEmbeddedAttachment(OutputEmailFilePath, attach);
 
                                         string aName = Path.GetFileName(OutputEmailFilePath);
-                                        part_One.Attachments.Add(aName, File.ReadAllBytes(OutputEmailFilePath));
+                                        m_mapiMsg.Attachments.Add(aName, File.ReadAllBytes(OutputEmailFilePath));
                                         File.Delete(OutputEmailFilePath);
                                     }
                                     #endregion
@@ -2604,7 +2604,7 @@ namespace PSTWriter
                         }
                         catch { }
 
-                        m_objAspFolder.AddMapiMessageItem(part_One);
+                        m_objAspFolder.AddMapiMessageItem(m_mapiMsg);
                         try
                         {
                             m_objAspFolder.ChangeContainerClass(container);
@@ -2617,8 +2617,8 @@ namespace PSTWriter
             }
             catch (Exception ex)
             {
-                if (null != part_One) part_One.Dispose();
-                part_One = null;
+                if (null != m_mapiMsg) m_mapiMsg.Dispose();
+                m_mapiMsg = null;
                 GC.Collect();
                 m_objLogFile.LogError(className, "saveAppoinmentToPST", ex);
                 return false;
@@ -2632,18 +2632,18 @@ namespace PSTWriter
         private bool checkForICSFile(TORTEZA.SysMessagingItems.AppointmentItem p_AppointmentObj)
         {
             string m_objMethodName = "checkForICSFile";
-            bool m_booICSAppointemtn = false;
+            bool m_booICSAppointment = false;
             try
             {
                 Aspose.Email.Calendar.Appointment appointment = Aspose.Email.Calendar.Appointment.Load(p_AppointmentObj.ICSPath);
-                m_booICSAppointemtn = true;
+                m_booICSAppointment = true;
             }
             catch (Exception ex)
             {
-                m_booICSAppointemtn = false;
+                m_booICSAppointment = false;
                 m_objLogFile.LogError(className, m_objMethodName, ex);
             }
-            return m_booICSAppointemtn;
+            return m_booICSAppointment;
         }
         #endregion
         #region saveAppoinmentToPST
@@ -2663,7 +2663,7 @@ namespace PSTWriter
             DateTime endTime = DateTime.MaxValue;
             String m_calendarFile = null;
             String l_strfilename = null;
-            MapiCalendar part_One = null;
+            MapiCalendar m_mapiMsg = null;
             Aspose.Email.Calendar.Appointment objAppointment = null;
             FolderInfo m_objAspFolder = null;
             MapiRecipientCollection recipientCollection = new MapiRecipientCollection();
@@ -2701,7 +2701,7 @@ namespace PSTWriter
                     if (!String.IsNullOrEmpty(p_AppointmentObj.To))
                     {
                         getMailAddressCollection(p_AppointmentObj.To, String.Empty, MapiRecipientType.MAPI_TO, ref mailAddressList);
-                        getRecipeintCollection(p_AppointmentObj.To, String.Empty, MapiRecipientType.MAPI_TO, ref recipientCollection);
+                        getRecipientCollection(p_AppointmentObj.To, String.Empty, MapiRecipientType.MAPI_TO, ref recipientCollection);
                     }
                     #endregion
                     #region CC
@@ -2709,14 +2709,14 @@ namespace PSTWriter
                     if (!String.IsNullOrEmpty(p_AppointmentObj.CC))
                     {
                         getMailAddressCollection(p_AppointmentObj.CC, String.Empty, MapiRecipientType.MAPI_CC, ref mailAddressList);
-                        getRecipeintCollection(p_AppointmentObj.CC, String.Empty, MapiRecipientType.MAPI_CC, ref recipientCollection);
+                        getRecipientCollection(p_AppointmentObj.CC, String.Empty, MapiRecipientType.MAPI_CC, ref recipientCollection);
                     }
                     #endregion
                     #region BCC -WE NEED ONLY TO add only those bcc who are not senders
                     if (!String.IsNullOrEmpty(p_AppointmentObj.BCC))
                     {
                         getMailAddressCollection(p_AppointmentObj.BCC, String.Empty, MapiRecipientType.MAPI_BCC, ref mailAddressList);
-                        getRecipeintCollection(p_AppointmentObj.BCC, String.Empty, MapiRecipientType.MAPI_BCC, ref recipientCollection);
+                        getRecipientCollection(p_AppointmentObj.BCC, String.Empty, MapiRecipientType.MAPI_BCC, ref recipientCollection);
                     }
                     #endregion
                     #region Location
@@ -2734,7 +2734,7 @@ namespace PSTWriter
                     #endregion
                     if (null != location && null != p_AppointmentObj.Subject && null != strOrganizer)
                     {
-                        part_One = new MapiCalendar(location, p_AppointmentObj.Subject, description, startTime, endTime, strOrganizer, recipientCollection);
+                        m_mapiMsg = new MapiCalendar(location, p_AppointmentObj.Subject, description, startTime, endTime, strOrganizer, recipientCollection);
                         if (!String.IsNullOrEmpty(strOrganizer)) objAppointment = new Aspose.Email.Calendar.Appointment(location, p_AppointmentObj.Subject, description, startTime, endTime, new MailAddress(strOrganizer), mailAddressList);
                         else objAppointment = new Aspose.Email.Calendar.Appointment(location, p_AppointmentObj.Subject, description, startTime, endTime, null, mailAddressList);
 
@@ -2744,8 +2744,8 @@ namespace PSTWriter
                         getMailAddressCollection(p_AppointmentObj.OptionalAttendees, string.Empty, unchecked((MapiRecipientType)(-1)), ref mailAddressList);
                         if (!(null == p_AppointmentObj.OptionalAttendees))
                         {
-                            string[] aa = p_AppointmentObj.OptionalAttendees.Split(';');
-                            foreach (string emailaddress in aa) objAppointment.OptionalAttendees.Add(emailaddress);
+                            string[] optionalAttendees = p_AppointmentObj.OptionalAttendees.Split(';');
+                            foreach (string emailaddress in optionalAttendees) objAppointment.OptionalAttendees.Add(emailaddress);
                         }
                         #endregion
 
@@ -2955,12 +2955,12 @@ namespace PSTWriter
         {
             try
             {
-                TORTEZA.SysMessagingItems.Weekly WeelyRec = p_AppointmentObj.RecurrenceObject.WeeklyRecurrence;
+                TORTEZA.SysMessagingItems.Weekly WeeklyRec = p_AppointmentObj.RecurrenceObject.WeeklyRecurrence;
 
-                WeeklyRecurrencePattern objWeekRec = new WeeklyRecurrencePattern(p_AppointmentObj.RecurrenceObject.RecurrenceEndDate, WeelyRec.Interval);
-                objWeekRec.Occurs = WeelyRec.Occurrence;
+                WeeklyRecurrencePattern objWeekRec = new WeeklyRecurrencePattern(p_AppointmentObj.RecurrenceObject.RecurrenceEndDate, WeeklyRec.Interval);
+                objWeekRec.Occurs = WeeklyRec.Occurrence;
 
-                string[] strWeekDays = WeelyRec.WeekDays.Split(',');
+                string[] strWeekDays = WeeklyRec.WeekDays.Split(',');
                 CalendarDay[] dayArr = new CalendarDay[strWeekDays.Length];
                 for (int arrCtr = 0; arrCtr < strWeekDays.Length; arrCtr++)
                 {
@@ -3004,10 +3004,10 @@ namespace PSTWriter
         {
             try
             {
-                TORTEZA.SysMessagingItems.Weekly WeelyRec = p_TaskObj.ObjectRecurrence.WeeklyRecurrence;
+                TORTEZA.SysMessagingItems.Weekly WeeklyRec = p_TaskObj.ObjectRecurrence.WeeklyRecurrence;
                 f_objWeekly.EndDate = p_TaskObj.ObjectRecurrence.RecurrenceEndDate;
-                f_objWeekly.Period = (uint)WeelyRec.Interval;
-                f_objWeekly.OccurrenceCount = (uint)WeelyRec.Occurrence;
+                f_objWeekly.Period = (uint)WeeklyRec.Interval;
+                f_objWeekly.OccurrenceCount = (uint)WeeklyRec.Occurrence;
                 f_objWeekly.WeekStartDay = (System.DayOfWeek)p_TaskObj.ObjectRecurrence.RecurrenceStartDate.Day;
             }
             catch (Exception) { }
@@ -3034,12 +3034,12 @@ namespace PSTWriter
 
 
         #endregion
-        #region getRecipeintCollection
+        #region getRecipientCollection
         /// <param name="p_Recipent"></param>
         /// <param name="p_RecName"></param>
         /// <param name="p_RecipentType"></param>
         /// <param name="p_RecList"></param>
-        private void getRecipeintCollection(string p_Recipent, string p_RecName, MapiRecipientType p_RecipentType, ref MapiRecipientCollection p_RecList)
+        private void getRecipientCollection(string p_Recipent, string p_RecName, MapiRecipientType p_RecipentType, ref MapiRecipientCollection p_RecList)
         {
             String[] Seperator = null;
             String[] _To = null;
@@ -3062,7 +3062,7 @@ namespace PSTWriter
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(className, "getRecipeintCollection", ex);
+                m_objLogFile.LogError(className, "getRecipientCollection", ex);
             }
         }
         #endregion
@@ -3096,7 +3096,7 @@ namespace PSTWriter
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(className, "getRecipeintCollection", ex);
+                m_objLogFile.LogError(className, "getRecipientCollection", ex);
             }
         }
         #endregion
@@ -3129,16 +3129,16 @@ namespace PSTWriter
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(className, "getRecipeintCollection", ex);
+                m_objLogFile.LogError(className, "getRecipientCollection", ex);
             }
         }
         #endregion
 
-        #region AddTaskRecipeints
+        #region AddTaskRecipients
         /// <param name="p_Recipent"></param>
         /// <param name="p_RecipentType"></param>
         /// <param name="p_objTask"></param>
-        private void AddTaskRecipeints(string p_Recipent, MapiRecipientType p_RecipentType, ref MapiTask p_objTask)
+        private void AddTaskRecipients(string p_Recipent, MapiRecipientType p_RecipentType, ref MapiTask p_objTask)
         {
             String[] Seperator = null;
             String[] _To = null;
@@ -3159,7 +3159,7 @@ namespace PSTWriter
             }
             catch (Exception ex)
             {
-                m_objLogFile.LogError(className, "AddTaskRecipeints", ex);
+                m_objLogFile.LogError(className, "AddTaskRecipients", ex);
             }
         }
         #endregion
@@ -3437,7 +3437,7 @@ namespace PSTWriter
                         mapi.Save(msg_stream, ContactSaveFormat.Msg);
 
                         msg_stream.Position = 0;
-                        MapiMessage part_One = MapiMessage.FromStream(msg_stream);
+                        MapiMessage m_mapiMsg = MapiMessage.FromStream(msg_stream);
 
                         FollowUpOptions options = new FollowUpOptions(p_ContactItemObj.FlagRequest, p_ContactItemObj.CreationTime, p_ContactItemObj.FlagDueBy, p_ContactItemObj.ReminderTime);
                         options.RecipientsFlagRequest = p_ContactItemObj.FlagRequest;
@@ -3457,7 +3457,7 @@ namespace PSTWriter
                             m_objLogFile.LogError(className, "saveContactItemToPST", "Error while adding categories to Contacts :- " + ex.Message);
                         }
 
-                        FollowUpManager.SetOptions(part_One, options);
+                        FollowUpManager.SetOptions(m_mapiMsg, options);
                     }
                     catch
                     { }
@@ -3502,7 +3502,7 @@ namespace PSTWriter
         /// <returns></returns>
         private bool saveTaskItemToPST(TORTEZA.SysMessagingItems.TaskItem p_objTaskItem, string p_FolderPath, TORTEZA.SysMessagingItems.FolderType p_FolderType)
         {
-            String fn = null;
+            String attachmentPath = null;
             FolderInfo m_objAspFolder = null;
             MapiTask task = null;
             string container = null;
@@ -3615,15 +3615,15 @@ namespace PSTWriter
                     #region RECIPIENTS
                     if (!String.IsNullOrEmpty(p_objTaskItem.To))
                     {
-                        AddTaskRecipeints(p_objTaskItem.To, MapiRecipientType.MAPI_TO, ref task);
+                        AddTaskRecipients(p_objTaskItem.To, MapiRecipientType.MAPI_TO, ref task);
                     }
                     if (!String.IsNullOrEmpty(p_objTaskItem.CC))
                     {
-                        AddTaskRecipeints(p_objTaskItem.CC, MapiRecipientType.MAPI_CC, ref task);
+                        AddTaskRecipients(p_objTaskItem.CC, MapiRecipientType.MAPI_CC, ref task);
                     }
                     if (!String.IsNullOrEmpty(p_objTaskItem.BCC))
                     {
-                        AddTaskRecipeints(p_objTaskItem.BCC, MapiRecipientType.MAPI_BCC, ref task);
+                        AddTaskRecipients(p_objTaskItem.BCC, MapiRecipientType.MAPI_BCC, ref task);
                     }
                     #endregion
                     #region Compalted Date
@@ -3704,10 +3704,10 @@ namespace PSTWriter
                                 if (null != attach.AsArray) task.Attachments.Add(attach.FileName, attach.AsArray);
                                 else if (attach.AsArray == null && attach.IsEmbeded)
                                 {
-                                    fn = CreateEmbeddedAttachment(fn, attach);
-                                    string aName = Path.GetFileName(fn);
-                                    task.Attachments.Add(aName, File.ReadAllBytes(fn));
-                                    File.Delete(fn);
+                                    attachmentPath = CreateEmbeddedAttachment(attachmentPath, attach);
+                                    string aName = Path.GetFileName(attachmentPath);
+                                    task.Attachments.Add(aName, File.ReadAllBytes(attachmentPath));
+                                    File.Delete(attachmentPath);
 
                                 }
                             }

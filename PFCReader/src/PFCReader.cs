@@ -467,15 +467,15 @@ namespace PrinoVex.Recovery.PfcFileReader
         /// <summary>
         /// to get folder name based on the Parent folder id
         /// </summary>
-        /// <param name="f_PatenrFolderId">Parent Folder id</param>
+        /// <param name="f_ParentFolderId">Parent Folder id</param>
         /// <returns>string</returns>
-        private string getFolderPath(int f_PatenrFolderId)
+        private string getFolderPath(int f_ParentFolderId)
         {
             string folderPath = null;
             try
             {
                 ItemNode tmpItemNode;
-                this.m_DicFolder.TryGetValue(f_PatenrFolderId, out tmpItemNode);
+                this.m_DicFolder.TryGetValue(f_ParentFolderId, out tmpItemNode);
                 folderPath = tmpItemNode.FolderName;
             }
             catch (Exception ex)
@@ -525,11 +525,11 @@ namespace PrinoVex.Recovery.PfcFileReader
         /// <param name="p_indexTblOffsetList">index table offset list</param>
         private void readFolders(BinaryReader p_BnryRdr, List<long> p_indexTblOffsetList)
         {
-            int magicPatten = 0;
+            int magicPattern = 0;
             int Item_size = 0;
             ItemNode dataNode;
-            StringBuilder bld = null;
-            int letrctr = 0;
+            StringBuilder folderNameBuilder = null;
+            int letter = 0;
             try
             {
                 for (int count = 1; count < p_indexTblOffsetList.Count; count++)
@@ -543,12 +543,12 @@ namespace PrinoVex.Recovery.PfcFileReader
 
                     p_BnryRdr.BaseStream.Seek(Offset, SeekOrigin.Begin);
 
-                    magicPatten = p_BnryRdr.ReadInt32(); //Magic Number
+                    magicPattern = p_BnryRdr.ReadInt32(); //Magic Number
 
-                    if (0x5352 == magicPatten)
+                    if (0x5352 == magicPattern)
                     {
                         dataNode = new ItemNode();
-                        bld = new StringBuilder();
+                        folderNameBuilder = new StringBuilder();
                         Item_size = p_BnryRdr.ReadInt32(); // Item size
                         dataNode.MailItemType = p_BnryRdr.ReadInt16(); // Item Type
 
@@ -561,19 +561,19 @@ namespace PrinoVex.Recovery.PfcFileReader
                         dataNode.MagicPattern = p_BnryRdr.ReadInt32(); //magic patten
                         dataNode.MailStatus = p_BnryRdr.ReadInt32(); // Mail status
 
-                        letrctr = p_BnryRdr.ReadByte();
+                        letter = p_BnryRdr.ReadByte();
 
-                        for (; letrctr != 0x00; letrctr = p_BnryRdr.ReadByte())
+                        for (; letter != 0x00; letter = p_BnryRdr.ReadByte())
                         {
                             if (this.m_blStProcess)
                             {
                                 break;
                             }
 
-                            bld.Append(char.ConvertFromUtf32(letrctr));
+                            folderNameBuilder.Append(char.ConvertFromUtf32(letter));
                         }
 
-                        dataNode.FolderName = bld.ToString();
+                        dataNode.FolderName = folderNameBuilder.ToString();
                         p_BnryRdr.BaseStream.Position = Offset + 114;
 
                         if (string.IsNullOrEmpty(this.m_StrFileName))
@@ -755,14 +755,14 @@ namespace PrinoVex.Recovery.PfcFileReader
                                 if (magic == 0x484C4F41)
                                 {
                                     int rsBlock = brBinaryRead.ReadInt32();
-                                    byte[] edrspBlock = new byte[rsBlock];
+                                    byte[] firstNodeBlock = new byte[rsBlock];
                                     brBinaryRead.BaseStream.Position = brBinaryRead.BaseStream.Position - 8;
-                                    Array.Copy(btBlockRead, edrspBlock, rsBlock); // first node. 
-                                    this.readFirstNodeRSBlock(edrspBlock, ref dtDataTable);
-                                    int edrspSubSize = btBlockRead.Length - rsBlock;
-                                    byte[] edrspSub = new byte[edrspSubSize];
-                                    Array.Copy(btBlockRead, rsBlock, edrspSub, 0, edrspSubSize); // remaining node block
-                                    this.readSubNodeBlock(edrspSub, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
+                                    Array.Copy(btBlockRead, firstNodeBlock, rsBlock); // first node. 
+                                    this.readFirstNodeRSBlock(firstNodeBlock, ref dtDataTable);
+                                    int subNodeBlockSize = btBlockRead.Length - rsBlock;
+                                    byte[] subNodeBlock = new byte[subNodeBlockSize];
+                                    Array.Copy(btBlockRead, rsBlock, subNodeBlock, 0, subNodeBlockSize); // remaining node block
+                                    this.readSubNodeBlock(subNodeBlock, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
                                     if (this.ProcessMail(p_objGetParams, ref dtDataTable, dataNode, p_itemSuccessCount, blocksize, ref attName, ref embeededAtt))
                                         p_itemSuccessCount++;
 
@@ -832,14 +832,14 @@ namespace PrinoVex.Recovery.PfcFileReader
                                 if (magic == 0x484C4F41)
                                 {
                                     int rsBlock = brBinaryRead.ReadInt32();
-                                    byte[] edrspBlock = new byte[rsBlock];
+                                    byte[] firstNodeBlock = new byte[rsBlock];
                                     brBinaryRead.BaseStream.Position = brBinaryRead.BaseStream.Position - 8;
-                                    Array.Copy(btBlockRead, edrspBlock, rsBlock); // first node. 
-                                    this.readFirstNodeRSBlock(edrspBlock, ref dtDataTable);
-                                    int edrspSubSize = btBlockRead.Length - rsBlock;
-                                    byte[] edrspSub = new byte[edrspSubSize];
-                                    Array.Copy(btBlockRead, rsBlock, edrspSub, 0, edrspSubSize); // remaining node block
-                                    this.readSubNodeBlock(edrspSub, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
+                                    Array.Copy(btBlockRead, firstNodeBlock, rsBlock); // first node. 
+                                    this.readFirstNodeRSBlock(firstNodeBlock, ref dtDataTable);
+                                    int subNodeBlockSize = btBlockRead.Length - rsBlock;
+                                    byte[] subNodeBlock = new byte[subNodeBlockSize];
+                                    Array.Copy(btBlockRead, rsBlock, subNodeBlock, 0, subNodeBlockSize); // remaining node block
+                                    this.readSubNodeBlock(subNodeBlock, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
                                     if (this.ProcessMail(ref dtDataTable, dataNode, p_itemSuccessCount, blocksize, ref attName, ref embeededAtt))
                                         p_itemSuccessCount++;
                                     
@@ -1231,8 +1231,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                             int subNodeBlock_Size = brBinaryRead.ReadInt32();
                             short stateitem = brBinaryRead.ReadInt16();
 
-                            short example = 0;
-                            int example_Value = 0;
+                            short idWidth = 0;
+                            int itemId = 0;
                             short ignoreVal = 0;
                             short item = 0;
                             int size = 0;
@@ -1243,15 +1243,15 @@ namespace PrinoVex.Recovery.PfcFileReader
                    
                             if (stateitem == 12)
                             {
-                                example = brBinaryRead.ReadByte();
-                                if (example == 0x0001)
-                                    example_Value = brBinaryRead.ReadByte();
-                                else if (example == 0x0002 || example == 0x0003)
-                                    example_Value = brBinaryRead.ReadInt16();
-                                else if (example == 0x0004)
-                                    example_Value = brBinaryRead.ReadInt32();
+                                idWidth = brBinaryRead.ReadByte();
+                                if (idWidth == 0x0001)
+                                    itemId = brBinaryRead.ReadByte();
+                                else if (idWidth == 0x0002 || idWidth == 0x0003)
+                                    itemId = brBinaryRead.ReadInt16();
+                                else if (idWidth == 0x0004)
+                                    itemId = brBinaryRead.ReadInt32();
 
-                                switch (example_Value)
+                                switch (itemId)
                                 {
                                     case 0:
                                         { 
@@ -1576,20 +1576,20 @@ namespace PrinoVex.Recovery.PfcFileReader
                     }
 
                     //Now create the array of required size
-                    byte[] sample = new byte[totalsize];
+                    byte[] mergedAttachment = new byte[totalsize];
 
                     int destinationindex = 0;
 
                     //Now copy the arrays to this new array.
-                    foreach (byte[] newarray in Att)
+                    foreach (byte[] attachmentPart in Att)
                     {
-                        if (newarray != null)
+                        if (attachmentPart != null)
                         {
-                            Buffer.BlockCopy(newarray, 0, sample, destinationindex, newarray.Length);
-                            destinationindex += newarray.Length;
+                            Buffer.BlockCopy(attachmentPart, 0, mergedAttachment, destinationindex, attachmentPart.Length);
+                            destinationindex += attachmentPart.Length;
                         }
                     }
-                    attlistBytes.Add(sample);
+                    attlistBytes.Add(mergedAttachment);
                 }
             }
             catch (Exception ex)
@@ -2338,14 +2338,14 @@ namespace PrinoVex.Recovery.PfcFileReader
                         if (magic == 0x484C4F41)
                         {
                             int rsBlock = brBinaryRead.ReadInt32();
-                            byte[] edrspBlock = new byte[rsBlock];
+                            byte[] firstNodeBlock = new byte[rsBlock];
                             brBinaryRead.BaseStream.Position = brBinaryRead.BaseStream.Position - 8;
-                            Array.Copy(btBlockRead, edrspBlock, rsBlock); // first node. 
-                            this.readFirstNodeRSBlock(edrspBlock, ref dtDataTable);
-                            int edrspSubSize = btBlockRead.Length - rsBlock;
-                            byte[] edrspSub = new byte[edrspSubSize];
-                            Array.Copy(btBlockRead, rsBlock, edrspSub, 0, edrspSubSize); // remaining node block
-                            this.readSubNodeBlock(edrspSub, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
+                            Array.Copy(btBlockRead, firstNodeBlock, rsBlock); // first node. 
+                            this.readFirstNodeRSBlock(firstNodeBlock, ref dtDataTable);
+                            int subNodeBlockSize = btBlockRead.Length - rsBlock;
+                            byte[] subNodeBlock = new byte[subNodeBlockSize];
+                            Array.Copy(btBlockRead, rsBlock, subNodeBlock, 0, subNodeBlockSize); // remaining node block
+                            this.readSubNodeBlock(subNodeBlock, ref dtDataTable, ref attName, ref embeededAtt);//read subnode block
                             objMail = new Mail();
                             Folder objFolder = this.getFolderObject(p_objMailId.m_objFolderID);
                             if (null != objFolder)

@@ -1,30 +1,5 @@
-using System.Runtime.CompilerServices;
-using TORTEZA.SysMessagingItems;
-
 namespace PrinoVex.Recovery.PfcFileReader
 {
-    /// <summary>
-    /// Defines the type of mail item
-    /// </summary>
-    internal struct ItemNode
-    {
-        public short MailItemType;
-        public short ItemType;
-        public short FolderStatus;
-        public int Icon_Id;
-        public int MagicPattern;
-        public int MailStatus;
-        public int Data;
-        public int Next;
-        public int Previous;
-        public int Parent;
-        public int Child;
-        public string FolderName;
-        public string FolderPath;
-        public FolderID ParentFolderId;
-    }
-
-
     /// <summary>
     /// Constants declarations
     /// </summary>

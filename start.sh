@@ -8,7 +8,7 @@ cd "$here/bin"
 # the program's single-instance check finds its other instance, as it does on Windows.
 [ -x PelteNor ] || cp "$(readlink -f "$(command -v mono)")" PelteNor
 export PATH="$here/stubs/iexplore:$PATH"
-export FONTCONFIG_FILE="$here/004_PelteNor/fonts.conf"
+export FONTCONFIG_FILE="$here/PelteNor/fonts.conf"
 mono UpdateServer.exe 8765 >/dev/null 2>&1 &
 server=$!
 trap 'kill $server 2>/dev/null' EXIT

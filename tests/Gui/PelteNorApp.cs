@@ -48,7 +48,7 @@ namespace PelteNor.Tests.Gui
         /// </summary>
         public static string BuiltConfig
         {
-            get { return new DirectoryInfo(Path.Combine(Repository, "004_PelteNor", "obj")).GetFiles("PelteNor.exe*.config", SearchOption.AllDirectories).OrderBy(f => f.LastWriteTimeUtc).Last().FullName; }
+            get { return new DirectoryInfo(Path.Combine(Repository, "PelteNor", "obj")).GetFiles("PelteNor.exe*.config", SearchOption.AllDirectories).OrderBy(f => f.LastWriteTimeUtc).Last().FullName; }
         }
 
         /// <summary>
@@ -97,7 +97,7 @@ namespace PelteNor.Tests.Gui
             start.EnvironmentVariables["IEXPLORE_LOG"] = BrowserLog;
             start.EnvironmentVariables["PELTENOR_INSTALLER_LOG"] = InstallerLog;
             start.EnvironmentVariables["PATH"] = Path.Combine(Repository, "stubs", "iexplore") + ":" + Environment.GetEnvironmentVariable("PATH");
-            start.EnvironmentVariables["FONTCONFIG_FILE"] = Path.Combine(Repository, "004_PelteNor", "fonts.conf");
+            start.EnvironmentVariables["FONTCONFIG_FILE"] = Path.Combine(Repository, "PelteNor", "fonts.conf");
             Process process = Process.Start(start);
             processes.Add(process);
             return process;

@@ -36,7 +36,7 @@ namespace RalteVik
 
         private Writers m_Writer = Writers.UNKNOWN;
 
-        internal bool isSingleTon = false;
+        internal bool isSingleFolder = false;
 
         private System.ComponentModel.IContainer components = null;
         private TextBox destination_textbox;
@@ -657,11 +657,11 @@ namespace RalteVik
         {
             if (this.rbtnfolderhierarchy.Checked)
             {
-                isSingleTon = false;
+                isSingleFolder = false;
             }
             else
             {
-                isSingleTon = true;
+                isSingleFolder = true;
             }
         }
 
@@ -669,11 +669,11 @@ namespace RalteVik
         {
             if (this.rbtnsinglefolder.Checked)
             {
-                isSingleTon = true;
+                isSingleFolder = true;
             }
             else
             {
-                isSingleTon = false;
+                isSingleFolder = false;
             }
         }
 
@@ -778,7 +778,7 @@ namespace RalteVik
                 SplitSize = ((long)numericValue * 1024L * 1024L * 1024L) - reduceValue;
             }
 
-            if ((numericValue <= 0) || (numericValue > 53687091200L) || (numericValue > split_numeric_size.Maximum) || (numericValue < split_numeric_size.Minimum))
+            if ((numericValue <= 0) || (numericValue > Common.MAX_SPLIT_LIMIT) || (numericValue > split_numeric_size.Maximum) || (numericValue < split_numeric_size.Minimum))
             {
                 // do nothing                
             }

@@ -71,7 +71,7 @@ namespace RalteVik
         internal int TotalFilesCount = 0;
         internal Dictionary<FolderID, bool> Folder_items = new Dictionary<FolderID, bool>();
         internal ReaderEvents RdrEvntObj = null; 
-        internal bool isSingleTon = false;
+        internal bool isSingleFolder = false;
         string m_strTempFolderId = null;
         int m_DemoCounter = 0;
         int m_tempfolderid = 0;
@@ -90,7 +90,7 @@ namespace RalteVik
         
         #region  Constructor One to Start and Initialize variable 
 
-        public ExportProgress(List<string> p_files, LOGUI p_LogObj, object[] p_Processing_attributes, string p_DestinationPath, bool p_isMerge,bool p_isSingleTon=false)
+        public ExportProgress(List<string> p_files, LOGUI p_LogObj, object[] p_Processing_attributes, string p_DestinationPath, bool p_isMerge,bool p_isSingleFolder=false)
         {
             InitializeComponent();
             m_isMergePST = p_isMerge;
@@ -114,7 +114,7 @@ namespace RalteVik
             pausebtn.Click += new EventHandler(pausebtn_Click);
             PAUSED = false;
             AddColumnnDatatbl();
-            isSingleTon = p_isSingleTon;
+            isSingleFolder = p_isSingleFolder;
         }
 
         # endregion
@@ -196,14 +196,14 @@ namespace RalteVik
                     if (files == null || files.Count == 0)
                         return false;
 
-                    string pDyanmicPath = Common.DynamicDllPath.TrimEnd('\\') + "\\" + ApplicationSettingInfo.Company + "\\" + ApplicationSettingInfo.InstallerVersion;
-                    GetClassNameFromReaderXMLFile(out ReaderClassName, out ApplicationSettingInfo.RDll_Path, pDyanmicPath);
-                    GetClassNameFromWriterXMLFile(out WriterClassName, out ApplicationSettingInfo.WDll_Path, pDyanmicPath);
+                    string strDynamicPath = Common.DynamicDllPath.TrimEnd('\\') + "\\" + ApplicationSettingInfo.Company + "\\" + ApplicationSettingInfo.InstallerVersion;
+                    GetClassNameFromReaderXMLFile(out ReaderClassName, out ApplicationSettingInfo.RDll_Path, strDynamicPath);
+                    GetClassNameFromWriterXMLFile(out WriterClassName, out ApplicationSettingInfo.WDll_Path, strDynamicPath);
 
                     string ReaderDllName = ApplicationSettingInfo.RDll_Path;
                     string WriterDllName = ApplicationSettingInfo.WDll_Path;
                     object[] objReaderParams = new object[2];
-                    object[] objWriterParams1 = new object[1];
+                    object[] objWriterArgs = new object[1];
                    
                     
                     Start_time = DateTime.Now;
@@ -272,10 +272,10 @@ namespace RalteVik
                         CreateScanParams(objScanParams, ref objCreParam, objFileObject, objReaderParams);
                         
 
-                        ReaderManager objrdr = new ReaderManager();
+                        ReaderManager objReaderManager = new ReaderManager();
                         try
                         {
-                        m_IReaderObj = (IReader2)objrdr.GetReader(ReaderDllName, ReaderClassName, objReaderParams);
+                        m_IReaderObj = (IReader2)objReaderManager.GetReader(ReaderDllName, ReaderClassName, objReaderParams);
                         }
                         catch (Exception ex)
                         {
@@ -286,7 +286,7 @@ namespace RalteVik
                         RegisterCntrlEvents(m_IReaderObj, RdrEvntObj);
                         if (null == m_IReaderObj)
                         {
-                            m_IReaderObj = (IReader2)objrdr.GetReader(ReaderDllName, ReaderClassName, objReaderParams);
+                            m_IReaderObj = (IReader2)objReaderManager.GetReader(ReaderDllName, ReaderClassName, objReaderParams);
                             RegisterCntrlEvents(m_IReaderObj, RdrEvntObj);
 
                             if (null == m_IReaderObj)
@@ -328,10 +328,10 @@ namespace RalteVik
                                 {
                                     if ((Writer == Writers.PST))
                                     {
-                                        WriterManager objwrm = new WriterManager();
+                                        WriterManager objWriterManager = new WriterManager();
                                         objWriterParams = CreateWriterParameters(Writer, DestinationFileName);
-                                        objWriterParams1[0] = objWriterParams;
-                                        m_IWriterObj = (IWriter)objwrm.GetWriter(WriterDllName, WriterClassName, objWriterParams1);
+                                        objWriterArgs[0] = objWriterParams;
+                                        m_IWriterObj = (IWriter)objWriterManager.GetWriter(WriterDllName, WriterClassName, objWriterArgs);
                                         m_IWriterObj.DiskFullContinue = true;
                                         FILE_CREATED = true;
                                     }
@@ -343,15 +343,15 @@ namespace RalteVik
                             {
                                 if ((Writer == Writers.PST))
                                 {
-                                    WriterManager objwrm = new WriterManager();
+                                    WriterManager objWriterManager = new WriterManager();
                                     DestinationFileName = Path.GetFileName(File_Name);
                                     if (DestinationFileName.Length > 20)
                                     {
                                         DestinationFileName = DestinationFileName.Substring(0, 20);
                                     }
                                     objWriterParams = CreateWriterParameters(Writer, DestinationFileName);
-                                    objWriterParams1[0] = objWriterParams;
-                                    m_IWriterObj = (IWriter)objwrm.GetWriter(WriterDllName, WriterClassName, objWriterParams1);
+                                    objWriterArgs[0] = objWriterParams;
+                                    m_IWriterObj = (IWriter)objWriterManager.GetWriter(WriterDllName, WriterClassName, objWriterArgs);
                                     m_IWriterObj.DiskFullContinue = true;
                                 }
                             }
@@ -756,13 +756,13 @@ namespace RalteVik
                     Directory.Delete(p_path, true);
                 string directory = Path.GetDirectoryName(p_readerPath);
                 DirectoryInfo di = new DirectoryInfo(directory);
-                DirectoryInfo[] diA = di.GetDirectories();
+                DirectoryInfo[] subDirectories = di.GetDirectories();
                 // To delete temp folders present beside the reader library.
-                for (int i = 0; i < diA.Length; i++)
+                for (int i = 0; i < subDirectories.Length; i++)
                 {
-                    if (diA[i].Name.Equals("temp") || diA[i].Name.Equals("TORTEZA_Temp"))
+                    if (subDirectories[i].Name.Equals("temp") || subDirectories[i].Name.Equals("TORTEZA_Temp"))
                     {
-                        string[] files = Directory.GetFiles(diA[i].FullName);
+                        string[] files = Directory.GetFiles(subDirectories[i].FullName);
                         for (int j = 0; j < files.Length; j++)
                         {
                             try
@@ -775,7 +775,7 @@ namespace RalteVik
                                 m_LogObj.LogError(CLASS_NAME, "ClearTempFiles", ex);
                             }
                         }
-                        Directory.Delete(diA[i].FullName, true);
+                        Directory.Delete(subDirectories[i].FullName, true);
                     }
                 }
             }
@@ -1256,7 +1256,7 @@ namespace RalteVik
         
         #endregion
 
-        #region To handle events of relector
+        #region To handle events of reader
 
         private void RegisterCntrlEvents(TORTEZA.Reader.Reader2.IReader2 p_IReaderObj, ReaderEvents p_RdrEvents)
         {
@@ -1361,7 +1361,7 @@ namespace RalteVik
                             }
                             else if (Reader == Readers.EML || Reader == Readers.MSG || Reader==Readers.DXL)
                             {
-                                if (isSingleTon)
+                                if (isSingleFolder)
                                 {
                                     mlFolder.m_folderPath = "\\All Mails";
                                 }
@@ -1450,7 +1450,7 @@ namespace RalteVik
                     }
                 }
 
-                if (!isSingleTon)
+                if (!isSingleFolder)
                 {
                     m_IWriterObj.AddFolder(mlFolder);
                 }
@@ -1675,7 +1675,7 @@ namespace RalteVik
                            
                             else
                             {
-                                if (isSingleTon)
+                                if (isSingleFolder)
                                 {
                                   folderData.m_folderPath = Path.GetFileNameWithoutExtension(m_MailboxName);
                                 }
@@ -3184,11 +3184,11 @@ namespace RalteVik
                             {
                                 string strFolderName = Path.GetDirectoryName(strFileName);
                                 string strCsvName = Path.GetFileNameWithoutExtension(strFileName);
-                                string strcomwithpath = Path.Combine(strFolderName, strCsvName + "_Failed.csv");
+                                string strFailedCsvPath = Path.Combine(strFolderName, strCsvName + "_Failed.csv");
 
 
 
-                                ff = new FileStream(strcomwithpath, FileMode.Append, FileAccess.Write);
+                                ff = new FileStream(strFailedCsvPath, FileMode.Append, FileAccess.Write);
                                 fw = new StreamWriter(ff);
 
                                 fw.WriteLine("Failed File Path,");

@@ -44,7 +44,7 @@ namespace RalteVik
         private ExportProgress process = null;
         private Form ParentForm = null;
         private DestinationForm destinationForm = null;
-        private ManualResetEvent evenProcessDialogShown = new ManualResetEvent(false);
+        private ManualResetEvent eventProcessDialogShown = new ManualResetEvent(false);
         private ManualResetEvent waitForFiles = new ManualResetEvent(false);
         private ToolTip m_tltip = null;
         private string Prerequsite = string.Empty;
@@ -303,46 +303,45 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private ArrayList ReadAllExtensionFromConfig(String p_scanextension)
         {
-            ArrayList tmpvar = new ArrayList();
+            ArrayList extensionList = new ArrayList();
             try
             { 
                 if (p_scanextension.Contains(","))
                 {
-                    string[] tmparr = p_scanextension.ToString().Split(',');
-                    foreach (string s in tmparr)
+                    string[] extensions = p_scanextension.ToString().Split(',');
+                    foreach (string s in extensions)
                     {
-                        String tmpstring = string.Empty;
-                        tmpstring = s;
-                        if (tmpstring.Contains("*"))
+                        String extension = s;
+                        if (extension.Contains("*"))
                         {
-                            tmpstring = tmpstring.Replace("*", "");
+                            extension = extension.Replace("*", "");
                         }
                         if (Reader == Readers.MBOX)
                         {
-                            tmpvar.Add(tmpstring);
+                            extensionList.Add(extension);
                         }
                         else
                         {
-                            if(!string.IsNullOrEmpty(tmpstring))
-                            tmpvar.Add(tmpstring);
+                            if(!string.IsNullOrEmpty(extension))
+                            extensionList.Add(extension);
                         }
                     }
                 }
                 else
                 {
-                    String tmpstring = p_scanextension;
-                    if (tmpstring.Contains("*"))
+                    String extension = p_scanextension;
+                    if (extension.Contains("*"))
                     {
-                        tmpstring = tmpstring.Replace("*", "");
+                        extension = extension.Replace("*", "");
                     }
-                    tmpvar.Add(tmpstring);
+                    extensionList.Add(extension);
                 }
             }
             catch (Exception e)
             {
                 m_LogObj.LogError(CLASS_NAME, "ReadAllExtensionFromConfig", e);
             }
-            return tmpvar;
+            return extensionList;
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void Select_Files_box_Click(object sender, EventArgs e)
@@ -423,7 +422,7 @@ namespace RalteVik
                     if (prompt == null)
                     {
                         destinationForm = new DestinationForm(m_LogObj,Writer);
-                        destinationForm.isSingleTon = false;
+                        destinationForm.isSingleFolder = false;
                         if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                         {
                             destinationForm.rbtnfolderhierarchy.Visible = true;
@@ -445,7 +444,7 @@ namespace RalteVik
                             string path = destinationForm.Destination_Path;
                             bool isMerge = destinationForm.isMerge;
                             
-                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[] { Reader, Writer }, path, isMerge, destinationForm.isSingleTon);
+                            process = new ExportProgress(m_list_of_files, m_LogObj, new object[] { Reader, Writer }, path, isMerge, destinationForm.isSingleFolder);
                             if (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier)
                             {
                                 process.TotalFilesCount = m_email_files.Count;
@@ -496,7 +495,7 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void process_Shown(object sender, EventArgs e)
         {
-            evenProcessDialogShown.Set();
+            eventProcessDialogShown.Set();
         }
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void process_FormClosed(object sender, FormClosedEventArgs e)
@@ -587,14 +586,14 @@ namespace RalteVik
         {
             try
             {
-                evenProcessDialogShown.WaitOne();
+                eventProcessDialogShown.WaitOne();
                 process.StartExporting();
-                evenProcessDialogShown.Reset();
+                eventProcessDialogShown.Reset();
             }
             catch (Exception ex)
             {
                 m_LogObj.LogError(CLASS_NAME, "bg_DoWork", ex);
-                evenProcessDialogShown.Reset();
+                eventProcessDialogShown.Reset();
                 try
                 {
                     destinationForm = null;
@@ -752,17 +751,17 @@ namespace RalteVik
         {
             try
             {
-                int tmpx, tmpy;
-                tmpx = this.PointToClient(new Point(e.X, e.Y)).X;
-                tmpy = this.PointToClient(new Point(e.X, e.Y)).Y;
-                if ((tmpx >= Drag_and_Drop_files_box.Location.X && tmpx <= (Drag_and_Drop_files_box.Location.X + Drag_and_Drop_files_box.Width)) && (tmpy >= Drag_and_Drop_files_box.Location.Y && tmpy <= (Drag_and_Drop_files_box.Location.Y + Drag_and_Drop_files_box.Height)))
+                int dropX, dropY;
+                dropX = this.PointToClient(new Point(e.X, e.Y)).X;
+                dropY = this.PointToClient(new Point(e.X, e.Y)).Y;
+                if ((dropX >= Drag_and_Drop_files_box.Location.X && dropX <= (Drag_and_Drop_files_box.Location.X + Drag_and_Drop_files_box.Width)) && (dropY >= Drag_and_Drop_files_box.Location.Y && dropY <= (Drag_and_Drop_files_box.Location.Y + Drag_and_Drop_files_box.Height)))
                 {
                     EnableOrDisableUI(false);
                     string[] droppedFiles = (string[])e.Data.GetData(DataFormats.FileDrop);
-                    Thread thr = new Thread(() => LoadingFilesDetails(null));
-                    thr.Start();
-                    Thread thr1 = new Thread(() => Start_Processing_Files(droppedFiles));
-                    thr1.Start();
+                    Thread loadingThread = new Thread(() => LoadingFilesDetails(null));
+                    loadingThread.Start();
+                    Thread processingThread = new Thread(() => Start_Processing_Files(droppedFiles));
+                    processingThread.Start();
                 }
             }
             catch(Exception ex)
@@ -936,7 +935,7 @@ namespace RalteVik
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessUpdate()
         {
-            bool tmpval = false;
+            bool blProcessCompleted = false;
             try
             {
                 foreach (string file in files)
@@ -993,7 +992,7 @@ namespace RalteVik
                         }
                     }
                 }
-                tmpval = m_update_prompt.ProcessCompleted();
+                blProcessCompleted = m_update_prompt.ProcessCompleted();
                 ShowTotalCount();
             }
             catch (Exception e)
@@ -1005,7 +1004,7 @@ namespace RalteVik
                 try
                 {
                     {
-                        if (!tmpval)
+                        if (!blProcessCompleted)
                         {
                             if (this.InvokeRequired)
                             {

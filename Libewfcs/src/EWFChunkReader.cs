@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace QUABEVIK.Libewfcs
 {
@@ -34,7 +33,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="ewfSegmentFileReader">The inner reader.</param>
     /// <param name="sectionPrefixArray">The index of E01 section references.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal EWFChunkReader(EWFSegmentFileReader ewfSegmentFileReader, System.Collections.Generic.List<SectionPrefix> sectionPrefixArray)
     {
       this.ewfSegmentFileReader = ewfSegmentFileReader;
@@ -52,7 +50,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="offset">Output buffer offset</param>
     /// <returns>Number of bytes read</returns>
     /// <exception cref="IOException">IO read error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal int ReadChunk(int chunkIndex, byte[] bytes, int offset)
     {
       SectionPrefix chunkIndexedSectionPrefix = this.GetChunkIndexedSectionPrefix(chunkIndex);
@@ -114,7 +111,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="segmentAddress">The current segment file address.</param>
     /// <returns>The next segment file address.</returns>
     /// <exception cref="IOException">Internal parsing error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private long GetNextSectionAddress(string segmentName, long segmentAddress)
     {
       foreach (SectionPrefix eachChunkIndexedSectionPrefix in this.sectionPrefixArray)
@@ -134,7 +130,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="chunkIndex">The chunk being considered.</param>
     /// <returns>The section reference.</returns>
     /// <exception cref="IOException">Internal parsing error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private SectionPrefix GetChunkIndexedSectionPrefix(int chunkIndex)
     {
       // Optimization: most recently used

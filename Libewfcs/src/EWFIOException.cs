@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 namespace QUABEVIK.Libewfcs
 {
@@ -37,7 +36,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">Buffer at failure.</param>
     /// <param name="offset">Offset of the relevant bytes in the buffer.</param>
     /// <param name="count">Number of relevant bytes in the buffer.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public EWFIOException(string message, string file, long address, byte[] bytes, int offset, int count)
       : base(message)
     {
@@ -54,7 +52,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">Source buffer.</param>
     /// <param name="maxCount">Maximum number of bytes to dump.</param>
     /// <returns>A string depicting the argument string and byte buffer dump.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public static string DumpBytes(string message, byte[] bytes, int maxCount)
     {
       System.Text.StringBuilder dump = new System.Text.StringBuilder();

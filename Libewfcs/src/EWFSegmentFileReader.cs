@@ -1,6 +1,5 @@
 using System;
 using System.IO;
-using System.Runtime.CompilerServices;
 
 using ICSharpCode.SharpZipLib.Zip.Compression;
 
@@ -49,7 +48,6 @@ namespace QUABEVIK.Libewfcs
     /// Constructor.
     /// </summary>
     /// <param name="ewfSegmentStreamProvider">Stream provider.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal EWFSegmentFileReader(IEWFSegmentStreamProvider ewfSegmentStreamProvider)
     {
       this.DisableAdler32Validation = false;
@@ -70,7 +68,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">Output buffer</param>
     /// <param name="offset">Offset in output buffer.</param>
     /// <exception cref="IOException">IO read error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal void ReadRaw(string segmentName, long segmentFileOffset, int imageReadSize, byte[] bytes, int offset)
     {
       Stream segmentFileStream = this.ewfSegmentStreamProvider.GetStream(segmentName);
@@ -87,7 +84,6 @@ namespace QUABEVIK.Libewfcs
     /// Sets the cache size.
     /// </summary>
     /// <param name="cacheSize">New cache size.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal void SetCacheSize(int cacheSize)
     {
       this.compressedBytes = new byte[cacheSize];
@@ -107,7 +103,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="offset">Offset in output buffer.</param>
     /// <exception cref="IOException">Invalid argument values.</exception>
     /// <exception cref="EWFIOException">IO read error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal void ReadAdler32(string segmentName, long segmentFileOffset, int imageReadSize, byte[] bytes, int offset)
     {
       if (4 > imageReadSize)
@@ -143,7 +138,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="offset">The first element to consider.</param>
     /// <param name="count">The number of elements following the first element to also consider.</param>
     /// <returns>The Adler-32 checksum of the argument bytes.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private uint GetAdler32Checksum(byte[] bytes, int offset, int count)
     {
       uint adler1 = 1;
@@ -224,7 +218,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="offset">Offset in output buffer.</param>
     /// <returns>The number of bytes read.</returns>
     /// <exception cref="EWFIOException">IO read error.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal int ReadZlib(string segmentName, long segmentFileOffset, int imageReadSize, byte[] bytes, int offset)
     {
       if(2 > imageReadSize){
@@ -270,7 +263,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">Source bytes.</param>
     /// <param name="arrayOffset">Offset in source bytes.</param>
     /// <returns>Speced https://github.com/libyal/libewf/blob/master/libewf/uint64.c </returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static long BytesToLong(byte[] bytes, int arrayOffset)
     {
       return bytes[arrayOffset] +
@@ -289,7 +281,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">Source bytes.</param>
     /// <param name="arrayOffset">Offset in source bytes.</param>
     /// <returns>Speced https://github.com/libyal/libewf/blob/master/libewf/uint32.c </returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static uint BytesToUInt(byte[] bytes, int arrayOffset)
     {
       return bytes[arrayOffset] +
@@ -305,7 +296,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="arrayOffset">Offset from the argument bytes.</param>
     /// <param name="length">Maximum length of string.</param>
     /// <returns>The resulting naive string.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal static string BytesToString(byte[] bytes, int arrayOffset, int length)
     {
       int stringLength;

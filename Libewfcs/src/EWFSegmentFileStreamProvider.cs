@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace QUABEVIK.Libewfcs
 {
@@ -26,7 +25,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Constructor.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public EWFSegmentFileStreamProvider()
     {
       this.ewfStreamValidator = new EWFStreamValidator();
@@ -39,7 +37,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="segmentName">Segment file name.</param>
     /// <returns>A seekable readable stream or null.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public Stream GetStream(string segmentName)
     {
       if (segmentName != this.cachedSegmentName)
@@ -64,7 +61,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Closes created resources.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public void Close()
     {
       if (null != this.cachedStream)
@@ -79,7 +75,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="segmentName">The segment file name to consider.</param>
     /// <returns>Whether the argument segment file name is the first one.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public bool IsValidFirstSegmentName(string segmentName)
     {
       int length = segmentName.Length;
@@ -100,7 +95,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="previousSegmentName">Previous segment file name.</param>
     /// <returns>The next expected (EWF) segment file name.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public string GetNextSegmentName(string previousSegmentName)
     {
       char[] lastNumberedExtension = { 'E', '9', '9' };

@@ -1,5 +1,4 @@
 using System.IO;
-using System.Runtime.CompilerServices;
 
 namespace QUABEVIK.Libewfcs
 {
@@ -19,7 +18,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="segmentName">Segment file name.</param>
     /// <param name="stream">The segment file stream.</param>
     /// <exception cref="EWFIOException">Wrong or missing signature.</exception>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal void ValidateE01Signature(string segmentName, Stream stream)
     {
       byte[] signature = new byte[E01Signature.Length];

@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace QUABEVIK.Libewfcs
 {
   /// <summary>
@@ -32,7 +30,6 @@ namespace QUABEVIK.Libewfcs
     /// Constructor.
     /// </summary>
     /// <param name="ewfSegmentFileReader">Reader of the segment files.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal OptimizedChunkTableReader(EWFSegmentFileReader ewfSegmentFileReader)
     {
       this.ewfSegmentFileReader = ewfSegmentFileReader;
@@ -43,7 +40,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="sectionPrefix">The table section.</param>
     /// <param name="index">Chunk index within the table.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal long GetChunkStartOffset(SectionPrefix sectionPrefix, int index)
     {
       return this.GetEntry(sectionPrefix, index) & ~CompressedFlag;
@@ -54,7 +50,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="sectionPrefix">The table section.</param>
     /// <param name="index">Chunk index within the table.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal bool IsCompressedChunk(SectionPrefix sectionPrefix, int index)
     {
       return 0 != (this.GetEntry(sectionPrefix, index) & CompressedFlag);
@@ -63,7 +58,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Reads the table of the section once, then gives its entries.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private uint GetEntry(SectionPrefix sectionPrefix, int index)
     {
       if (sectionPrefix != this.cachedSectionPrefix)

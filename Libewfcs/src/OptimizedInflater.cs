@@ -1,5 +1,4 @@
 using System;
-using System.Runtime.CompilerServices;
 
 using ICSharpCode.SharpZipLib.Zip.Compression;
 
@@ -43,7 +42,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="bytes">The resulting bytes.</param>
     /// <param name="offset">The offset in the bytes array at which to start writing.</param>
     /// <returns>Number of bytes decompressed.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal int GetDecompressedBytes(byte[] compressedBytes, int numCompressedBytes, byte[] bytes, int offset)
     {
       if (!this.CompressionMatches(compressedBytes, numCompressedBytes))
@@ -60,7 +58,6 @@ namespace QUABEVIK.Libewfcs
     /// Sets the buffer sizes.
     /// </summary>
     /// <param name="cacheSize">Buffer size.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal void SetCacheSize(int cacheSize)
     {
       this.cachedCompressedBytes = new byte[cacheSize];
@@ -75,7 +72,6 @@ namespace QUABEVIK.Libewfcs
     /// <param name="compressedBytes">The zlib formatted source byte array to test.</param>
     /// <param name="numCompressedBytes">The number of of bytes in the test validation array.</param>
     /// <returns>Whether the arguments match the internal cache, if any.</returns>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private bool CompressionMatches(byte[] compressedBytes, int numCompressedBytes)
     {
       if (numCompressedBytes != this.cachedNumCompressedBytes)
@@ -97,7 +93,6 @@ namespace QUABEVIK.Libewfcs
     /// </summary>
     /// <param name="compressedBytes">Source array.</param>
     /// <param name="numCompressedBytes">Number of bytes decompressed.</param>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     private void Decompress(byte[] compressedBytes, int numCompressedBytes)
     {
       this.inflater.Reset();
@@ -117,7 +112,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Constructor.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public OptimizedInflater()
     {
       this.inflater = new Inflater();

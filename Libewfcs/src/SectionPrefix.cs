@@ -1,5 +1,3 @@
-using System.Runtime.CompilerServices;
-
 namespace QUABEVIK.Libewfcs
 {
   /// <summary>
@@ -51,7 +49,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Constructor.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     internal SectionPrefix(string segmentName, long fileOffset, long nextOffset, int chunkIndex, int nextChunkIndex, long chunkTableBaseOffset)
     {
       this.SegmentName = segmentName;
@@ -65,7 +62,6 @@ namespace QUABEVIK.Libewfcs
     /// <summary>
     /// Section location for diagnostics.
     /// </summary>
-    [MethodImpl(MethodImplOptions.NoInlining)]
     public override string ToString()
     {
       return this.SegmentName + " [" + this.FileOffset + ", " + this.NextOffset + "), chunks [" +

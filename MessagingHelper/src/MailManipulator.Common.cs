@@ -5,7 +5,6 @@ using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Linq;
-using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
@@ -58,7 +57,6 @@ namespace TORTEZA.MessagingHelper
         /// Writes the mail as an EML file: headers, sender, recipients, subject, dates, body and attachments
         /// (an embedded mail as an attached EML). isRecursive is not 0 for an embedded mail.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool convertEmailItemToEml(ref TORTEZA.SysMessagingItems.Mail p_emailItem, string p_emlFilePath, string p_tempFolderPath, int isRecursive)
         {
             bool boolResult = false;
@@ -176,7 +174,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Deletes the temporary attachment files of the conversions done.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void release_attachment_Data()
         {
             foreach (string strTempPath in m_tempPathAttachment)
@@ -201,7 +198,6 @@ namespace TORTEZA.MessagingHelper
         /// Splits a header block into its fields, each with its values in order; folded lines are joined.
         /// Content-Type is kept only when p_bAddContentType is set.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void getInternetHeaderProps(string p_strHeader, out Dictionary<string, ArrayList> p_dictInternetHeaderProps, bool p_bAddContentType)
         {
             p_dictInternetHeaderProps = new Dictionary<string, ArrayList>();
@@ -234,7 +230,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// The charset named in HTML or MIME text, lower case; "" if none.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string getCharSet(string p_strText)
         {
             if (string.IsNullOrEmpty(p_strText))
@@ -246,7 +241,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Removes the characters that a file name may not hold on Windows or here.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string removeInvalidChar(string p_strText)
         {
             if (string.IsNullOrEmpty(p_strText))
@@ -255,13 +249,11 @@ namespace TORTEZA.MessagingHelper
             return new string(p_strText.Where(c => !char.IsControl(c) && Array.IndexOf(arrInvalid, c) < 0).ToArray());
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string RemoveInvalidCharsFromFileName(string p_strFileName)
         {
             return removeInvalidChar(p_strFileName);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string MakeAttachmentID(string p_strPrefix, string p_strCounter)
         {
             return p_strPrefix + "_" + p_strCounter;
@@ -270,7 +262,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Attachment data is read unless the filter excludes every attachment.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void IsReadAttachMentData(string p_strExtension, ref bool p_blReadData, AttachFilterOptions p_oAttachmentFilter)
         {
             p_blReadData = p_oAttachmentFilter == null || !p_oAttachmentFilter.ExcludeAll;
@@ -279,7 +270,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// MD5 of the fields that identify a mail, as hex.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string GetMD5Value(TORTEZA.SysMessagingItems.Mail p_objMail)
         {
             string strIdentity = string.Join("|", p_objMail.Subject, p_objMail.SenderEmailAddress, p_objMail.To, p_objMail.SentOn.Ticks, p_objMail.Body, p_objMail.HTMLBody);
@@ -290,7 +280,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// The date of a mail without Date header: its Resent-Date or Delivery-Date; else DateTime.MinValue.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private DateTime GetSenderDate(MailBee.Mime.MailMessage p_objMessage)
         {
             DateTime dtSender;
@@ -309,7 +298,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Maps an EML file through Chilkat into m_objMail, when MailBee finds no header in it.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool MailHeaderPropertiesMappingUsingChilkat(string p_strEMLFilePath, string p_strFolderPath, string p_strTempPath)
         {
             using (Chilkat.Email objEmail = new Chilkat.Email())
@@ -329,7 +317,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Maps a message loaded by Chilkat into a new Mail, through MailBee.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GetEmbededMailPropertiesUsingChilkat(Chilkat.Email p_objEmail, out TORTEZA.SysMessagingItems.Mail p_objMail, string p_strMailID, string p_strFolderPath, string p_strTempPath)
         {
             string strTempFile = Path.Combine(p_strTempPath, Guid.NewGuid() + ".eml");
@@ -349,7 +336,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// Maps a message loaded by MailBee into a new Mail, its id made from the parent mail's.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool GetEmbededMailProperties(MailBee.Mime.MailMessage p_objMessage, out TORTEZA.SysMessagingItems.Mail p_objMail, string p_strMailID, string p_strFolderPath, string p_strTempPath, MailID p_objParentID, bool p_blReadData)
         {
             TORTEZA.SysMessagingItems.Mail objParentMail = m_objMail;
@@ -377,7 +363,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// The attachment that stands for an embedded mail.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private TORTEZA.SysMessagingItems.Attachment GetAttachmentInfoFromEmbededMail(ref TORTEZA.SysMessagingItems.Mail p_objMail)
         {
             TORTEZA.SysMessagingItems.Attachment objAttachment = new TORTEZA.SysMessagingItems.Attachment();
@@ -394,19 +379,16 @@ namespace TORTEZA.MessagingHelper
 
         #region RTF
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private IRtfGroup ParseRtf(string p_strRtf)
         {
             return RtfParserTool.Parse(p_strRtf);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private IRtfDocument InterpretRtf(IRtfGroup p_objRtfGroup, IRtfVisualImageAdapter p_objImageAdapter)
         {
             return RtfInterpreterTool.BuildDoc(p_objRtfGroup);
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private string ConvertHtml(IRtfDocument p_objRtfDocument, IRtfVisualImageAdapter p_objImageAdapter)
         {
             return new RtfHtmlConverter(p_objRtfDocument, new RtfHtmlConvertSettings(p_objImageAdapter)).Convert();
@@ -415,7 +397,6 @@ namespace TORTEZA.MessagingHelper
         /// <summary>
         /// RTF text as HTML; "" when it can't be converted.
         /// </summary>
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public string convertRTF_To_HTML(string p_strRtf)
         {
             try

@@ -6,7 +6,6 @@ using log4net;
 using System.Collections;
 using TORTEZA.MailExaminerCommon;
 using TORTEZA.SysMessagingItems;
-using System.Runtime.CompilerServices;
 using Itenso.Rtf.Parser;
 using Itenso.Rtf.Interpreter;
 using Itenso.Rtf.Support;
@@ -23,7 +22,6 @@ namespace TORTEZA.MessagingHelper
 {
     public partial class MailManipulator
     {
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool MailHeaderPropertiesMapping(string p_strEMLFilePath, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter)
         {
             MailBee.Mime.MailMessage objMessage = null;
@@ -64,7 +62,6 @@ namespace TORTEZA.MessagingHelper
         }
 
         //Mapping .MSG Files using Aspose Library
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool MailHeaderPropertyMapping_MSG(string p_strMSGFilePath, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter, ref Mail pMail)
         {
             bool msgFlag = false;
@@ -107,7 +104,6 @@ namespace TORTEZA.MessagingHelper
         }
 
         //Mapping .MSG Files using Aspose Library 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void setMailProperty(Aspose.Email.Mapi.MapiMessage p_asposeMailObj, string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter, ref Mail pMail)
         {
             Attachment objAttachment = null;
@@ -340,7 +336,6 @@ namespace TORTEZA.MessagingHelper
 
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)] 
         private bool IsInlineAttachment(Aspose.Email.Mapi.MapiAttachment att, Aspose.Email.Mapi.BodyContentType messageBodyType)
         {
             const long PR_ATTACH_FLAGS = 0x37140003;
@@ -433,7 +428,6 @@ namespace TORTEZA.MessagingHelper
             }
         }
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void CreateSysMailUsingMailBee(string p_strFolderPath, string p_strTempPath, AttachFilterOptions p_oAttachmentFilter, MailBee.Mime.MailMessage f_objMail)
         {
             string strSenderEmailAddress = string.Empty;

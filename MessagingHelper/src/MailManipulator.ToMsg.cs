@@ -9,7 +9,6 @@ using Logger;
 using TORTEZA.SysMessagingItems;
 using System.Text;
 using System.Windows.Forms;
-using System.Runtime.CompilerServices;
 using System.Diagnostics;
 using System.Security.Cryptography;
 using Aspose.Email.Mapi;
@@ -28,7 +27,6 @@ namespace TORTEZA.MessagingHelper
     public partial class MailManipulator
     {
         #region ConvertEmailToMSG
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool convertEmailItemToMsg(ref TORTEZA.SysMessagingItems.Mail p_emailItem, string p_msgFilePath, string p_tempFolderPath, int isRecursive = 0)
         {
             bool boolResult = false;
@@ -823,7 +821,6 @@ namespace TORTEZA.MessagingHelper
 
         #region addDictValuesToMsgHeader
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool addDictValuesToMsgHeader(Dictionary<string, ArrayList> p_dictInternetHeadProps, ref MailMessage f_createMSG, bool p_bAddContenTypeToHeader)
         {
             if (null == f_createMSG || String.IsNullOrEmpty(f_createMSG.Headers.ToString()))
@@ -885,7 +882,6 @@ namespace TORTEZA.MessagingHelper
 
         #region ConvertEmailToEML
 
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public bool convertEmailItemToEml(ref TORTEZA.SysMessagingItems.Mail p_emailItem, string p_emlFilePath, string p_tempFolderPath )
         {
             return convertEmailItemToEml(ref p_emailItem, p_emlFilePath, p_tempFolderPath, 0);

@@ -10,7 +10,6 @@ using System.Resources;
 using System.Reflection;
 using System.ComponentModel;
 using System.Collections;
-using System.Runtime.CompilerServices;
 
 using log4net;
 using SysFramework.Tools.SysPrerequesite;
@@ -49,7 +48,6 @@ namespace RalteVik
         private ToolTip m_tltip = null;
         private string Prerequsite = string.Empty;
 #endregion
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public Main_UI(Form p_parentform)
         {
             Logger();
@@ -88,7 +86,6 @@ namespace RalteVik
                 m_tltip = new ToolTip();
             
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Logger()
         {
             ILog log = null;
@@ -102,7 +99,6 @@ namespace RalteVik
                  log.Error("Logger", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void SettingThemes()
         {
             try
@@ -254,7 +250,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "SettingThemes", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ReadConfigFile()
         {
             try
@@ -300,7 +295,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "ReadConfigFile", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private ArrayList ReadAllExtensionFromConfig(String p_scanextension)
         {
             ArrayList extensionList = new ArrayList();
@@ -343,12 +337,10 @@ namespace RalteVik
             }
             return extensionList;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Select_Files_box_Click(object sender, EventArgs e)
         {
             openFilesToolStripMenuItem_Click_1(sender, e);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Select_Files_Dropdown_box_Click(object sender, EventArgs e)
         {
             if (!Select_Files_Dropdown_box_Clicked_panel.Visible)
@@ -364,7 +356,6 @@ namespace RalteVik
                 Select_Files_Dropdown_box_Clicked_panel_folder.Visible = false;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void openFilesToolStripMenuItem_Click_1(object sender, EventArgs e)
         {
             if (m_list_of_files == null)
@@ -383,7 +374,6 @@ namespace RalteVik
                 LoadingFilesDetails(openFileDialog.FileNames);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Select_Files_Dropdown_box_Clicked_panel_files_Click(object sender, EventArgs e)
         {
             openFilesToolStripMenuItem_Click_1(sender, e);
@@ -391,7 +381,6 @@ namespace RalteVik
             Select_Files_Dropdown_box_Clicked_panel_files.Visible = false;
             Select_Files_Dropdown_box_Clicked_panel_folder.Visible = false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Select_Files_Dropdown_box_Clicked_panel_folder_Click(object sender, EventArgs e)
         {
             openFolderToolStripMenuItem_Click(sender, e);
@@ -399,7 +388,6 @@ namespace RalteVik
             Select_Files_Dropdown_box_Clicked_panel_files.Visible = false;
             Select_Files_Dropdown_box_Clicked_panel_folder.Visible = false;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Convert_Box_Click(object sender, EventArgs e)
         {
             Prompt_Messages prompt = null; ;
@@ -492,12 +480,10 @@ namespace RalteVik
 
             prompt = null;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void process_Shown(object sender, EventArgs e)
         {
             eventProcessDialogShown.Set();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void process_FormClosed(object sender, FormClosedEventArgs e)
         {
             try
@@ -527,7 +513,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "process_FormClosed", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void clear_TempDirectory(List<string> p_list_temp_dir)
         {
             try
@@ -548,7 +533,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "clear_TempDirectory", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void bg_RunWorkerCompleted(object sender, RunWorkerCompletedEventArgs e)
         {
             try
@@ -581,7 +565,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "bg_RunWorkerCompleted", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void bg_DoWork(object sender, DoWorkEventArgs e)
         {
             try
@@ -622,7 +605,6 @@ namespace RalteVik
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Website_link_box_Click(object sender, EventArgs e)
         {
             try
@@ -640,7 +622,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Website_link_box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Facebook_box_Click(object sender, EventArgs e)
         {
             try
@@ -658,7 +639,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Facebook_box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Twitter_Box_Click(object sender, EventArgs e)
         {
             try
@@ -676,7 +656,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Twitter_Box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Google_plus_box_Click(object sender, EventArgs e)
         {
             try
@@ -694,7 +673,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Google_plus_box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Youtube_box_Click(object sender, EventArgs e)
         {
             try
@@ -712,7 +690,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Youtube_box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Contact_Support_Box_Click(object sender, EventArgs e)
         {
             try
@@ -730,12 +707,10 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "Contact_Support_Box_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void exitToolStripMenuItem_Click(object sender, EventArgs e)
         {
             this.ParentForm.Close();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void openFolderToolStripMenuItem_Click(object sender, EventArgs e)
         {
             FolderBrowserDialog folder = new FolderBrowserDialog();
@@ -746,7 +721,6 @@ namespace RalteVik
                 LoadingFilesDetails(files);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Main_UI_DragDrop(object sender, DragEventArgs e)
         {
             try
@@ -773,7 +747,6 @@ namespace RalteVik
                 e.Effect = DragDropEffects.None;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Start_Processing_Files(string[] p_droppedFiles)
         {
             try
@@ -794,7 +767,6 @@ namespace RalteVik
             }
             
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         internal void EnableOrDisableUI(bool p_value)
         {
             try
@@ -826,12 +798,10 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "EnableOrDisableUI",ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void Main_UI_DragEnter(object sender, DragEventArgs e)
         {
             e.Effect = DragDropEffects.Move;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadingFilesDetails(String[] p_files)
         {
             try
@@ -863,7 +833,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "LoadingFilesDetails", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         public void ShowTotalCount()
         {
             string count = string.Empty;
@@ -925,14 +894,12 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "ShowTotalCount", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void m_update_prompt_Shown(object sender, EventArgs e)
         {
             Thread p = null;
             p = new Thread(() => ProcessUpdate());
             p.Start();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void ProcessUpdate()
         {
             bool blProcessCompleted = false;
@@ -1025,7 +992,6 @@ namespace RalteVik
             }
             EnableOrDisableUI(true);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CheckForFileExtensionAccordingtoReader(Readers Reader,String p_file)
         {
             bool retVal = false;
@@ -1051,7 +1017,6 @@ namespace RalteVik
             }
             return retVal;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LoadProcessingImage()
         {
             try
@@ -1088,7 +1053,6 @@ namespace RalteVik
                 }
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool SearchFiles(string p_path,bool show_files)
         {
             try
@@ -1129,7 +1093,6 @@ namespace RalteVik
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool TotalFilesCount(string p_path)
         {
             try
@@ -1162,7 +1125,6 @@ namespace RalteVik
             }
             return true;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool CheckForExisting(string file)
         {
             bool retval = false;
@@ -1181,7 +1143,6 @@ namespace RalteVik
             }
             return retval;
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void LogMachineDetails()
         {
             Exception ex = new Exception();
@@ -1198,7 +1159,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "LogMachineDetails", e);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         protected override void Dispose(bool disposing)
         {
             if (disposing && (components != null))
@@ -1207,7 +1167,6 @@ namespace RalteVik
             }
             base.Dispose(disposing);
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void aboutToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
@@ -1221,7 +1180,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "aboutToolStripMenuItem_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void p_parentform_FormClosing(Object sender, FormClosingEventArgs e)
         {
             try
@@ -1240,7 +1198,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "p_parentform_FormClosing", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void KillProcess()
         {
             try
@@ -1255,7 +1212,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "KillProcess", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void buymenuitem_Click(object sender, EventArgs e)
         {
             try
@@ -1273,7 +1229,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "buymenuitem_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void helpContentToolStripMenuItem_Click(object sender, EventArgs e)
         {
             try
@@ -1291,7 +1246,6 @@ namespace RalteVik
                 m_LogObj.LogError(CLASS_NAME, "helpContentToolStripMenuItem_Click", ex);
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void menuStrip1_Click(object sender, EventArgs e)
         {
             if (Select_Files_Dropdown_box_Clicked_panel.Visible)
@@ -1301,7 +1255,6 @@ namespace RalteVik
                 Select_Files_Dropdown_box_Clicked_panel_folder.Visible = false;
             }
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private bool checkPrerequisite(bool CheckOnce)
         {
 
@@ -1354,7 +1307,6 @@ namespace RalteVik
             return true;
 
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void checkPrerequisiteToolStripMenuItem_Click(object sender, EventArgs e)
         {
             Requisite pRequisite = new Requisite();
@@ -1364,7 +1316,6 @@ namespace RalteVik
             SysUtil.CheckPrerequisite(pRequisite, true);
             prerequesite.ShowDialog();
         }
-        [MethodImpl(MethodImplOptions.NoInlining)]
         private void MainPanel_MouseClick(object sender, MouseEventArgs e)
         {
             if (Select_Files_Dropdown_box_Clicked_panel.Visible)

@@ -66,7 +66,6 @@ namespace RalteVik
             m_Writer = p_writer;
             this.merge_chckbox.CheckStateChanged += new EventHandler(merge_chckbox_CheckStateChanged);
             this.rbtnfolderhierarchy.Visible = false;
-            this.rbtnfolderhierarchy.Visible = false;
             this.merge_chckbox.Visible = false;
 
 

@@ -255,7 +255,6 @@ namespace RalteVik
 
 
                         CurrentFile = File_Name;
-                        Common.AppDir_Guid = null;
                         Common.AppDir_Guid = Guid.NewGuid().ToString();
                         TempPath = Common.TempFolderPath + Common.AppDir_Guid;
                         if (TemporaryLocation != null)
@@ -530,7 +529,6 @@ namespace RalteVik
                         
                     }
                     End_time = DateTime.Now;
-                    Duration_time = null;
                     Duration_time = CalculateDuration(Start_time.ToString(), End_time.ToString());
                     m_LogObj.LogError("", "", "TOTAL TIME REQUIRED FOR EXPORT => " + Duration_time);
                     UpdateProgressbar(100);

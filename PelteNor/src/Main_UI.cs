@@ -302,7 +302,7 @@ namespace RalteVik
             { 
                 if (p_scanextension.Contains(","))
                 {
-                    string[] extensions = p_scanextension.ToString().Split(',');
+                    string[] extensions = p_scanextension.Split(',');
                     foreach (string s in extensions)
                     {
                         String extension = s;
@@ -864,7 +864,6 @@ namespace RalteVik
                         if(m_tltip != null)
                         {
                             m_tltip.Dispose();
-                            m_tltip = null;
                             m_tltip = new ToolTip();
                         }
                         m_tltip.ToolTipIcon = ToolTipIcon.None;

@@ -23,7 +23,6 @@ namespace RalteVik
         /// </summary>
         static Settings()
         {
-            m_keyValueCollection=null;
             m_keyValueCollection = new KeyValueConfigurationCollection();
             encryptConfigSection("appSettings");
             decryptConfigSection("appSettings");

@@ -407,10 +407,10 @@ namespace PrinoVex.Recovery.PfcFileReader
         /// <param name="p_ItemId">item id</param>
         private void raiseChildFolderFoundEvent(int p_ItemId)
         {
-            ItemNode tempNode, tempNode2;
+            ItemNode tempNode, ancestorNode;
             string parentFolderID = null;
             string parentID = null;
-            int p_ItemId1 = p_ItemId;
+            int iAncestorId = p_ItemId;
 
             try
             {
@@ -418,7 +418,7 @@ namespace PrinoVex.Recovery.PfcFileReader
                 if (m_DicFolder.ContainsKey(p_ItemId))
                 {
                     m_DicFolder.TryGetValue(p_ItemId, out tempNode);
-                    tempNode2 = tempNode;
+                    ancestorNode = tempNode;
                 }
                 else
                     return;
@@ -430,19 +430,19 @@ namespace PrinoVex.Recovery.PfcFileReader
                 string foldPath = null;
                 int parent = 0;
 
-                while (m_MailboxId != p_ItemId1)
+                while (m_MailboxId != iAncestorId)
                 {
-                    if (tempNode2.ParentFolderId == null)
+                    if (ancestorNode.ParentFolderId == null)
                     {
                         break;
                     }
 
-                    m_DicFolder.TryGetValue(p_ItemId1, out tempNode2);
-                    parentID = tempNode2.ParentFolderId.m_strFolderID;
-                    string pathFolder = this.getFolderPath(tempNode2.Parent);
-                    p_ItemId1 = Convert.ToInt32(parentID);
-                    parent = p_ItemId1;
-                    foldPath = (tempNode2.FolderName + ("\\")) + foldPath;
+                    m_DicFolder.TryGetValue(iAncestorId, out ancestorNode);
+                    parentID = ancestorNode.ParentFolderId.m_strFolderID;
+                    string pathFolder = this.getFolderPath(ancestorNode.Parent);
+                    iAncestorId = Convert.ToInt32(parentID);
+                    parent = iAncestorId;
+                    foldPath = (ancestorNode.FolderName + ("\\")) + foldPath;
                 }
 
 
@@ -717,7 +717,7 @@ namespace PrinoVex.Recovery.PfcFileReader
         {
             p_itemSuccessCount = 0;
             byte[] btBlockRead = null;
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             DataTable dtDataTable = null;
             List<ItemNode> lstMailNode;
@@ -749,8 +749,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                             btBlockRead = new byte[blocksize];// read the block
                             if (getBuffer(m_objBReader.BaseStream.Position, blocksize, ref btBlockRead))
                             {
-                                mstmByteStatus = new MemoryStream(btBlockRead);// create memory stream
-                                brBinaryRead = new BinaryReader(mstmByteStatus);
+                                mstmBlock = new MemoryStream(btBlockRead);// create memory stream
+                                brBinaryRead = new BinaryReader(mstmBlock);
                                 int magic = brBinaryRead.ReadInt32();
                                 if (magic == 0x484C4F41)
                                 {
@@ -780,10 +780,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (null != brBinaryRead)
@@ -802,7 +802,7 @@ namespace PrinoVex.Recovery.PfcFileReader
         {
             p_itemSuccessCount = 0;
             byte[] btBlockRead = null;
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             DataTable dtDataTable = null;
             List<ItemNode> lstMailNode;
@@ -826,8 +826,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                             btBlockRead = new byte[blocksize];// read the block
                             if (getBuffer(m_objBReader.BaseStream.Position, blocksize, ref btBlockRead))
                             {
-                                mstmByteStatus = new MemoryStream(btBlockRead);// create memory stream
-                                brBinaryRead = new BinaryReader(mstmByteStatus);
+                                mstmBlock = new MemoryStream(btBlockRead);// create memory stream
+                                brBinaryRead = new BinaryReader(mstmBlock);
                                 int magic = brBinaryRead.ReadInt32();
                                 if (magic == 0x484C4F41)
                                 {
@@ -859,10 +859,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (null != brBinaryRead)
@@ -1185,7 +1185,7 @@ namespace PrinoVex.Recovery.PfcFileReader
         /// <param name="p_embeededAtt">embeded attachment name</param>
         private void readSubNodeBlock(byte[] btSubBlock, ref DataTable f_dtTable, ref List<string> p_attName, ref List<string> p_embeededAtt)
         {
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             Dictionary<string, List<byte[]>> AttData = new Dictionary<string, List<byte[]>>();
             try
@@ -1196,8 +1196,8 @@ namespace PrinoVex.Recovery.PfcFileReader
                 try
                 {
                     tmpRow = f_dtTable.Rows[f_dtTable.Rows.Count - 1];// to get the last row
-                    mstmByteStatus = new MemoryStream(btSubBlock);
-                    brBinaryRead = new BinaryReader(mstmByteStatus);
+                    mstmBlock = new MemoryStream(btSubBlock);
+                    brBinaryRead = new BinaryReader(mstmBlock);
 
                     while(brBinaryRead.BaseStream.Position < btSubBlock.Length)
                     {
@@ -1541,10 +1541,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (brBinaryRead != null)
@@ -1658,7 +1658,7 @@ namespace PrinoVex.Recovery.PfcFileReader
         /// <param name="f_dtTable">Datatable from Mail block</param>
         private void readFirstNodeRSBlock(byte[] btFirstBlock, ref DataTable f_dtTable)
         {
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             DataRow tmpRow = f_dtTable.NewRow(); // create a new row
 
@@ -1672,8 +1672,8 @@ namespace PrinoVex.Recovery.PfcFileReader
 
                 try
                 {
-                    mstmByteStatus = new MemoryStream(btFirstBlock);
-                    brBinaryRead = new BinaryReader(mstmByteStatus);
+                    mstmBlock = new MemoryStream(btFirstBlock);
+                    brBinaryRead = new BinaryReader(mstmBlock);
                     brBinaryRead.BaseStream.Position += 8;
 
                     while (brBinaryRead.BaseStream.Position < btFirstBlock.Length)
@@ -2176,10 +2176,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (brBinaryRead != null)
@@ -2197,14 +2197,14 @@ namespace PrinoVex.Recovery.PfcFileReader
         private string readDateTimeString(byte[] btByte)
         {
             string dateTime = null;
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             StringBuilder bDate = null;
             try
             {
                 bDate = new StringBuilder();
-                mstmByteStatus = new MemoryStream(btByte);
-                brBinaryRead = new BinaryReader(mstmByteStatus);
+                mstmBlock = new MemoryStream(btByte);
+                brBinaryRead = new BinaryReader(mstmBlock);
 
                 byte m = brBinaryRead.ReadByte();
                 while (m != 0x20)
@@ -2257,10 +2257,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (brBinaryRead != null)
@@ -2309,7 +2309,7 @@ namespace PrinoVex.Recovery.PfcFileReader
             Mail objMail = null;
             DataTable dtDataTable = null;
             byte[] btBlockRead = null;
-            MemoryStream mstmByteStatus = null;
+            MemoryStream mstmBlock = null;
             BinaryReader brBinaryRead = null;
             bool retValue = false;
             SysReader2CommanMethods sysReaderCommon = null;
@@ -2331,8 +2331,8 @@ namespace PrinoVex.Recovery.PfcFileReader
 
                     if (getBuffer(m_objBReader.BaseStream.Position, blocksize, ref btBlockRead))
                     {
-                        mstmByteStatus = new MemoryStream(btBlockRead);// create memory stream
-                        brBinaryRead = new BinaryReader(mstmByteStatus);
+                        mstmBlock = new MemoryStream(btBlockRead);// create memory stream
+                        brBinaryRead = new BinaryReader(mstmBlock);
                         int magic = brBinaryRead.ReadInt32();
 
                         if (magic == 0x484C4F41)
@@ -2364,10 +2364,10 @@ namespace PrinoVex.Recovery.PfcFileReader
             }
             finally
             {
-                if (null != mstmByteStatus)
+                if (null != mstmBlock)
                 {
-                    mstmByteStatus.Dispose();
-                    mstmByteStatus = null;
+                    mstmBlock.Dispose();
+                    mstmBlock = null;
                 }
 
                 if (brBinaryRead != null)

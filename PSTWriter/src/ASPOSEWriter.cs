@@ -1200,9 +1200,9 @@ namespace PSTWriter
         /// <param name="p_Mail"></param>
         private void setpropertyToMailObject(ref MailMessage p_Objmailmessage, TORTEZA.SysMessagingItems.Mail p_Mail)
         {
-            string[] m_tempRecipentID = null;
-            string[] m_tempCCID = null;
-            string[] m_tempBccTo = null;
+            string[] m_arrRecipients = null;
+            string[] m_arrCC = null;
+            string[] m_arrBCC = null;
             Encoding encoding = null;
             try
             {
@@ -1226,10 +1226,10 @@ namespace PSTWriter
 
                         if (p_Mail.To.Contains(";") || p_Mail.To.Contains(","))
                         {
-                            if (p_Mail.To.Contains(";")) m_tempRecipentID = p_Mail.To.Split(';');
-                            else if (p_Mail.To.Contains(",")) m_tempRecipentID = p_Mail.To.Split(',');
+                            if (p_Mail.To.Contains(";")) m_arrRecipients = p_Mail.To.Split(';');
+                            else if (p_Mail.To.Contains(",")) m_arrRecipients = p_Mail.To.Split(',');
 
-                            foreach (string toString in m_tempRecipentID)
+                            foreach (string toString in m_arrRecipients)
                             {
                                 try
                                 {
@@ -1246,15 +1246,15 @@ namespace PSTWriter
                             if (p_Mail.To.Contains("@") || p_Mail.To.Contains("CN=")) p_Objmailmessage.To.Add(new MailAddress(p_Mail.To));
                             else p_Objmailmessage.To.Add(new MailAddress(p_Mail.To, true));
                         }
-                        m_tempRecipentID = null;
+                        m_arrRecipients = null;
                     }
                     else if (!String.IsNullOrEmpty(p_Mail.ReplyTo))
                     {
                         if (p_Mail.ReplyTo.Contains(";") || p_Mail.ReplyTo.Contains(","))
                         {
-                            if (p_Mail.ReplyTo.Contains(";")) m_tempRecipentID = p_Mail.ReplyTo.Split(';');
+                            if (p_Mail.ReplyTo.Contains(";")) m_arrRecipients = p_Mail.ReplyTo.Split(';');
                             else if (p_Mail.ReplyTo.Contains(","))
-                                m_tempRecipentID = p_Mail.ReplyTo.Split(',');
+                                m_arrRecipients = p_Mail.ReplyTo.Split(',');
 
                             if (!String.IsNullOrEmpty(p_Mail.ReplyTo))
                             {
@@ -1264,7 +1264,7 @@ namespace PSTWriter
                                 }
                             }
 
-                            foreach (string toString in m_tempRecipentID)
+                            foreach (string toString in m_arrRecipients)
                             {
                                 try
                                 {
@@ -1301,7 +1301,7 @@ namespace PSTWriter
                                 p_Objmailmessage.ReplyToList = new MailAddress(p_Mail.ReplyTo, true);
                             }
                         }
-                        m_tempRecipentID = null;
+                        m_arrRecipients = null;
                     }
                 }
                 catch (Exception)
@@ -1319,10 +1319,10 @@ namespace PSTWriter
                         {
                             if (p_Mail.CC.Contains(";") || p_Mail.CC.Contains(","))
                             {
-                                if (p_Mail.CC.Contains(";")) m_tempCCID = p_Mail.CC.Split(';');
-                                else if (p_Mail.CC.Contains(",")) m_tempCCID = p_Mail.CC.Split(',');
+                                if (p_Mail.CC.Contains(";")) m_arrCC = p_Mail.CC.Split(';');
+                                else if (p_Mail.CC.Contains(",")) m_arrCC = p_Mail.CC.Split(',');
 
-                                foreach (string toString in m_tempCCID)
+                                foreach (string toString in m_arrCC)
                                 {
                                     try
                                     {
@@ -1343,7 +1343,7 @@ namespace PSTWriter
                                 if (p_Mail.CC.Contains("@") || !p_Mail.CC.Contains("CN=")) p_Objmailmessage.CC.Add(new MailAddress(p_Mail.CC));
                                 else p_Objmailmessage.CC.Add(new MailAddress(p_Mail.CC, true));
                             }
-                            m_tempCCID = null;
+                            m_arrCC = null;
                         }
                         catch (Exception)
                         {
@@ -1368,10 +1368,10 @@ namespace PSTWriter
                         {
                             try
                             {
-                                if (p_Mail.BCC.Contains(";")) m_tempBccTo = p_Mail.BCC.Split(';');
-                                else if (p_Mail.BCC.Contains(",")) m_tempBccTo = p_Mail.BCC.Split(',');
+                                if (p_Mail.BCC.Contains(";")) m_arrBCC = p_Mail.BCC.Split(';');
+                                else if (p_Mail.BCC.Contains(",")) m_arrBCC = p_Mail.BCC.Split(',');
 
-                                foreach (string toString in m_tempBccTo)
+                                foreach (string toString in m_arrBCC)
                                 {
                                     if (!String.IsNullOrEmpty(toString))
                                     {
@@ -1389,7 +1389,7 @@ namespace PSTWriter
                             if (p_Mail.BCC.Contains("@") || !p_Mail.BCC.Contains("CN=")) p_Objmailmessage.Bcc.Add(new MailAddress(p_Mail.BCC));
                             else p_Objmailmessage.Bcc.Add(new MailAddress(p_Mail.BCC, true));
                         }
-                        m_tempBccTo = null;
+                        m_arrBCC = null;
                     }
                 }
                 catch (Exception)
@@ -3173,7 +3173,7 @@ namespace PSTWriter
         {
             MapiContact mapi = new MapiContact();
             string m_strBodyContent = null;
-            string m_strCertFileNameOutPut = string.Empty;
+            string m_strItemFilePath = string.Empty;
             FolderInfo m_objAspFolder = null;
             string container = null;
             try
@@ -3191,10 +3191,10 @@ namespace PSTWriter
                     return(false);
                 }
                 container = m_objAspFolder.ContainerClass;
-                m_strCertFileNameOutPut = p_ContactItemObj.VCardPath;
-                if (!string.IsNullOrEmpty(m_strCertFileNameOutPut))
+                m_strItemFilePath = p_ContactItemObj.VCardPath;
+                if (!string.IsNullOrEmpty(m_strItemFilePath))
                 {
-                    mapi = MapiContact.FromVCard(m_strCertFileNameOutPut);
+                    mapi = MapiContact.FromVCard(m_strItemFilePath);
                     m_objAspFolder.AddMapiMessageItem(mapi);
                 }
                 else
@@ -3415,10 +3415,10 @@ namespace PSTWriter
                                     else if (attach.AsArray != null) mapi.Attachments.Add(attach.FileName, attach.AsArray);
                                     else if (attach.AsArray == null && attach.IsEmbeded)
                                     {
-                                        m_strCertFileNameOutPut = CreateEmbeddedAttachment(m_strCertFileNameOutPut, attach);
-                                        string aName = Path.GetFileName(m_strCertFileNameOutPut);
-                                        mapi.Attachments.Add(aName, File.ReadAllBytes(m_strCertFileNameOutPut));
-                                        File.Delete(m_strCertFileNameOutPut);
+                                        m_strItemFilePath = CreateEmbeddedAttachment(m_strItemFilePath, attach);
+                                        string aName = Path.GetFileName(m_strItemFilePath);
+                                        mapi.Attachments.Add(aName, File.ReadAllBytes(m_strItemFilePath));
+                                        File.Delete(m_strItemFilePath);
                                     }
 
                                 }

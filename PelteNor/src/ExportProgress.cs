@@ -2954,7 +2954,7 @@ namespace RalteVik
                 }
                 else if(percentage >= 100)
                 {
-                    prgBarFinalStatus.Value = Convert.ToInt32(99);
+                    prgBarFinalStatus.Value = 99;
                     percentage_progress.Text = "99 %";
                 }
             };

@@ -46,7 +46,7 @@ namespace RalteVik
         private ManualResetEvent eventProcessDialogShown = new ManualResetEvent(false);
         private ManualResetEvent waitForFiles = new ManualResetEvent(false);
         private ToolTip m_tltip = null;
-        private string Prerequsite = string.Empty;
+        private string PrerequisiteFile = string.Empty;
 #endregion
         public Main_UI(Form p_parentform)
         {
@@ -123,7 +123,7 @@ namespace RalteVik
 							this.ParentForm.Text = ApplicationSettingInfo.Company + " " + ApplicationSettingInfo.Product + " v" + ApplicationSettingInfo.Version + " ( Full Version )";
                             buymenuitem.Visible = false;
                         }
-                        this.Prerequsite = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd('\\') + "\\Prerequsite.txt";
+                        this.PrerequisiteFile = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location).TrimEnd('\\') + "\\Prerequsite.txt";
                         
 
                     }
@@ -207,7 +207,7 @@ namespace RalteVik
                             Writer = Writers.PST;
                             ApplicationSettingInfo.ReportTypeInfo = ReportType.Complete;
                             //to set the path of lotusntoes.
-                            if (!File.Exists(Prerequsite))
+                            if (!File.Exists(PrerequisiteFile))
                             {
                                 LotusNotesPath path = new LotusNotesPath();
                                 path.ShowDialog();

@@ -885,7 +885,7 @@ namespace RalteVik
             btn_AdvSettings.Text = "Adv Settings";
             btn_AdvSettings.UseVisualStyleBackColor = true;
             btn_AdvSettings.Visible = false;
-            btn_AdvSettings.Click += new EventHandler(button1_Click);
+            btn_AdvSettings.Click += new EventHandler(btn_AdvSettings_Click);
             // 
             // rbtnsinglefolder
             // 
@@ -1029,7 +1029,7 @@ namespace RalteVik
             }
         }
 
-        private void button1_Click(object sender, EventArgs e)
+        private void btn_AdvSettings_Click(object sender, EventArgs e)
         {
             try
             {

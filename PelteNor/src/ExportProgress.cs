@@ -51,7 +51,7 @@ namespace RalteVik
         bool m_isMergePST = false;
         bool FILE_CREATED = false;
         bool PAUSED = false;
-        bool STOPED_BUTTON_CLICKED = false;
+        bool STOPPED_BUTTON_CLICKED = false;
         private BindingSource bsrc = null;
         private DataTable dtbl = null;
         DataTable fail_dtbl = null;
@@ -183,7 +183,7 @@ namespace RalteVik
             string Duration_time = string.Empty;
             int ProcessedFileCounter = 0;
             bool blExportCompleted = false;
-            STOPED_BUTTON_CLICKED = false;
+            STOPPED_BUTTON_CLICKED = false;
             m_ExportedFileCount = 0;
             try
             {
@@ -552,7 +552,7 @@ namespace RalteVik
                         UpdateProgressbar(100);
                         if ((ApplicationSettingInfo.ReportTypeInfo == ReportType.DualTierInfo) || (ApplicationSettingInfo.ReportTypeInfo == ReportType.Complete) || (ApplicationSettingInfo.ReportTypeInfo == ReportType.SingleTier))
                         {
-                            if (!STOPED_BUTTON_CLICKED && blExportCompleted)
+                            if (!STOPPED_BUTTON_CLICKED && blExportCompleted)
                                 Completion(m_UniqueId);
                         }
 
@@ -561,7 +561,7 @@ namespace RalteVik
                         pausebtn.Visible = false;
                         savereportbtn.Visible = true;
                         okbtn.Visible = true;
-                        if (blExportCompleted && !STOPED_BUTTON_CLICKED)
+                        if (blExportCompleted && !STOPPED_BUTTON_CLICKED)
                         {
                             Status_Label.Text = "Exporting Completed.";
                             if (message == null)
@@ -2987,7 +2987,7 @@ namespace RalteVik
             int rowCount = 1;
             try
             {
-                STOPED_BUTTON_CLICKED = true;
+                STOPPED_BUTTON_CLICKED = true;
 
                 if (!PAUSED)
                     pauseevent.Reset();
@@ -2998,7 +2998,7 @@ namespace RalteVik
                 {
                     if (!PAUSED)
                         pauseevent.Set();
-                    STOPED_BUTTON_CLICKED = false;
+                    STOPPED_BUTTON_CLICKED = false;
                     return;
                 }
                 if (confirmDialog.DialogResult == DialogResult.Yes)
@@ -3650,7 +3650,7 @@ namespace RalteVik
                 
                 if (confirmDialog.DialogResult == System.Windows.Forms.DialogResult.No || confirmDialog.DialogResult == System.Windows.Forms.DialogResult.Cancel)
                 {
-                    if (!STOPED_BUTTON_CLICKED)
+                    if (!STOPPED_BUTTON_CLICKED)
                     {
                         PAUSED = true;
                         okbtn.Visible = true;
@@ -3688,7 +3688,7 @@ namespace RalteVik
             };
             try
             {
-                if (!STOPED_BUTTON_CLICKED)
+                if (!STOPPED_BUTTON_CLICKED)
                 {
                     if (!PAUSED)
                         pauseevent.Reset();
